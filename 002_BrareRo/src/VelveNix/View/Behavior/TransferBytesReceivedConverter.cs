@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using Windows.UI.Xaml.Data;
+
+namespace VelveNix.View.Behavior
+{
+    /// <summary>
+    /// Shows received bytes as whole KB below 1 MB, or MB with at most two decimals.
+    /// </summary>
+    public class TransferBytesReceivedConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, string language)
+        {
+            // The value must be a boxed int; another numeric type throws on unboxing.
+            int count = (int)value;
+            string transferReceived = "";
+            // Zero shows nothing rather than "0KB".
+            if (count == 0)
+            {
+                transferReceived = "";
+            }
+            else
+            {
+                int xu =  count / 1024;
+                // Counts under 1024 bytes give xu 0 and fall to the MB branch, e.g. 500 bytes
+                // shows as "0.00" plus later digits cut to "0.00MB".
+                if (xu > 0 && xu < 1024)
+                {
+                    transferReceived = xu.ToString() + "KB";
+                }
+                else
+                {
+                    Double x = count / 1024.0 / 1024.0;//取商
+                    int z = x.ToString().IndexOf('.');//获取小数点出现的位置
+
+                    string xs = x.ToString();
+                    // Cuts the text two places after the decimal point, without rounding: 1.5 MB
+                    // shows "1.5MB", 2.34567 shows "2.34MB".
+                    transferReceived = (z < 0 ? xs : xs.Substring(0, Math.Min(z + 3, xs.Length))) + "MB";
+                }
+            }
+            return transferReceived;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, string language)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

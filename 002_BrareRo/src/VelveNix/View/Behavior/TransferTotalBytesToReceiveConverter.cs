@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using Windows.UI.Xaml.Data;
+
+namespace VelveNix.View.Behavior
+{
+    /// <summary>
+    /// Same formatting as the received-bytes converter, applied to the total size, so both columns
+    /// read alike.
+    /// </summary>
+    public class TransferTotalBytesToReceiveConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, string language)
+        {
+            int count = (int)value;
+            string totalToReceive = "";
+            // Zero total shows nothing rather than "0KB".
+            if (count == 0)
+            {
+                totalToReceive = "";
+            }
+            else
+            {
+                int xu =  count / 1024;
+                // Sizes under 1024 bytes fall to the MB branch, since xu is then 0.
+                if (xu > 0 && xu < 1024)
+                {
+                    totalToReceive = xu.ToString() + "KB";
+                }
+                else
+                {
+                    Double x = count / 1024.0 / 1024.0;//取商
+                    int z = x.ToString().IndexOf('.');//获取小数点出现的位置
+
+                    string xs = x.ToString();
+                    // Keeps at most two decimals by cutting text, so 3.999 MB shows "3.99MB".
+                    totalToReceive = (z < 0 ? xs : xs.Substring(0, Math.Min(z + 3, xs.Length))) + "MB";
+                }
+            }
+
+            return totalToReceive;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, string language)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,342 @@
+using Newtonsoft.Json.Linq;
+using BrareRo.Common;
+using BrareRo.Controls;
+using BrareRo.DataService;
+using BrareRo.Helper;
+using BrareRo.UserControls;
+using BrareRo.ViewModel;
+using System;
+using System.IO;
+using System.Linq;
+using Windows.Foundation;
+using Windows.Foundation.Collections;
+using Windows.Phone.UI.Input;
+using Windows.Storage;
+using Windows.Storage.Pickers;
+using Windows.System;
+using Windows.Storage.Streams;
+using Windows.UI.Core;
+using Windows.UI.Popups;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Controls.Primitives;
+using Windows.UI.Xaml.Data;
+using Windows.UI.Xaml.Input;
+using Windows.UI.Xaml.Media;
+using Windows.UI.Xaml.Media.Imaging;
+using Windows.UI.Xaml.Navigation;
+
+namespace BrareRo.View
+{
+    public sealed partial class UserPage : Page
+    {
+        private NavigationHelper navigationHelper;
+        private string _param;
+        public UserPage()
+        {
+            this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
+            this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
+        }
+
+        void HardwareButtons_BackPressed(object sender, BackPressedEventArgs e)
+        {
+            if (creditGrid.Visibility == Visibility.Visible || EditUserInfoGrid.Visibility == Windows.UI.Xaml.Visibility.Visible)
+            {
+                this.navigationHelper.HandleGoBack = true;
+                if (creditGrid.Visibility == Visibility.Visible)
+                {
+                    creditGrid.Visibility = Windows.UI.Xaml.Visibility.Collapsed;
+                    tbTitle.Text = "个人信息";
+                }
+                if (EditUserInfoGrid.Visibility == Windows.UI.Xaml.Visibility.Visible)
+                {
+                    EditUserInfoGrid.Visibility = Windows.UI.Xaml.Visibility.Collapsed;
+
+                }
+                commandBar.Visibility = Windows.UI.Xaml.Visibility.Visible;
+                e.Handled = true;
+            }
+            else
+            {
+                this.navigationHelper.HandleGoBack = false;
+            }
+
+
+
+        }
+        private void UserPage_Loaded(object sender, RoutedEventArgs e)
+        {
+            string _loginCookie = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
+            string _nickname = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.nickname);
+            string _deadline = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.deadline);
+            string _uid = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
+            string _userIcon = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.usericon);
+            string _usercredit = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.usercredit);
+            string _userSignature = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.usersignature);
+            if (!string.IsNullOrEmpty(_loginCookie))
+            {
+                AccountImage.ImageSource = new BitmapImage(new Uri(_userIcon));
+                if (!string.IsNullOrEmpty(_deadline))
+                    imgVip.Visibility = Windows.UI.Xaml.Visibility.Visible;
+                else
+                    imgVip.Visibility = Windows.UI.Xaml.Visibility.Collapsed;
+                if (_usercredit != null)
+                    tbCredit.Text = _usercredit;
+                YourCredit.Text = string.Format("您当前拥有积分： {0}", _usercredit);
+                if (!string.IsNullOrEmpty(_userSignature))
+                    AccountDec.Text = string.Format("个性签名：{0}", _userSignature);
+                else
+                    AccountDec.Text = "个性签名：用几句话介绍自己吧";
+            }
+            if (!string.IsNullOrEmpty(_nickname))
+                tbName.Text = _nickname;
+            else if (!string.IsNullOrEmpty(_uid))
+                tbName.Text = _uid;
+            PhotoUpdate();
+        }
+        private void NavigationHelper_LoadState(object sender, LoadStateEventArgs e)
+        {
+
+        }
+
+        private void NavigationHelper_SaveState(object sender, SaveStateEventArgs e)
+        {
+
+        }
+
+        private async void Quit_Click(object sender, RoutedEventArgs e)
+        {
+            var ddlg = await MessageBox.Show(LoadString.GetString("Logoff"), LoadString.GetString("syleVoVideo"), MessageBoxButton.OKCancel);
+            if (ddlg == MessageBoxResult.OK)
+            {
+                IsolatedSettingsHelper.ClearUserInfo();
+                App.IsRegistSuccess = false;
+                PlayRecordPageVM tmppage = (Application.Current.Resources["PlayRecordPageVMDataSource"] as PlayRecordPageVM);
+                tmppage.ResetRemindRecords();
+                if (this.Frame.CanGoBack)
+                    this.Frame.GoBack();
+            }
+        }
+
+        private async void HyperlinkButton_Click(object sender, RoutedEventArgs e)
+        {
+            await Launcher.LaunchUriAsync(new Uri("http://www.sylevo.com"));
+        }
+
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            this.navigationHelper.OnNavigatedTo(e);
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
+        }
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            this.navigationHelper.OnNavigatedFrom(e);
+            HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
+        }
+
+        private void UserIconGrid_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            UMengLog.SendLog(UMengLog.UserInfo_UserIcon);
+            LoadPictureByPicker();
+        }
+
+        private void Credit_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            UMengLog.SendLog(UMengLog.UserInfo_Cridet);
+            commandBar.Visibility = Visibility.Collapsed;
+            creditGrid.Visibility = Visibility.Visible;
+            tbTitle.Text = "积分";
+        }
+
+        private void QrCode_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            UMengLog.SendLog(UMengLog.LogAfter_QrCode);
+            Toast.ShowMessage("此功能暂不可用",3);
+        }
+
+        private async void OkButton_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            string noticeInfo = "";
+            string url = "";
+            if (EditType.Text == "编辑昵称")
+            {
+                if (string.IsNullOrWhiteSpace(EditInfoBox.Text))
+                {
+                    Toast.ShowMessage("亲，输入内容不能为空",3);
+                    return;
+                }
+                url = "http://passport.sylevo.com/apis/user/update_info.action?agenttype=22&authcookie=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) + "&nickname=" + Uri.EscapeDataString(EditInfoBox.Text);
+                noticeInfo = "修改昵称成功";
+            }
+            else if (EditType.Text == "编辑个性签名")
+            {
+                if (string.IsNullOrWhiteSpace(EditInfoBox.Text))
+                {
+                    AccountDec.Text = "个性签名：用几句话介绍自己吧";
+                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usersignature, "用几句话介绍自己吧");
+                    return;
+                }
+                url = "http://passport.sylevo.com/apis/user/update_info.action?agenttype=22&authcookie=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) + "&self_intro=" + Uri.EscapeDataString(EditInfoBox.Text);
+                noticeInfo = "修改个性签名成功";
+            }
+            string feedBackInfo = await CommonDataService.GetJsonData(url);
+            if (feedBackInfo != null)
+            {
+                await Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, delegate()
+                {
+                    if (feedBackInfo.Contains("A00000"))
+                    {
+                        if (EditType.Text == "编辑昵称")
+                        {
+                            tbName.Text = EditInfoBox.Text;
+                            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.nickname, EditInfoBox.Text);
+                        }
+                        else if (EditType.Text == "编辑个性签名")
+                        {
+                            AccountDec.Text = string.Format("个性签名：{0}", EditInfoBox.Text);
+                            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usersignature, EditInfoBox.Text);
+                        }
+                        EditUserInfoGrid.Visibility = Visibility.Collapsed;
+                        commandBar.Visibility = Visibility.Visible;
+                        Toast.ShowMessage(noticeInfo,3);
+                    }
+                    else
+                    {
+                        JObject jo = JObject.Parse(feedBackInfo);
+                        Toast.ShowMessage((string)jo["msg"],3);
+                    }
+                });
+            }
+
+
+        }
+
+        private void CancelButton_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            EditUserInfoGrid.Visibility = Visibility.Collapsed;
+            commandBar.Visibility = Visibility.Visible;
+        }
+
+        private void tbName_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            UMengLog.SendLog(UMengLog.UserInfo_NickName);
+            commandBar.Visibility = Visibility.Collapsed;
+            EditUserInfoGrid.Visibility = Visibility.Visible;
+            EditType.Text = "编辑昵称";
+            EditInfoBox.Text = "";
+            EditInfoBox.MaxLength = 20;
+            EditInfoBox.Focus(Windows.UI.Xaml.FocusState.Programmatic);
+            TextCount.Text = "0/20";
+
+        }
+
+        private void EditInfoBox_KeyDown(object sender, KeyRoutedEventArgs e)
+        {
+            if (e.Key == Windows.System.VirtualKey.Enter)
+            {
+                e.Handled = true;
+            }
+        }
+
+
+        private void AccountDec_Tap(object sender, TappedRoutedEventArgs e)
+        {
+            UMengLog.SendLog(UMengLog.UserInfo_SelfInfo);
+            commandBar.Visibility = Visibility.Collapsed;
+            EditUserInfoGrid.Visibility = Visibility.Visible;
+            EditType.Text = "编辑个性签名";
+            EditInfoBox.Text = "";
+            EditInfoBox.MaxLength = 30;
+            EditInfoBox.Focus(Windows.UI.Xaml.FocusState.Programmatic);
+            TextCount.Text = "0/30";
+
+        }
+
+        private void EditInfoBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            int strLength = EditInfoBox.Text.Length;
+            if (EditType.Text == "编辑昵称")
+            {
+                TextCount.Text = strLength.ToString() + "/20";
+                if (strLength == 20)
+                {
+                    Toast.ShowMessage("亲，昵称不能超过20个字哦！",3);
+                }
+            }
+            else if (EditType.Text == "编辑个性签名")
+            {
+                TextCount.Text = strLength.ToString() + "/30";
+                if (strLength == 30)
+                {
+                    Toast.ShowMessage("亲，个性签名不能超过30个字哦！",3);
+                }
+            }
+        }
+
+        private void EditInfoBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            EditUserInfoGrid.Visibility = Visibility.Collapsed;
+            commandBar.Visibility = Visibility.Visible;
+        }
+        #region 授权加载本地图片文件
+        private void LoadPictureByPicker()
+        {
+            FileOpenPicker fop = new Windows.Storage.Pickers.FileOpenPicker();
+            fop.ViewMode = PickerViewMode.Thumbnail;               //缩略图浏览
+            fop.SuggestedStartLocation = Windows.Storage.Pickers.PickerLocationId.PicturesLibrary;  //指定打开的目录为图片库
+            fop.FileTypeFilter.Add(".jpg");
+            fop.FileTypeFilter.Add(".jpeg");
+            fop.FileTypeFilter.Add(".png");
+            fop.PickSingleFileAndContinue();
+        }
+        private void PhotoUpdate()
+        {
+            if (PhotoChooserPage.IsImageAccepted)
+            {
+                PhotoChooserPage.IsImageAccepted = false;
+                InMemoryRandomAccessStream stream = PhotoChooserPage.WriteStream;
+                if (stream != null)
+                {
+                    if (stream.Size > 0)
+                    {
+
+                        BitmapImage bmpImg = new BitmapImage();
+                        stream.Seek(0);
+                        bmpImg.SetSource(stream);
+                        AccountImage.ImageSource = bmpImg;
+                        Stream _stream_local = stream.AsStream();
+                        _stream_local.Position = 0;
+
+                        Action<string, Exception> callback = async (usericon, exception) =>
+                        {
+                            if (PhotoChooserPage.WriteStream != null)
+                            {
+                                PhotoChooserPage.WriteStream.Dispose();
+                                PhotoChooserPage.WriteStream = null;
+                            }
+                            if (exception == null && usericon.Contains("A00000"))
+                            {
+                                JObject jo = JObject.Parse(usericon);
+                                string sss = (string)jo["data"]["iconurlList"][0];
+                                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, sss);
+                                await Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, () => 
+                                {
+                                    Toast.ShowMessage("更新头像成功", 3);
+                                });
+                            }
+
+                        };
+                        CommonDataService.UpdateUserIcon(_stream_local, callback);
+                    }
+                }
+
+            }
+        }
+        #endregion
+
+
+
+    }
+}

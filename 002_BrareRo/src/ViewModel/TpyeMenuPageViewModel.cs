@@ -1,0 +1,116 @@
+using TorleLio;
+using TorleLio.Model;
+using BrareRo.Helper;
+using BrareRo.Model;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+
+namespace BrareRo.ViewModel
+{
+    /// <summary>
+    /// Loads category filter keywords once and caches them by category id. The subTypeIndex fields
+    /// hold the selected position in up to four filter rows.
+    /// </summary>
+    public class TpyeMenuPageViewModel
+    {
+        public int subTypeIndex1;
+        public int subTypeIndex2;
+        public int subTypeIndex3;
+        public int subTypeIndex4;
+        private Dictionary<string, ObservableCollection<CategoryKeyword>> _allKeywords;
+
+        public TpyeMenuPageViewModel()
+        {
+            if (_allKeywords == null)
+            {
+                _allKeywords = new Dictionary<string, ObservableCollection<CategoryKeyword>>();
+            }
+        }
+
+        /// <summary>
+        /// Builds, per category, a list of sub groups, each holding its leaf keywords. The first
+        /// leaf of each group gets the highlight colour, marking the default choice.
+        /// </summary>
+        private async Task RequestKeywords()
+        {
+            List<CategoryObject> categoryObjectList = await DorlaNor.GetCategoryTagsAndKeyWordsAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone");
+            if (categoryObjectList != null)
+            {
+                foreach (CategoryObject categoryObject in categoryObjectList)
+                {
+                    if (categoryObject.cateList != null)
+                    {
+                        foreach (CateObject cateobj in categoryObject.cateList)
+                        {
+                            if (cateobj != null)
+                            {
+                                //记录keyword数据
+                                ObservableCollection<CategoryKeyword> EVK = new ObservableCollection<CategoryKeyword>();
+                                // sublist and leafList are not null-checked, so a category missing
+                                // either one throws here.
+                                foreach (SubObject sub2obj in cateobj.sublist)
+                                {
+                                    CategoryKeyword keyword = new CategoryKeyword();
+                                    keyword.Title = sub2obj.subName;
+                                    keyword.Id = sub2obj.subId;
+                                    keyword.SubCategory = new ObservableCollection<CategoryKeyword>();
+                                    for (int i = 0; i < sub2obj.leafList.Count; i++)
+                                    {
+                                        CategoryKeyword subKeyword = new CategoryKeyword()
+                                        {
+                                             Id = sub2obj.leafList[i].leafId,
+                                             Title = sub2obj.leafList[i].leafName
+                                        };
+                                        if (i == 0)
+                                        {
+                                            subKeyword.FgColor = "#78a524";
+                                        }
+                                        keyword.SubCategory.Add(subKeyword);
+                                    }
+                                    EVK.Add(keyword);
+                                }
+                                // Add throws on a catId repeated across categories, leaving the
+                                // cache partly filled.
+                                _allKeywords.Add(cateobj.catId, EVK);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public async Task<ObservableCollection<CategoryKeyword>> GetKeywordsByCategory(int cid)
+        {
+            if (_allKeywords == null)
+            {
+                _allKeywords = new Dictionary<string, ObservableCollection<CategoryKeyword>>();
+                
+            }
+            // Loading happens only while the cache is empty. A category that is still absent after
+            // a load gives null, and a failed or empty load is tried again on the next call.
+            if (_allKeywords.Count == 0)
+            {
+                await RequestKeywords();
+            }
+
+            if (_allKeywords.ContainsKey(cid.ToString()))
+            {
+                return _allKeywords[cid.ToString()];
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        public void ResetIndex()
+        {
+            subTypeIndex1 = 0;
+            subTypeIndex2 = 0;
+            subTypeIndex3 = 0;
+            subTypeIndex4 = 0;
+        }
+    }
+}
