@@ -79,12 +79,12 @@ namespace TorleLio
 
             try
             {
-                // The response is awaited but never converted; this method always returns null,
-                // whether or not the request succeeds.
+                // The response is converted like the home page: focus albums and one prefecture per
+                // channel row.
                 JsonObject re = await _getMainPageDataRequest.RequestMainPageDataAsync(baseUrl, 
                 key, version, platform, "", "", 0, "", "", pageSize, compat);
 
-                return null;
+                return Entity2ModelHelper.ConvertToPrefectureListModel(re);
             }
             catch
             {

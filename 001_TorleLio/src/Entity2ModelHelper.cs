@@ -185,6 +185,39 @@ namespace TorleLio
         }
 
         /// <summary>
+        /// Builds the bindable home page model: every focus album, and one prefecture per channel
+        /// row. Returns null when the page has no albumIdList.
+        /// </summary>
+        internal static PrefectureListModel ConvertToPrefectureListModel(TorleLio.Model.JsonObject jo)
+        {
+            PersonalityMainPageModel page = jo == null ? null : Conver2MainPageModel(jo);
+            if (page == null)
+                return null;
+            PrefectureListModel model = new PrefectureListModel();
+            if (page.FocusList != null)
+            {
+                foreach (FocusModel focus in page.FocusList)
+                {
+                    foreach (AlbumResponse album in focus.AlbumList)
+                        model.FocusList.Add(album);
+                }
+            }
+            if (page.ChannelsModel != null)
+            {
+                foreach (ChannelModel channel in page.ChannelsModel)
+                {
+                    Prefecture prefecture = new Prefecture();
+                    prefecture.Prefecture_id = channel.CategoryId;
+                    prefecture.Name = channel.CategoryName;
+                    foreach (AlbumInfo album in channel.AlbumList)
+                        prefecture.AlbumCollection.Add(album);
+                    model.PrefectureList.Add(prefecture);
+                }
+            }
+            return model;
+        }
+
+        /// <summary>
         /// Copies rec_albums into a new list, so later edits to the result do not touch jo. Returns
         /// null, not an empty list, when there is nothing to copy.
         /// </summary>

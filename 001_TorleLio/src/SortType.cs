@@ -26,6 +26,11 @@ namespace TorleLio
         EHOT_NEW = 6,
         ERANK_DAY = 1,
         ERANK_WEEK,
-        ERANK_TOTAL        
+        ERANK_TOTAL,
+        ECREATIONDATE = 7,
+        ESCORE = 8,
+        EUPDATE = 9,
+        ORDER = 10,
+        DAY_PLAY = 11
     }
 }
