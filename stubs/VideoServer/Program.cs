@@ -1,2 +1,321 @@
-// Replacement for the video service (see README): serves the app's calls from data/.
-System.Console.WriteLine("VideoServer");
+// Replacement for the video service (see README): a small HTTP server on 127.0.0.1 that answers the app's and the
+// library's calls from its own data files (data/). It can also be the app's http_proxy: it answers by host and path.
+// It checks no sign and no key.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace VideoServer
+{
+    public partial class Server
+    {
+        public static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
+            WebApplication app = Start(port);
+            Console.WriteLine("VideoServer listening on http://127.0.0.1:" + port + "/");
+            app.WaitForShutdown();
+        }
+
+        /// <summary>Starts the server on 127.0.0.1:port and returns once it listens.</summary>
+        public static WebApplication Start(int port, string dataDir = null)
+        {
+            WebApplicationBuilder builder = WebApplication.CreateBuilder();
+            builder.Logging.ClearProviders();
+            builder.WebHost.UseUrls("http://127.0.0.1:" + port);
+            WebApplication app = builder.Build();
+            Server server = new Server(dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
+            app.Run(server.Handle);
+            app.StartAsync().GetAwaiter().GetResult();
+            return app;
+        }
+
+        readonly string _dataDir;
+        readonly List<JObject> _channels;
+        readonly List<JObject> _albums;
+        readonly JArray _tags;
+        readonly Dictionary<string, Func<HttpContext, Task>> _routes;
+
+        public Server(string dataDir)
+        {
+            _dataDir = dataDir;
+            _channels = JArray.Parse(File.ReadAllText(Path.Combine(dataDir, "channels.json"))).Cast<JObject>().ToList();
+            _albums = JArray.Parse(File.ReadAllText(Path.Combine(dataDir, "albums.json"))).Cast<JObject>().ToList();
+            _tags = JArray.Parse(File.ReadAllText(Path.Combine(dataDir, "tags.json")));
+            _routes = new Dictionary<string, Func<HttpContext, Task>>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["/galaxy.php"] = Galaxy,
+                ["/nebula.php"] = Nebula,
+                ["/jupiter.php"] = Jupiter,
+                ["/magus.php"] = Magus,
+            };
+        }
+
+        async Task Handle(HttpContext ctx)
+        {
+            Func<HttpContext, Task> route;
+            if (_routes.TryGetValue(ctx.Request.Path.Value ?? "/", out route))
+            {
+                await route(ctx);
+                return;
+            }
+            ctx.Response.StatusCode = 404;
+        }
+
+        #region helpers
+        static string Q(HttpContext ctx, string name, string fallback = "")
+        {
+            string v = ctx.Request.Query[name];
+            return string.IsNullOrEmpty(v) ? fallback : v;
+        }
+
+        static int QInt(HttpContext ctx, string name, int fallback)
+        {
+            int v;
+            return int.TryParse(Q(ctx, name), out v) ? v : fallback;
+        }
+
+        static Task Json(HttpContext ctx, JToken body)
+        {
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            return ctx.Response.WriteAsync(body.ToString(Formatting.None));
+        }
+
+        static long Num(JObject album, string field)
+        {
+            long v;
+            return long.TryParse((string)album[field], out v) ? v : 0;
+        }
+
+        /// <summary>The album as the API sends it: its fields without the server's own (x_…).</summary>
+        static JObject Public(JObject album)
+        {
+            JObject o = new JObject();
+            foreach (JProperty p in album.Properties())
+            {
+                if (!p.Name.StartsWith("x_"))
+                    o.Add(p.Name, p.Value.DeepClone());
+            }
+            return o;
+        }
+
+        /// <summary>The wrapped form used for focus entries.</summary>
+        static JObject Wrapped(JObject album, int pos)
+        {
+            return new JObject
+            {
+                ["_a"] = Public(album),
+                ["f_t"] = (string)album["_t"],
+                ["f_d"] = (string)album["desc"],
+                ["f_p"] = (string)album["h1_img"],
+                ["f_pos"] = pos,
+            };
+        }
+
+        /// <summary>This request's URL with one query value replaced (for next_path).</summary>
+        static string WithQuery(HttpContext ctx, string name, string value)
+        {
+            var pairs = ctx.Request.Query.Select(p => p.Key + "=" + (p.Key == name ? value : p.Value.ToString()));
+            return "http://" + ctx.Request.Host + ctx.Request.Path + "?" + string.Join("&", pairs);
+        }
+
+        IEnumerable<JObject> ByChannel(string cid)
+        {
+            return _albums.Where(a => (string)a["_cid"] == cid);
+        }
+
+        JObject Album(string id)
+        {
+            return _albums.FirstOrDefault(a => (string)a["_id"] == id);
+        }
+        #endregion helpers
+
+        #region library calls (L1-L6)
+        /// <summary>galaxy.php: with api=1.0 a channel's album list, else the home page.</summary>
+        Task Galaxy(HttpContext ctx)
+        {
+            if (Q(ctx, "api") == "1.0")
+                return AlbumList(ctx);
+            // Home page: focus group "0" and one row per channel (or only the asked channel).
+            int ps = QInt(ctx, "ps", 12);
+            string cid = Q(ctx, "category_id", "0");
+            JObject array = new JObject();
+            JObject channel = new JObject();
+            foreach (JObject ch in _channels)
+            {
+                string id = (string)ch["id"];
+                if (cid != "0" && cid != id)
+                    continue;
+                List<JObject> row = ByChannel(id).OrderByDescending(a => Num(a, "vv")).Take(ps).ToList();
+                row.ForEach(a => array[(string)a["_id"]] = Public(a));
+                channel[id] = new JObject
+                {
+                    ["totalidnum"] = row.Count.ToString(),
+                    ["idlist"] = new JArray(row.Select(a => (string)a["_id"])),
+                    ["_event"] = "event_id=home_" + id,
+                    ["from_rec"] = "0",
+                };
+            }
+            JObject idList = new JObject { ["channel"] = channel };
+            if (Q(ctx, "nf") != "1")
+            {
+                // The focus row holds the wrapped entries of the most played albums; wrapped ids replace bare ones.
+                List<JObject> focus = (cid == "0" ? _albums : ByChannel(cid)).OrderByDescending(a => Num(a, "_pc")).Take(5).ToList();
+                for (int i = 0; i < focus.Count; i++)
+                    array[(string)focus[i]["_id"]] = Wrapped(focus[i], i + 1);
+                idList["focus"] = new JObject
+                {
+                    ["0"] = new JObject
+                    {
+                        ["totalidnum"] = focus.Count.ToString(),
+                        ["idlist"] = new JArray(focus.Select(a => (string)a["_id"])),
+                        ["_event"] = "event_id=focus_" + cid,
+                        ["from_rec"] = "0",
+                    },
+                };
+            }
+            return Json(ctx, new JObject { ["code"] = "A00000", ["albumIdList"] = idList, ["albumArray"] = array, ["up_tm"] = DateTime.UtcNow.ToString("yyyyMMddHHmm") });
+        }
+
+        /// <summary>galaxy.php?api=1.0: albums of a category ("cid" or "cid,leaf~leaf~leaf") by sort or ranking, paged.</summary>
+        Task AlbumList(HttpContext ctx)
+        {
+            string[] category = Q(ctx, "category_id").Split(',');
+            string[] leaves = category.Length > 1 ? category[1].Split('~').Where(l => l != "" && l != "0").ToArray() : new string[0];
+            List<JObject> list = ByChannel(category[0]).Where(a => leaves.All(l => a["x_tags"].Values<string>().Contains(l))).ToList();
+            int sort = QInt(ctx, "s", -1);
+            int pn = Math.Max(1, QInt(ctx, "pn", 1));
+            int ps = Math.Max(1, QInt(ctx, "ps", 10));
+            bool ranking = Q(ctx, "topAlbums") == "1";
+            if (ranking)
+            {
+                // date_type 1 day, 2 week, 3 total.
+                string field = Q(ctx, "date_type") == "1" ? "x_day" : Q(ctx, "date_type") == "2" ? "x_week" : null;
+                list = list.OrderByDescending(a => field == null ? Num(a, "_pc") : (long)a[field]).ToList();
+            }
+            else if (sort == 5)
+                list = list.OrderByDescending(a => (string)a["_da"], StringComparer.Ordinal).ToList();
+            else if (sort == 4)
+                list = list.OrderByDescending(a => (long)a["x_fav"]).ToList();
+            else if (sort == 6)
+                list = list.OrderByDescending(a => Num(a, "vv")).ToList();
+            else if (sort == 0)
+                list = list.OrderByDescending(a => Num(a, "_pc")).ToList();
+            List<JObject> page = list.Skip((pn - 1) * ps).Take(ps).ToList();
+            bool hasNext = pn * ps < list.Count;
+            JObject array = new JObject();
+            page.ForEach(a => array[(string)a["_id"]] = Public(a));
+            JArray blocks = new JArray();
+            if (pn == 1 && !ranking)
+            {
+                List<JObject> focus = list.OrderByDescending(a => Num(a, "_pc")).Take(3).ToList();
+                JArray focusIds = new JArray();
+                for (int i = 0; i < focus.Count; i++)
+                {
+                    string key = (string)focus[i]["_id"] + "f";
+                    array[key] = Wrapped(focus[i], i + 1);
+                    focusIds.Add(key);
+                }
+                blocks.Add(new JObject { ["idlist"] = focusIds });
+            }
+            blocks.Add(new JObject
+            {
+                // Sorts from ORDER (10) on are counted categories, sent as show_type 4.
+                ["show_type"] = sort >= 10 ? "4" : "2",
+                ["totalidnum"] = list.Count.ToString(),
+                ["idlist"] = new JArray(page.Select(a => (string)a["_id"])),
+                ["has_next"] = hasNext ? "1" : "0",
+                ["next_path"] = hasNext ? WithQuery(ctx, "pn", (pn + 1).ToString()) : "",
+            });
+            return Json(ctx, new JObject { ["code"] = "A00000", ["albumIdList"] = blocks, ["albumArray"] = array });
+        }
+
+        /// <summary>Episodes of an album in blocks of twenty, labelled "1-20", "21-40"…</summary>
+        static List<string> Blocks(JArray episodes)
+        {
+            List<string> blocks = new List<string>();
+            for (int i = 0; i < episodes.Count; i += 20)
+                blocks.Add((i + 1) + "-" + Math.Min(i + 20, episodes.Count));
+            return blocks;
+        }
+
+        JObject Episode(JObject album, JObject ep)
+        {
+            string tv = (string)ep["_id"];
+            string content = "http://content.videoservice.example/";
+            JObject o = (JObject)ep.DeepClone();
+            o["albumid"] = album["_id"];
+            o["url"] = content + "media/" + tv + "_8.mp4";
+            o["_durl"] = content + "download/" + tv + ".mp4";
+            o["_dlen"] = (Num(ep, "len") * 2048).ToString();
+            o["web_url"] = "http://www.videoservice.example/v/" + tv + ".html";
+            // One stream per quality: 128 极速, 4 流畅, 8 高清, 16 超清.
+            o["res"] = new JArray(new[] { "128", "4", "8", "16" }.Select(t => new JObject
+            {
+                ["t"] = t,
+                ["_v"] = t,
+                ["url"] = content + "media/" + tv + "_" + t + ".mp4",
+                ["f4v_url"] = content + "f4v/" + tv + "_" + t,
+                ["len"] = ep["len"],
+                ["vid"] = ep["vid"] + "_" + t,
+            }));
+            return o;
+        }
+
+        /// <summary>nebula.php: an album by many_id (albumId or albumId_tvId) with tv "0" the asked or first
+        /// episode, "1" the next, and the ids of the current (or asked) block as other.</summary>
+        Task Nebula(HttpContext ctx)
+        {
+            string[] ids = Q(ctx, "many_id").Split('_');
+            JObject album = Album(ids[0]);
+            if (album == null)
+                return Json(ctx, new JObject { ["code"] = "E00001" });
+            JArray eps = (JArray)album["x_episodes"];
+            int cur = ids.Length > 1 ? Math.Max(0, eps.ToList().FindIndex(e => (string)e["_id"] == ids[1])) : 0;
+            List<string> blocks = Blocks(eps);
+            string block = Q(ctx, "block");
+            int blockIndex = blocks.IndexOf(block);
+            if (blockIndex < 0)
+                blockIndex = cur / 20;
+            JObject tv = new JObject { ["0"] = Episode(album, (JObject)eps[cur]) };
+            if (cur + 1 < eps.Count)
+                tv["1"] = Episode(album, (JObject)eps[cur + 1]);
+            tv["other"] = new JArray(eps.Skip(blockIndex * 20).Take(20).Select(e => (string)e["_id"] + "~" + (string)e["_n"] + "~" + (string)e["len"] + "~" + (string)e["vid"]));
+            tv["block"] = new JArray(blocks);
+            tv["block_now"] = blocks[blockIndex];
+            tv["count"] = eps.Count;
+            JObject o = Public(album);
+            o["tv"] = tv;
+            return Json(ctx, o);
+        }
+
+        /// <summary>jupiter.php: albums like the given one (same category, not itself), most viewed first, paged.</summary>
+        Task Jupiter(HttpContext ctx)
+        {
+            string albumId = Q(ctx, "album_id");
+            JObject album = Album(albumId);
+            string cid = album != null ? (string)album["_cid"] : Q(ctx, "category_id");
+            IEnumerable<JObject> list = string.IsNullOrEmpty(cid) ? _albums : ByChannel(cid);
+            int page = Math.Max(1, QInt(ctx, "page", 1));
+            int size = Math.Max(1, QInt(ctx, "size", 9));
+            List<JObject> rec = list.Where(a => (string)a["_id"] != albumId).OrderByDescending(a => Num(a, "vv")).Skip((page - 1) * size).Take(size).ToList();
+            return Json(ctx, new JObject { ["code"] = "A00000", ["rec_albums"] = new JArray(rec.Select(Public)) });
+        }
+
+        /// <summary>magus.php: the category tag tree.</summary>
+        Task Magus(HttpContext ctx)
+        {
+            return Json(ctx, _tags);
+        }
+        #endregion library calls (L1-L6)
+    }
+}

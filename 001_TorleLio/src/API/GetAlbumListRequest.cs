@@ -123,10 +123,10 @@ namespace TorleLio.API
                             var returnObject = JsonConvert.DeserializeObject<AlbumListPageObject>(res);
                             if (returnObject != null)
                             {                                                  
-                                tcs.SetResult(returnObject);
                                 // Cleared only after success, so the next call has nothing to
                                 // abort.
                                 _request = null;
+                                tcs.SetResult(returnObject);
                             }
                         }
                     }

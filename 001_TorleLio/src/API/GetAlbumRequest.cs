@@ -114,10 +114,10 @@ namespace TorleLio.API
                                    returnObject.Episodes.next = next;
                                }  
                                
-                               tcs.SetResult(returnObject);
 
                                 // Cleared after success so a later call has nothing to abort.
                                 _request = null;
+                               tcs.SetResult(returnObject);
                             }
                         }
                     }

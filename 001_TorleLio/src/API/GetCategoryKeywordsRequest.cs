@@ -90,10 +90,10 @@ namespace TorleLio.API
                             var returnObject = JsonConvert.DeserializeObject<List<CategoryObject>>(res); //设置value的类型
                             if (returnObject != null)
                             {
-                                tcs.SetResult(returnObject);
                                 // Cleared on success so the next call does not abort a finished
                                 // request.
                                 _request = null;
+                                tcs.SetResult(returnObject);
                             }
                         }
                     }

@@ -104,9 +104,9 @@ namespace TorleLio.API
                             var returnObject = JsonConvert.DeserializeObject<JsonObject>(res);
                             if (returnObject != null)
                             {
-                                tcs.SetResult(returnObject);
                                 // Cleared on success, so a following call starts without aborting.
                                 _request = null;
+                                tcs.SetResult(returnObject);
                             }
                         }
                     }

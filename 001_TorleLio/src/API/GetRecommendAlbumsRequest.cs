@@ -96,9 +96,9 @@ namespace TorleLio.API
                             var returnObject = JsonConvert.DeserializeObject<JsonObject>(res);
                             if (returnObject != null)
                             {
-                                tcs.SetResult(returnObject);
                                 // Cleared on success.
                                 _request = null;
+                                tcs.SetResult(returnObject);
                             }
                         }
                     }
