@@ -44,6 +44,10 @@ namespace VideoServer
         readonly List<JObject> _albums;
         readonly JArray _tags;
         readonly Dictionary<string, Func<HttpContext, Task>> _routes;
+        /// <summary>Handlers of the content hosts, by the first part of the path.</summary>
+        readonly Dictionary<string, Func<HttpContext, Task>> _prefixRoutes;
+        /// <summary>Requests per path (or path prefix), for GET /_stats.</summary>
+        readonly Dictionary<string, int> _counts = new Dictionary<string, int>();
 
         public Server(string dataDir)
         {
@@ -57,13 +61,67 @@ namespace VideoServer
                 ["/nebula.php"] = Nebula,
                 ["/jupiter.php"] = Jupiter,
                 ["/magus.php"] = Magus,
+                ["/init.php"] = Init,
+                ["/user/info.php"] = UserInfo,
+                ["/history.php"] = CloudHistory,
+                ["/pingback.php"] = Accept,
+                ["/exit.php"] = Accept,
+                ["/startup.php"] = Accept,
+                ["/push/token.php"] = PushToken,
+                ["/passport/login.php"] = Login,
+                ["/passport/vip.php"] = VipInfo,
+                ["/passport/bind.php"] = BindInfo,
+                ["/passport/other.php"] = OtherLogin,
+                ["/passport/register.php"] = Register,
+                ["/share.php"] = Share,
+                ["/iface.php"] = Iface,
+                ["/feedback.php"] = Feedback,
+                ["/message.php"] = Messages,
+                ["/search.php"] = Search,
+                ["/comment/list.php"] = CommentList,
+                ["/comment/publish.php"] = CommentPublish,
+                ["/updown.php"] = UpDown,
+                ["/apis/user/update_info.action"] = UpdateInfo,
+                ["/apis/user/update_icon.action"] = UpdateIcon,
+                ["/api/vvlog.jsp"] = VvLog,
+                ["/api/log_module/kdb"] = VvLog,
+                ["/_stats"] = Stats,
             };
+            _prefixRoutes = new Dictionary<string, Func<HttpContext, Task>>
+            {
+                ["/download/"] = PlayAddress,
+                ["/media/"] = Media,
+                ["/f4v/"] = F4vBytes,
+                ["/vp/"] = F4vInfo,
+                ["/img/"] = Image,
+                ["/icon/"] = Image,
+            };
+            LoadAppData();
         }
 
         async Task Handle(HttpContext ctx)
         {
+            string path = ctx.Request.Path.Value ?? "/";
             Func<HttpContext, Task> route;
-            if (_routes.TryGetValue(ctx.Request.Path.Value ?? "/", out route))
+            string key = path;
+            if (ctx.Request.Host.Host == KeyHost)
+            {
+                // The key host: /k and the segment addresses "/<tm>/videos/…" (other hosts share no such path).
+                key = KeyHost;
+                route = KeyHostCall;
+            }
+            else if (!_routes.TryGetValue(path, out route))
+            {
+                key = _prefixRoutes.Keys.FirstOrDefault(p => path.StartsWith(p, StringComparison.OrdinalIgnoreCase));
+                route = key == null ? null : _prefixRoutes[key];
+            }
+            lock (_counts)
+            {
+                int n;
+                _counts.TryGetValue(key ?? path, out n);
+                _counts[key ?? path] = n + 1;
+            }
+            if (route != null)
             {
                 await route(ctx);
                 return;
@@ -248,25 +306,27 @@ namespace VideoServer
             return blocks;
         }
 
+        /// <summary>The stream labels the player page switches by: 128 极速, 4 流畅, 8 高清, 16 超清.</summary>
+        static readonly Dictionary<string, string> Qualities = new Dictionary<string, string> { ["128"] = "极速", ["4"] = "流畅", ["8"] = "高清", ["16"] = "超清" };
+
         JObject Episode(JObject album, JObject ep)
         {
             string tv = (string)ep["_id"];
-            string content = "http://content.videoservice.example/";
             JObject o = (JObject)ep.DeepClone();
             o["albumid"] = album["_id"];
-            o["url"] = content + "media/" + tv + "_8.mp4";
-            o["_durl"] = content + "download/" + tv + ".mp4";
-            o["_dlen"] = (Num(ep, "len") * 2048).ToString();
+            // url/_durl are address resolvers ({"l": media url}); res[].f4v_url is the segmented stream (D4).
+            o["url"] = ContentHost + "download/" + tv + "_8.mp4";
+            o["_durl"] = ContentHost + "download/" + tv + ".mp4";
+            o["_dlen"] = (Num(ep, "len") * BytesPerSecond).ToString();
             o["web_url"] = "http://www.videoservice.example/v/" + tv + ".html";
-            // One stream per quality: 128 极速, 4 流畅, 8 高清, 16 超清.
-            o["res"] = new JArray(new[] { "128", "4", "8", "16" }.Select(t => new JObject
+            o["res"] = new JArray(Qualities.Select(q => new JObject
             {
-                ["t"] = t,
-                ["_v"] = t,
-                ["url"] = content + "media/" + tv + "_" + t + ".mp4",
-                ["f4v_url"] = content + "f4v/" + tv + "_" + t,
+                ["t"] = q.Key,
+                ["_v"] = q.Value,
+                ["url"] = ContentHost + "download/" + tv + "_" + q.Key + ".mp4",
+                ["f4v_url"] = F4vHost + "vp/" + tv + "/" + ep["vid"] + "_" + q.Key,
                 ["len"] = ep["len"],
-                ["vid"] = ep["vid"] + "_" + t,
+                ["vid"] = ep["vid"] + "_" + q.Key,
             }));
             return o;
         }

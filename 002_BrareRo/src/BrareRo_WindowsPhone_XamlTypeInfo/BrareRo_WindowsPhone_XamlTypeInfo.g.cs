@@ -586,4 +586,297 @@ namespace BrareRo.BrareRo_WindowsPhone_XamlTypeInfo {
             that.Add(newItem);
         }
     }
+
+    internal partial class XamlTypeInfoProvider
+    {
+        private Dictionary<string, XamlUserType> _xamlTypes;
+        private readonly Dictionary<string, global::Windows.UI.Xaml.Markup.IXamlMember> _xamlMembers = new Dictionary<string, global::Windows.UI.Xaml.Markup.IXamlMember>();
+
+        public global::Windows.UI.Xaml.Markup.IXamlType GetXamlTypeByType(global::System.Type type)
+        {
+            return GetXamlTypeByName(XamlUserType.NameOf(type));
+        }
+
+        public global::Windows.UI.Xaml.Markup.IXamlType GetXamlTypeByName(string typeName)
+        {
+            if (string.IsNullOrEmpty(typeName))
+            {
+                return null;
+            }
+            lock (_xamlMembers)
+            {
+                if (_xamlTypes == null)
+                {
+                    _xamlTypes = new Dictionary<string, XamlUserType>();
+                    InitTypeTable();
+                }
+                XamlUserType xamlType;
+                return _xamlTypes.TryGetValue(typeName, out xamlType) ? xamlType : null;
+            }
+        }
+
+        public global::Windows.UI.Xaml.Markup.IXamlMember GetMemberByLongName(string longMemberName)
+        {
+            global::Windows.UI.Xaml.Markup.IXamlMember xamlMember;
+            lock (_xamlMembers)
+            {
+                if (!_xamlMembers.TryGetValue(longMemberName, out xamlMember))
+                {
+                    xamlMember = CreateXamlMember(longMemberName);
+                    if (xamlMember != null)
+                    {
+                        _xamlMembers.Add(longMemberName, xamlMember);
+                    }
+                }
+            }
+            return xamlMember;
+        }
+
+        private object Activate_0_MainPageViewModel()
+        {
+            return new global::BrareRo.ViewModel.MainPageViewModel();
+        }
+
+        private void Add(global::System.Type type, Activator activator, AddToCollection collectionAdd)
+        {
+            var xamlType = new XamlUserType(this, type, activator, collectionAdd);
+            _xamlTypes[xamlType.FullName] = xamlType;
+        }
+
+        private void InitTypeTable()
+        {
+            Add(typeof(global::BrareRo.ViewModel.MainPageViewModel), Activate_0_MainPageViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Channel>), null, VectorAdd_6_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Channel>), null, VectorAdd_7_Collection);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.AlbumModel>), null, VectorAdd_11_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.AlbumModel>), null, VectorAdd_12_Collection);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<string>), null, VectorAdd_16_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<string>), null, VectorAdd_17_Collection);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.TvModel>), null, VectorAdd_18_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.TvModel>), null, VectorAdd_19_Collection);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Resource>), null, VectorAdd_20_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Resource>), null, VectorAdd_21_Collection);
+            Add(typeof(global::System.Collections.Generic.List<BrareRo.Model.Resource>), null, VectorAdd_23_List);
+            Add(typeof(global::System.Collections.Generic.List<BrareRo.Model.AlbumModel>), null, VectorAdd_24_List);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.HotKey>), null, VectorAdd_25_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.HotKey>), Activate_26_Collection, VectorAdd_26_Collection);
+            Add(typeof(global::BrareRo.Model.HotKey), Activate_27_HotKey, null);
+            Add(typeof(global::BrareRo.ViewModel.AlbumCollectionViewModel), Activate_29_AlbumCollectionViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.DualAlbumModel>), Activate_30_ObservableCollection, VectorAdd_30_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.DualAlbumModel>), Activate_31_Collection, VectorAdd_31_Collection);
+            Add(typeof(global::BrareRo.Model.DualAlbumModel), Activate_32_DualAlbumModel, null);
+            Add(typeof(global::BrareRo.Model.SearchModel), Activate_33_SearchModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Category>), Activate_34_ObservableCollection, VectorAdd_34_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Category>), Activate_35_Collection, VectorAdd_35_Collection);
+            Add(typeof(global::BrareRo.Model.Category), Activate_36_Category, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.CategoryKeyword>), Activate_37_ObservableCollection, VectorAdd_37_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.CategoryKeyword>), Activate_38_Collection, VectorAdd_38_Collection);
+            Add(typeof(global::BrareRo.Model.CategoryKeyword), Activate_39_CategoryKeyword, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Subtype>), Activate_40_ObservableCollection, VectorAdd_40_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Subtype>), Activate_41_Collection, VectorAdd_41_Collection);
+            Add(typeof(global::BrareRo.Model.Subtype), Activate_42_Subtype, null);
+            Add(typeof(global::BrareRo.ViewModel.FavoritPageViewModel), Activate_43_FavoritPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.HotPageViewModel), Activate_44_HotPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.PlayRecordPageVM), Activate_45_PlayRecordPageVM, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.ViewModel.GroupInfoList<BrareRo.Model.AlbumModel>>), Activate_46_ObservableCollection, VectorAdd_46_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.ViewModel.GroupInfoList<BrareRo.Model.AlbumModel>>), Activate_47_Collection, VectorAdd_47_Collection);
+            Add(typeof(global::BrareRo.ViewModel.GroupInfoList<BrareRo.Model.AlbumModel>), Activate_48_GroupInfoList, VectorAdd_48_GroupInfoList);
+            Add(typeof(global::System.Collections.Generic.List<object>), Activate_49_List, VectorAdd_49_List);
+            Add(typeof(global::BrareRo.ViewModel.MessagePageViewModel), Activate_50_MessagePageViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Message>), Activate_51_ObservableCollection, VectorAdd_51_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Message>), Activate_52_Collection, VectorAdd_52_Collection);
+            Add(typeof(global::BrareRo.Model.Message), Activate_53_Message, null);
+            Add(typeof(global::BrareRo.ViewModel.SearchResultPageViewModel), Activate_54_SearchResultPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.TpyeMenuPageViewModel), Activate_55_TpyeMenuPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.IndexSecondPageViewModel), Activate_56_IndexSecondPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.AlbumPageViewModel), Activate_57_AlbumPageViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Comment>), Activate_58_ObservableCollection, VectorAdd_58_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Comment>), Activate_59_Collection, VectorAdd_59_Collection);
+            Add(typeof(global::BrareRo.Model.Comment), Activate_60_Comment, null);
+            Add(typeof(global::System.Collections.Generic.List<BrareRo.Model.BlockModel>), Activate_61_List, VectorAdd_61_List);
+            Add(typeof(global::BrareRo.Model.BlockModel), Activate_62_BlockModel, null);
+            Add(typeof(global::BrareRo.ViewModel.OfflineDownloadViewModel), Activate_63_OfflineDownloadViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.DownloadingVideoModel>), Activate_64_ObservableCollection, VectorAdd_64_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.DownloadingVideoModel>), Activate_65_Collection, VectorAdd_65_Collection);
+            Add(typeof(global::BrareRo.Model.DownloadingVideoModel), Activate_66_DownloadingVideoModel, null);
+            Add(typeof(global::BrareRo.ViewModel.DORDATORMoreViewModel), Activate_68_DORDATORMoreViewModel, null);
+            Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.FeedBackType>), Activate_69_ObservableCollection, VectorAdd_69_ObservableCollection);
+            Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.FeedBackType>), Activate_70_Collection, VectorAdd_70_Collection);
+            Add(typeof(global::BrareRo.Model.FeedBackType), Activate_71_FeedBackType, null);
+            Add(typeof(global::BrareRo.Model.MoreInfo), Activate_72_MoreInfo, null);
+            Add(typeof(global::BrareRo.Model.FeedBackModel), Activate_73_FeedBackModel, null);
+            Add(typeof(global::BrareRo.ViewModel.CommonViewModel), Activate_74_CommonViewModel, null);
+            Add(typeof(global::VelveNix.View.Behavior.SubStringConverter), Activate_75_SubStringConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.ChannelBackImgConverter), Activate_76_ChannelBackImgConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.CreateTimeConverter), Activate_77_CreateTimeConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.ChannelTitleConverter), Activate_78_ChannelTitleConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.ChannelIdConverter), Activate_79_ChannelIdConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.BoolToVisibilityConverter), Activate_80_BoolToVisibilityConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.BoolToNoVisibilityConverter), Activate_81_BoolToNoVisibilityConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.TransferStatusConverter), Activate_82_TransferStatusConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.TransferBytesReceivedConverter), Activate_83_TransferBytesReceivedConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.TransferTotalBytesToReceiveConverter), Activate_84_TransferTotalBytesToReceiveConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.DurationConverter), Activate_85_DurationConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.FocusTitleConverter), Activate_86_FocusTitleConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.NullConverter), Activate_87_NullConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.SelectedIndexToBlockFgConverter), Activate_88_SelectedIndexToBlockFgConverter, null);
+            Add(typeof(global::VelveNix.View.Behavior.Width2HeightConverter), Activate_89_Width2HeightConverter, null);
+            Add(typeof(global::BrareRo.UserControls.Toast), Activate_90_Toast, null);
+            Add(typeof(global::BrareRo.UserControls.DordatorProgressBar), Activate_92_DordatorProgressBar, null);
+            Add(typeof(global::BrareRo.View.Account), Activate_93_Account, null);
+            Add(typeof(global::BrareRo.View.DORDATORBasePage), Activate_95_DORDATORBasePage, null);
+            Add(typeof(global::BrareRo.Controls.DynamicListBox), Activate_96_DynamicListBox, null);
+            Add(typeof(global::BrareRo.Controls.DynamicTextBlock), Activate_99_DynamicTextBlock, null);
+            Add(typeof(global::BrareRo.View.AlbumPage), Activate_103_AlbumPage, null);
+            Add(typeof(global::BrareRo.Controls.DynamicListView), Activate_106_DynamicListView, null);
+            Add(typeof(global::BrareRo.View.ChannelPage), Activate_108_ChannelPage, null);
+            Add(typeof(global::BrareRo.View.FavoritPage), Activate_109_FavoritPage, null);
+            Add(typeof(global::BrareRo.View.FindBackPage), Activate_110_FindBackPage, null);
+            Add(typeof(global::BrareRo.View.HelpAndFeedback), Activate_111_HelpAndFeedback, null);
+            Add(typeof(global::BrareRo.View.HotPage), Activate_112_HotPage, null);
+            Add(typeof(global::BrareRo.View.FocusListPage), Activate_113_FocusListPage, null);
+            Add(typeof(global::BrareRo.Controls.PhotoLiveTileBase), Activate_114_PhotoLiveTileBase, null);
+            Add(typeof(global::BrareRo.View.MainPage), Activate_116_MainPage, null);
+            Add(typeof(global::BrareRo.View.MessagePage), Activate_117_MessagePage, null);
+            Add(typeof(global::BrareRo.View.OfflineDownloadPage), Activate_118_OfflineDownloadPage, null);
+            Add(typeof(global::BrareRo.View.PhotoChooserPage), Activate_119_PhotoChooserPage, null);
+            Add(typeof(global::BrareRo.View.PlayRecordsPage), Activate_120_PlayRecordsPage, null);
+            Add(typeof(global::BrareRo.View.RegistPage), Activate_121_RegistPage, null);
+            Add(typeof(global::BrareRo.View.Search), Activate_122_Search, null);
+            Add(typeof(global::BrareRo.View.SearchResult), Activate_123_SearchResult, null);
+            Add(typeof(global::BrareRo.View.SettingPage), Activate_124_SettingPage, null);
+            Add(typeof(global::BrareRo.View.SharePage), Activate_125_SharePage, null);
+            Add(typeof(global::BrareRo.View.TypeMenu), Activate_126_TypeMenu, null);
+            Add(typeof(global::BrareRo.View.UserPage), Activate_127_UserPage, null);
+            Add(typeof(global::BrareRo.UserControls.DefaultLayoutUC), Activate_131_DefaultLayoutUC, null);
+        }
+    }
+
+    internal delegate object Activator();
+    internal delegate void AddToCollection(object instance, object item);
+    internal delegate object Getter(object instance);
+    internal delegate void Setter(object instance, object value);
+
+    internal class XamlUserType : global::Windows.UI.Xaml.Markup.IXamlType
+    {
+        private readonly XamlTypeInfoProvider _provider;
+        private readonly Activator _activator;
+        private readonly AddToCollection _collectionAdd;
+
+        public XamlUserType(XamlTypeInfoProvider provider, global::System.Type type, Activator activator, AddToCollection collectionAdd)
+        {
+            _provider = provider;
+            UnderlyingType = type;
+            FullName = NameOf(type);
+            _activator = activator;
+            _collectionAdd = collectionAdd;
+        }
+
+        /// <summary>The XAML name of a type, e.g. System.Collections.ObjectModel.ObservableCollection`1&lt;BrareRo.Model.Channel&gt;.</summary>
+        public static string NameOf(global::System.Type type)
+        {
+            if (!type.IsGenericType)
+            {
+                return type.Namespace == "System" ? type.Name : type.FullName;
+            }
+            return type.GetGenericTypeDefinition().FullName + "<" + string.Join(", ", global::System.Array.ConvertAll(type.GetGenericArguments(), NameOf)) + ">";
+        }
+
+        public global::Windows.UI.Xaml.Markup.IXamlType BaseType { get { return UnderlyingType.BaseType == null ? null : _provider.GetXamlTypeByType(UnderlyingType.BaseType); } }
+        public global::Windows.UI.Xaml.Markup.IXamlMember ContentProperty { get { return null; } }
+        public string FullName { get; private set; }
+        public bool IsArray { get { return false; } }
+        public bool IsBindable { get { return false; } }
+        public bool IsCollection { get { return _collectionAdd != null; } }
+        public bool IsConstructible { get { return _activator != null; } }
+        public bool IsDictionary { get { return false; } }
+        public bool IsMarkupExtension { get { return false; } }
+        public global::Windows.UI.Xaml.Markup.IXamlType ItemType { get { return null; } }
+        public global::Windows.UI.Xaml.Markup.IXamlType KeyType { get { return null; } }
+        public global::System.Type UnderlyingType { get; private set; }
+
+        public object ActivateInstance()
+        {
+            return _activator();
+        }
+
+        public object CreateFromString(string value)
+        {
+            if (UnderlyingType.IsEnum)
+            {
+                return global::System.Enum.Parse(UnderlyingType, value);
+            }
+            throw new global::System.ArgumentException(FullName + " has no CreateFromString", "value");
+        }
+
+        public global::Windows.UI.Xaml.Markup.IXamlMember GetMember(string name)
+        {
+            return _provider.GetMemberByLongName(FullName + "." + name);
+        }
+
+        public void AddToVector(object instance, object value)
+        {
+            _collectionAdd(instance, value);
+        }
+
+        public void AddToMap(object instance, object key, object value)
+        {
+            throw new global::System.InvalidOperationException(FullName + " is not a dictionary");
+        }
+
+        public void RunInitializer()
+        {
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(UnderlyingType.TypeHandle);
+        }
+    }
+
+    internal class XamlMember : global::Windows.UI.Xaml.Markup.IXamlMember
+    {
+        private readonly XamlTypeInfoProvider _provider;
+        private readonly string _typeName;
+
+        public XamlMember(XamlTypeInfoProvider provider, string name, string typeName)
+        {
+            _provider = provider;
+            Name = name;
+            _typeName = typeName;
+        }
+
+        public Getter Getter { get; set; }
+        public Setter Setter { get; set; }
+        public string Name { get; private set; }
+        public bool IsAttachable { get { return false; } }
+        public bool IsDependencyProperty { get; private set; }
+        public bool IsReadOnly { get; private set; }
+        public global::Windows.UI.Xaml.Markup.IXamlType TargetType { get { return null; } }
+        public global::Windows.UI.Xaml.Markup.IXamlType Type { get { return _provider.GetXamlTypeByName(_typeName); } }
+
+        public void SetIsDependencyProperty()
+        {
+            IsDependencyProperty = true;
+        }
+
+        public void SetIsReadOnly()
+        {
+            IsReadOnly = true;
+        }
+
+        public object GetValue(object instance)
+        {
+            if (Getter == null)
+            {
+                throw new global::System.InvalidOperationException("GetValue");
+            }
+            return Getter(instance);
+        }
+
+        public void SetValue(object instance, object value)
+        {
+            if (Setter == null)
+            {
+                throw new global::System.InvalidOperationException("SetValue");
+            }
+            Setter(instance, value);
+        }
+    }
 }

@@ -387,15 +387,15 @@ namespace BrareRo.Helper
                     string _id = uid + "_" + TvId2;
                     string p1 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
                     string p2 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                    TorleLio._A album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.Getinfo_At_Android_wp, "", "", "", "", p1, p2);
+                    TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.EDOWNLOAD, "", "", "", "", p1, p2);
                     if (album != null)
                     {
                         AlbumModel t1 = new AlbumModel();
                         DataConvertHelper.Convert2AlbumModel(album, ref t1);
-                        if (!string.IsNullOrEmpty(album.tv.current._durl))
+                        if (!string.IsNullOrEmpty(album.Episodes.current._durl))
                         {
                             DataBaseHelper.UpdateOfflineStatus(TvId2, "离线中");
-                            await InitDownLoader(VideoName, album.tv.current._durl, TvId2, Utility.ToLong(FileLen));
+                            await InitDownLoader(VideoName, album.Episodes.current._durl, TvId2, Utility.ToLong(FileLen));
                             Downloader.Start();
                         }
                     }
@@ -439,12 +439,12 @@ namespace BrareRo.Helper
                                 string _id = uid + "_" + TvId;
                                 string p1 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
                                 string p2 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                                TorleLio._A album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.Getinfo_Resume_At_Android_wp, "", "", "", "", p1, p2);
+                                TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.ERESUME_DOWNLOAD, "", "", "", "", p1, p2);
                                 if (album != null)
                                 {
                                     AlbumModel t1 = new AlbumModel();
                                     DataConvertHelper.Convert2AlbumModel(album, ref t1);
-                                    if (!string.IsNullOrEmpty(album.tv.current._durl))
+                                    if (!string.IsNullOrEmpty(album.Episodes.current._durl))
                                     {
                                         DataBaseHelper.UpdateOfflineStatus(TvId, "离线中");
                                         // Closes the previous stream before InitDownLoader
@@ -453,7 +453,7 @@ namespace BrareRo.Helper
                                         {
                                             Downloader.writeStream.Dispose();
                                         }
-                                        await InitDownLoader(VideoName, album.tv.current._durl, TvId, Utility.ToLong(FileLen));
+                                        await InitDownLoader(VideoName, album.Episodes.current._durl, TvId, Utility.ToLong(FileLen));
                                         Downloader.Start();
                                     }
                                 }

@@ -60,6 +60,10 @@ namespace BrareRo.Helper
             }
         }
 
+        public static int ToInt32(this string value) { return Utility.ToInt32(value); }
+
+        public static double ToDouble(this string value) { return Utility.ToDouble(value); }
+
         public static uint ToUInt24(this byte[] value, int startIndex = 0)
         {
             if(value == null)

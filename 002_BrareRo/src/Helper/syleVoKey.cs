@@ -5,6 +5,7 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using Windows.Storage;
+using TorleLio;
 
 namespace BrareRo.Helper
 {
@@ -131,7 +132,7 @@ namespace BrareRo.Helper
                 y = y / z;
 
                 string temp = Convert.ToString(y) + m_key + uri;
-                key = MD5.MD5String(temp);
+                key = MD5.GetMd5String(temp);
             }
             else
             {
@@ -146,7 +147,7 @@ namespace BrareRo.Helper
                 timestamp = timestamp / z;
 
                 string temp = Convert.ToString(timestamp) + defaultkey + uri;
-                key = MD5.MD5String(temp);
+                key = MD5.GetMd5String(temp);
             }
 
             return 0;

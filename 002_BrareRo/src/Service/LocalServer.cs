@@ -281,7 +281,7 @@ namespace BrareRo.Service
                         sb.AppendLine("Connection: Keep-Alive");
                         sb.AppendLine("Accept-Ranges: bytes");
                         sb.AppendLine(string.Empty);
-                        await this.StoreDataAsync(socket, dw, sb.ToString()).ConfigureAwait(false);
+                        await this.StoreDataAsync(socket, dw, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
                     }
                     else
                     {
@@ -294,7 +294,7 @@ namespace BrareRo.Service
                         sb.AppendLine(string.Format("Content-Range: bytes {0}-{1}/{2}", startPosition, endPosition, totalLength));
                         sb.AppendLine(string.Empty);
 
-                        await this.StoreDataAsync(socket, dw, sb.ToString()).ConfigureAwait(false);
+                        await this.StoreDataAsync(socket, dw, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
                     }
                     ushort segmentIndex = 0;
                     this.isSendData = true;
@@ -394,11 +394,11 @@ namespace BrareRo.Service
                     // of the box before them, and that size is used to jump to the start of that
                     // box.
                     stream.Seek(-4, SeekOrigin.End);
-                    using (var br = new ByteReader(stream))
+                    using (var br = new BinaryReader(stream))
                     {
                         while (stream.Position >= 4)
                         {
-                            this.headerLength = br.ReadUInt32();
+                            this.headerLength = br.ReadBytes(4).ToUInt32();
                             
                             // Stop when the stated size reaches past the start of the stream,
                             // since seeking there would go before position zero.
@@ -566,11 +566,11 @@ namespace BrareRo.Service
                     using (var stream = new MemoryStream(tempBytes))
                     {
                         stream.Seek(-4, SeekOrigin.End);
-                        using (ByteReader br = new ByteReader(stream))
+                        using (BinaryReader br = new BinaryReader(stream))
                         {
                             while (stream.Position >= 4)
                             {
-                                this.headerLength = br.ReadUInt32();
+                                this.headerLength = br.ReadBytes(4).ToUInt32();
 
                                 // This works like the local scan, but on the downloaded
                                 // Mp4HeaderSize bytes held in memory.

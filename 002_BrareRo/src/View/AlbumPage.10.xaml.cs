@@ -7,7 +7,6 @@ using BrareRo.Model;
 using BrareRo.UserControls;
 using BrareRo.ViewModel;
 using TorleLio;
-using TorleLio.Models;
 using Windows.ApplicationModel.Activation;
 using Windows.Foundation;
 using Windows.Foundation.Collections;
@@ -60,7 +59,7 @@ namespace BrareRo.View
                     // is exhausted.
                     if (playAlbumModel == null)
                     {
-                        await PlayEnd();
+                        await ResetRecommend();
                     }
 
                 }
@@ -125,7 +124,7 @@ namespace BrareRo.View
 
                 if (playAlbumModel != null)
                 {
-                    _viewModel.PlayType = X_PARAM.Continue;
+                    _viewModel.PlayType = X_PARAM.EAUTO_PLAY;
                     if (!String.IsNullOrEmpty(playAlbumModel.VvFromType))
                     {
                         App.VvData.PlayLog_From_Type = playAlbumModel.VvFromType;
@@ -199,7 +198,7 @@ namespace BrareRo.View
                     // The album is fetched again so that the favourite is saved from full server
                     // data and not from the list item.
                     var result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json , UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone",
-                albumModel.AlbumId, App.Res_Type, X_PARAM.Favorite, DataConvertHelper.TV_TYPE, "", "8,4,128", "", "", "");
+                albumModel.AlbumId, App.Res_Type, X_PARAM.EGET_ALBUMINFO, DataConvertHelper.TV_TYPE, "", "8,4,128", "", "", "");
 
                     if (result != null)
                     {
@@ -263,7 +262,7 @@ namespace BrareRo.View
                         _viewModel.Model.PrevueList = null;
                     }
 
-                    _viewModel.PlayType = X_PARAM.Normal;
+                    _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                     _retryCount = 1;
 
                     //清除上一集
@@ -322,7 +321,7 @@ namespace BrareRo.View
         {
             if (_viewModel.Model != null && _viewModel.Model.NextTv != null)
             {
-                _viewModel.PlayType = X_PARAM.Continue;
+                _viewModel.PlayType = X_PARAM.EAUTO_PLAY;
 
                 Toast.ShowMessage("为你播放下一集", 3);
 
@@ -360,7 +359,7 @@ namespace BrareRo.View
 
                     if (playAlbumModel == null)
                     {
-                        await PlayEnd();
+                        await ResetRecommend();
                     }
 
                 }
@@ -425,7 +424,7 @@ namespace BrareRo.View
 
                 if (playAlbumModel != null)
                 {
-                    _viewModel.PlayType = X_PARAM.Continue;
+                    _viewModel.PlayType = X_PARAM.EAUTO_PLAY;
 
                     if (!String.IsNullOrEmpty(playAlbumModel.VvFromType))
                     {

@@ -13,23 +13,17 @@ using BrareRo.Common;
 using BrareRo.Controls;
 using BrareRo.Helper;
 using BrareRo.Model;
-using BrareRo.Model.Struct;
 using BrareRo.Service;
 using BrareRo.ViewModel;
 
 using Windows.UI.Core;
 using Windows.UI.Xaml.Media.Animation;
 using System.Threading.Tasks;
-using Umeng;
 using Windows.Graphics.Imaging;
 using Windows.Storage;
 using Windows.Storage.Pickers;
 using Windows.Storage.AccessCache;
-using BrareRo.Resources;
 using TorleLio;
-using Microsoft.Advertising.Mobile.Video.Controls;
-using BrareRo.Service.SearchService;
-using BrareRo.Service.VIPService;
 
 namespace BrareRo.View
 {
@@ -63,7 +57,7 @@ namespace BrareRo.View
                         DisplayInformation.AutoRotationPreferences = DisplayOrientations.Portrait;
                         commandBar.Visibility = Visibility.Visible;
                     }
-                    _viewModel.PlayType = X_PARAM.N1;
+                    _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                     await PlayVideo(album.AlbumId);
                     UpdateUI();
 
@@ -123,15 +117,6 @@ namespace BrareRo.View
             // When no prompt is shown, or when the offline dialog is dismissed, the method still
             // returns true.
             return true;
-        }
-
-        private async void syleVoPlayer_MediaEnded(object sender, RoutedEventArgs e)
-        {
-            CloseBufferingLoading();
-            focusProgressBar.Visibility = Visibility.Collapsed;
-            _playedTimeSpan = TimeSpan.FromSeconds(0);
-            isVideoEnded = true;
-            await PlayNextVideo();
         }
 
         private async void FF30Do_Tap(object sender, TappedRoutedEventArgs e)

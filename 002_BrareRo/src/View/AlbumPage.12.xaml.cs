@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using BrareRo.Common;
 using BrareRo.Helper;
 using BrareRo.Model;
@@ -24,7 +25,7 @@ namespace BrareRo.View
         /// ************继播************
         /// </summary>
         /// <param name="isEndOfMedia"></param>
-        private async void PlayNextVideo(bool isEndOfMedia)
+        private async Task PlayNextVideo(bool isEndOfMedia = false)
         {
             _viewModel.IsPlayPrevue = false;
             syleVoPlayer.Stop();
@@ -57,7 +58,7 @@ namespace BrareRo.View
                     await _viewModel.RequestRecommendList(9, "m_zebra");
                 }
                 _isZebraTapped = true;
-                PlayNextVideo(true);
+                await PlayEnd(true);
             }
         }
 
@@ -111,14 +112,14 @@ namespace BrareRo.View
                     {
                         pgbState.Visibility = Visibility.Visible;
                         pgbState.IsIndeterminate = true;
-                        _A resultTv = await this._viewModel.RequestEpisodeListByBlock(block);
+                        AlbumInfo resultTv = await this._viewModel.RequestEpisodeListByBlock(block);
                         if (resultTv != null)
                         {
-                            foreach (string result in resultTv.tv.other)
+                            foreach (string result in resultTv.Episodes.other)
                             {
                                 // Each entry is a '~'-separated record turned into an episode,
                                 // tagged with the category id from the same response.
-                                TvModel tvm = DataConvertHelper.SetEpisode(result.Split('~'), Utility.ToInt32(resultTv._cid));
+                                TvModel tvm = DataConvertHelper.SetEpisode(result.Split('~'), Utility.ToInt32(resultTv.ChannelId));
                                 this._viewModel.EpisodeBlockList[selectIndex].TvList.Add(tvm);
                             }
                             pgbState.Visibility = Visibility.Collapsed;
@@ -248,7 +249,7 @@ namespace BrareRo.View
                     Toast.ShowMessage("为你播放" + tv.TvTitle, 3);
                 }
 
-                _viewModel.PlayType = X_PARAM.PARAM_PLAY;
+                _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                 // The retry counter restarts for each newly chosen episode.
                 _retryCount = 1;
 
@@ -325,21 +326,21 @@ namespace BrareRo.View
                         string albumKey = tv.AlbumId + "_" + tv.TvId;
                         // The request asks for download-type data for this one episode, keyed as
                         // album id and tv id joined by an underscore.
-                        _A result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", albumKey, App.Res_Type, X_PARAM.PARAM_DOWNLOAD, "", "", "8,4,128", "", "", "");
+                        AlbumInfo result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", "", "");
                         if (result != null)
                         {
                             AlbumModel album = new AlbumModel();
                             DataConvertHelper.Convert2AlbumModel(result, ref album);
-                            if (!string.IsNullOrEmpty(result.tv.current._durl))
+                            if (!string.IsNullOrEmpty(result.Episodes.current._durl))
                             {
-                                OfflineDataBase offline = DataBaseHelper.GetOfflineDataBase(album, result.tv.current._dlen);
+                                OfflineDataBase offline = DataBaseHelper.GetOfflineDataBase(album, result.Episodes.current._dlen);
                                 // Only one download runs at a time. When another is active, the
                                 // new item is just recorded in the offline database with status
                                 // left as set there, and the downloader picks it up later.
                                 if (Downloader.DownLoadCount == 0)
                                 {
-                                    DataBaseHelper.UpdateOfflineStatus(result.tv.current._id, "离线中");
-                                    await Downloader.InitDownLoader(result.tv.current._n, result.tv.current._durl, result.tv.current._id, Utility.ToLong(result.tv.current._dlen));
+                                    DataBaseHelper.UpdateOfflineStatus(result.Episodes.current.Id, "离线中");
+                                    await Downloader.InitDownLoader(result.Episodes.current.Name, result.Episodes.current._durl, result.Episodes.current.Id, Utility.ToLong(result.Episodes.current._dlen));
                                     Downloader.Start();
                                 }
 

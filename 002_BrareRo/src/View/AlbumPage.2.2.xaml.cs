@@ -28,7 +28,6 @@ using BrareRo.Helper;
 using BrareRo.ViewModel;
 using BrareRo.UserControls;
 using BrareRo.Controls;
-using BrareRo.DlnaApi;
 using BrareRo.Model;
 using TorleLio;
 
@@ -153,20 +152,20 @@ namespace BrareRo.View
                 string tvid = _viewModel.Model.CurrentTv.AlbumId + "_" + _viewModel.Model.CurrentTv.TvId;
                 string dfp = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
                 string qencry = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                _A _tvs = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", tvid, App.Res_Type, X_PARAM.pdt2windows_phone, platform: "", app_k: "", app_v: "", app_t: "", dfp: dfp, qencry: qencry);
+                AlbumInfo _tvs = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", tvid, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", dfp, qencry);
                 //得到当前播放视频信息
                 if (_tvs != null)
                 {
                     AlbumModel _model = new AlbumModel();
                     DataConvertHelper.Convert2AlbumModel(_tvs, ref _model);
                     //音质参数:数字N 表示下载哪种音质的视频
-                    if (!String.IsNullOrEmpty(_tvs.tv.current._durl))
+                    if (!String.IsNullOrEmpty(_tvs.Episodes.current._durl))
                     {
-                        offline = DataBaseHelper.GetOfflineDataBase(_model, _tvs.tv.current._dlen);
+                        offline = DataBaseHelper.GetOfflineDataBase(_model, _tvs.Episodes.current._dlen);
                         if (Downloader.DownLoadCount == 0)
                         {
-                            DataBaseHelper.UpdateOfflineStatus(_tvs.tv.current._id, "离线中");
-                            await Downloader.InitDownLoader(_tvs.tv.current._n, _tvs.tv.current._durl, _tvs.tv.current._id, Utility.ToLong(_tvs.tv.current._dlen));
+                            DataBaseHelper.UpdateOfflineStatus(_tvs.Episodes.current.Id, "离线中");
+                            await Downloader.InitDownLoader(_tvs.Episodes.current.Name, _tvs.Episodes.current._durl, _tvs.Episodes.current.Id, Utility.ToLong(_tvs.Episodes.current._dlen));
                             // 一定要等待InitDownLoader操作，不然DownLoadManager未实例化也会出错
                             Downloader.Start();
                         }

@@ -24,454 +24,37 @@ namespace BrareRo.View
     using BrareRo.Model;
     using BrareRo.ViewModel;
     using BrareRo;
-    using BrareRo.CustomControl;
     using Windows.Devices.Sensors;
     using Newtonsoft.Json;
     using Windows.UI.Xaml.Data;
     using Windows.ApplicationModel.Resources;
-    using Umeng;
     using Windows.UI.Core;
-    using BrareRo.Lib.DorlaNor;
 
     public partial class AlbumPage : DORDATORBasePage
     {
-        private async void PlayLocalVedio(string tvid)
-        {
-            if (this.localSource.ContainsKey(tvid))
-            {
-                needCountKdb = false;
-                vv = this.localSource[tvid];
-                _viewModel.TryToSwitchVideo(vv);
-                this.syleVoPlayer.Source = new Uri("ms-appx:///Resources/"+_viewModel.Title + vv + _viewModel.VideoType + ".mp4");
-                this.syleVoPlayer.Play();
-            }
-        }
-        private async Task PlayNextVideo(bool VVIsSend = false)
-        {
-            try
-            {
-                if (this.IsPlayedCircle)
-                {
-                    this.syleVoPlayer.Position = new TimeSpan(0);
-                    return;
-                }
-                ++this._viewModel.lastClickVideoIndex;
-                if (this._viewModel.Model == null)
-                {
-                    this.PlayTopData();
-                    return;
-                }
-                
-                switch (this._viewModel.Model.CategoryId)
-                {
-                    case 0:
-                    case 6:
-                        if (this._viewModel.Model.CurrentTv == null)
-                        {
-                            this.PlayerLoading();
-                            this.syleVoPlayer_MediaEnded(null, null);
-                            return;
-                        }
-                        this._nextVideoItem = this._viewModel.Model.NextVideoItem(true);
-                        break;
-                    default:
-                        this._nextVideoItem = this._viewModel.Model.NextVideoItem(true);
-                        break;
-                }
-                if (this._nextVideoItem == null)
-                {
-                    this.PlayTopData();
-                }
-                else
-                {
-                    this.SaveHistory(VVIsSend);
-                    if (this._viewModel.Model.CategoryId == 5)
-                    {
-                        this.videoPlayVariety(this._nextVideoItem[0]);
-                    }
-                    else
-                        this.videoPlay();
-                    this.SetActivityPage();
-                }
-            }
-            catch
-            {
-            }
-            finally
-            {
-            }
-        }
-        private async Task PlayEnd()
-        {
-            this.ProgressTimer.Stop();
-            try
-            {
-                this.PlayNextVideo(false);
-            }
-            catch
-            {
-            }
-            finally
-            {
-                this.AddHistoryLog();
-            }
-        }
+        /// <summary>
+        /// Continuous play of a multi-episode album: the next episode, else the next album of the
+        /// recommend list.
+        /// </summary>
         private async Task PlayMultyAlbum(string ChannelId)
         {
-            try
-            {
-                IsHaveSuccess = false;
-                
-                this._viewModel.Model = (await this._viewModel.PlayMultyAlbum(ChannelId));
-                _viewModel.SetLatestTitleList();
-                if (this._viewModel.Model != null)
-                {
-                    QMv qmv = this._viewModel.GetQMvId(ChannelId);
-                    List<VideoPlayItem> vItems = this._viewModel.Model.GetFirstVideoItems(false,qmv);
-                    
-                    if (vItems != null && vItems.Count > 0 && vItems[0].VideoType == ".mp4")
-                        this.videoPlay();
-                    else
-                        this.videoPlayVariety(vItems[0]);
-                    this.IntroControl.IntroTitle = this._viewModel.Model.IntroTitle;
-                    HideTimer.Start();
-                    IsHaveSuccess = true;
-                }
-                else
-                {
-                    return;
-                }
-                this.AddHistoryLog();
-            }
-            catch
-            {
-                return;
-            }
+            await control_VideoPlayCompleted();
         }
         private async Task PlayTvDramas(string ChannelId)
         {
-            try
-            {
-                IsHaveSuccess = false;
-                this._viewModel.Model = (await this._viewModel.PlayTvDramas(ChannelId));
-                _viewModel.SetLatestTitleList();
-                if (this._viewModel.Model != null)
-                {
-                    QMv qmv=this._viewModel.GetQMvId(ChannelId);
-                    List<VideoPlayItem> vItems = this._viewModel.Model.GetFirstVideoItems(false, qmv);
-                  
-                    if (vItems != null && vItems.Count == 1  && vItems[0].VideoType==".mp4")
-                        this.videoPlay();
-                    else
-                        this.videoPlayVariety(vItems[0]);
-                    this._viewModel.Model.GetCurrent(_viewModel.Model.IdentString);
-                    this.IntroControl.TvTitle=this._viewModel.Model.GetCurTVName();
-                    statics.RecentWatchListTvTitle = this._viewModel.Model.GetCurTVName();
-                    this.IntroControl.IntroTitle = this._viewModel.Model.IntroTitle;
-                    HideTimer.Start();
-                    IsHaveSuccess = true;
-                }
-                else
-                {
-                    ShowErrorMessage(AppResources.AlbumPageError.ToString());
-                    return;
-                }
-                this.AddHistoryLog();
-            }
-            catch
-            {
-                ShowErrorMessage(AppResources.AlbumPageError.ToString());
-            }
-        }
-        private async Task PlaySingleAlbum(string ChannelId)
-        {
-            try
-            {
-                this.IsHaveSuccess = false;
-                
-                _viewModel.Model = (await this._viewModel.PlaySingleAlbum(ChannelId));
-                _viewModel.SetLatestTitleList();
-                if (_viewModel.Model != null)
-                {
-                    QMv qmv = this._viewModel.GetQMvId(ChannelId);
-                    List<VideoPlayItem> vItems = this._viewModel.Model.GetFirstVideoItems(false, qmv);
-                    
-                    this.IntroControl.IntroTitle = this._viewModel.Model.IntroTitle;
-                    if (vItems != null && vItems.Count > 0 && vItems[0].VideoType==".mp4")
-                        this.videoPlay();
-                    else
-                        this.videoPlayVariety(vItems[0]);
-                    HideTimer.Start();
-                    this.IsHaveSuccess = true;
-                }
-                else
-                {
-                    ShowErrorMessage(AppResources.AlbumPageError.ToString());
-                    return;
-                }
-            }
-            catch
-            {
-                ShowErrorMessage(AppResources.AlbumPageError.ToString());
-            }
-            finally
-            {
-                AddHistoryLog();
-            }
+            await control_VideoPlayCompleted();
         }
         /// <summary>
-        /// 添加或者删除喜爱项目
+        /// Continuous play of a single film: the next album of the recommend list.
         /// </summary>
-        private async void LoveList_Tapped(object sender, TappedRoutedEventArgs e)
+        private async Task PlaySingleAlbum(string ChannelId)
         {
-            if (AppConstants.IsLogin)
-            {
-                if (!this._viewModel.IsCollected)
-                {
-                    Uri uri = new Uri("ms-appx:///Resources/love.png");
-                    BitmapImage bitmap = new BitmapImage(uri);
-                    LoveList.Source = bitmap;
-                    if (await this._viewModel.CollectVideo())
-                    {
-                        this._viewModel.IsCollected = true;
-                        Utility.ShowToast(AppResources.AlbumPageCollect.ToString());
-                    }
-                    else
-                    {
-                        Utility.ShowToast(AppResources.AlbumPageCollectError.ToString());
-                    }
-                }
-                else
-                {
-                    Uri uri = new Uri("ms-appx:///Resources/loving.png");
-                    BitmapImage bitmap = new BitmapImage(uri);
-                    LoveList.Source = bitmap;
-                    if (await this._viewModel.CollectVideo(false))
-                    {
-                        this._viewModel.IsCollected = false;
-                        Utility.ShowToast(AppResources.AlbumPageUnCollect.ToString());
-                    }
-                    else
-                    {
-                        Utility.ShowToast(AppResources.AlbumPageCollectError.ToString());
-                    }
-                }
-            }
-            else
-            {
-                Utility.ShowToast(AppResources.AlbumPageMessage.ToString());
-            }
-        }
-        private async void VideoImage_Tapped(object sender, TappedRoutedEventArgs e)
-        {
-            if (this._viewModel.Model == null || this._viewModel.Model.ArtistPlayUrl == null || this._viewModel.Model.ArtistPlayUrl.Count == 0)
-            {
-                InfoPanelGrid.Visibility = Visibility.Collapsed;
-                VPTop.IsChecked = false;
-                VPRight.IsChecked = true;
-                return;
-            }
-            this.videoPlayVariety(this._viewModel.Model.ArtistPlayUrl[(this._viewModel.CurrentArtistIndex == 0) ? 0 : (this._viewModel.CurrentArtistIndex - 1)]);
-
-            this._viewModel.CurrentArtistIndex += 1;
-            if (this._viewModel.CurrentArtistIndex == _viewModel.Model.ArtistPlayUrl.Count)
-            {
-                this._viewModel.CurrentArtistIndex = 0;
-            }
-
+            await InitializeRecommendList(ChannelId);
         }
         private void PausePlay()
         {
              syleVoPlayer.Pause();
             PlayOrPause.Source = new BitmapImage(new Uri("ms-appx:///icons/play.png"));
-        }
-        private async Task<bool> CanPlay()
-        {
-            var result = await new DorlaNor().HasVip();
-            if (result != null)
-            {
-                int a = (int)result.Results.facde;
-                Account account = Utility.GetCurrentAccount();
-
-                if (!(account == null || account.Partner == null || (account.Partner.Id == null || account.Partner.Id.ToString() == string.Empty)))
-                {
-                    if (account.Partner.Id == "19")//如果是中国电信信用户
-                    {
-                        PartnerData partnerData = bool.Parse(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.PartnerData)) ?
-                            JsonConvert.DeserializeObject<PartnerData>(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.DianXinVipData).ToString()) :
-                            JsonConvert.DeserializeObject<PartnerData>(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.LianTongVipData).ToString());
-
-                        string visitorId = account.Partner.VisitorInfo.Id.ToString();
-                        if (!(partnerData == null || partnerData.Data == null || partnerData.Data.baseData == null || partnerData.Data.secondData == null))
-                        {
-                            string userId = partnerData.Data.baseData.userId.ToString();
-                            if (userId != string.Empty)
-                            {
-                                //如果不是vip会员
-                                if (!(a == 3 || a == 4 || a == 5 || a == 7 || a == 8))
-                                {
-                                    List<PhoneVipLevelRight> phoneVipLevelRight = JsonConvert.DeserializeObject<List<PhoneVipLevelRight>>(partnerData.Data.secondData.phoneVipLevelRight.ToString());
-                                    if (phoneVipLevelRight != null)
-                                    {
-                                        foreach (var info in phoneVipLevelRight)
-                                        {
-                                            if (info.levelName.ToString() == "dxVIP")
-                                            {
-                                                string category = info.category.ToString()
-                                                                    .Remove(info.category.ToString().LastIndexOf("]"))
-                                                                    .Replace("android", "wpp_app")
-                                                                    .Replace("paid", "dianxin_vip");
-
-                                                string right = info.right.ToString();
-                                                string url = "http://rights.video-host.example/judge/right?visitorId={0}&subUserId={1}&category={2}&right={3}&callback=Q.ValidRight&qcall=json";
-                                                url = string.Format(url, visitorId, userId, category, right);
-
-                                                HttpClient httpClient = new HttpClient();
-                                                string response = await httpClient.GetStringAsync(url);
-                                                if (response != null && response != string.Empty)
-                                                {
-                                                    if (response.IndexOf("[status]") != -1 &&
-                                                        response.IndexOf("[qxid]") != -1 &&
-                                                        response.IndexOf("[fqxid]") != -1 &&
-                                                        response.IndexOf("[outer_tvid]") != -1 &&
-                                                        response.IndexOf("[outer_playstatus]") != -1 &&
-                                                        response.IndexOf("[rqday]") != -1 &&
-                                                        response.IndexOf("[valid]") != -1 &&
-                                                        response.IndexOf("[errorCode]") != -1 &&
-                                                        response.IndexOf("[errorReason]") != -1 &&
-                                                        response.IndexOf("[aliasType]") != -1)
-                                                    {
-                                                        if (response.IndexOf("\"errorReason\": \"OK\"") != -1)
-                                                        {
-                                                            return true;
-                                                        }
-                                                        else
-                                                            //不是vip但是该剧集支持免vip权限   真返回true  假返回false
-                                                            return response.IndexOf("\"status\": \"firefox_login_no_limit\"") != -1;
-                                                    }
-                                                    else
-                                                        return false;
-                                                }
-                                                else
-                                                    return false;
-                                            }
-                                        }
-
-                                        return false;
-                                    }
-                                    else
-                                        return false;
-                                }
-                                else //如果是vip会员
-                                    return true;
-                            }
-                            else
-                                return false;
-                        }
-                        else
-                            return false;
-
-                    }
-                    else if (account.Partner.Id == "13") //如果是联通的用户
-                    {
-                        PartnerData partnerData = bool.Parse(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.PartnerData)) ?
-                            JsonConvert.DeserializeObject<PartnerData>(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.DianXinVipData).ToString()) :
-                            JsonConvert.DeserializeObject<PartnerData>(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.LianTongVipData).ToString());
-
-                        string visitorId = account.Partner.VisitorInfo.Id.ToString();
-                        if (!(partnerData == null || partnerData.Data == null || partnerData.Data.baseData == null || partnerData.Data.secondData == null))
-                        {
-                            string userId = partnerData.Data.baseData.userId.ToString();
-                            if (userId != string.Empty)
-                            {
-                                //如果不是vip会员
-                                if (!(a == 3 || a == 4 || a == 5 || a == 7 || a == 8))
-                                {
-                                    List<PhoneVipLevelRight> phoneVipLevelRight = JsonConvert.DeserializeObject<List<PhoneVipLevelRight>>(partnerData.Data.secondData.phoneVipLevelRight.ToString());
-                                    if (phoneVipLevelRight != null)
-                                    {
-                                        foreach (var info in phoneVipLevelRight)
-                                        {
-                                            if (info.levelName.ToString() == "ltVIP")
-                                            {
-                                                string category = info.category.ToString()
-                                                                    .Remove(info.category.ToString().LastIndexOf("]"))
-                                                                    .Replace("android", "wpp_app")
-                                                                    .Replace("paid", "liantong_vip");
-
-                                                string right = info.right.ToString();
-                                                string url = "http://rights.video-host.example/judge/right?visitorId={0}&subUserId={1}&category={2}&right={3}&callback=Q.ValidRight&qcall=json";
-                                                url = string.Format(url, visitorId, userId, category, right);
-
-                                                HttpClient httpClient = new HttpClient();
-                                                string response = await httpClient.GetStringAsync(url);
-                                                if (response != null && response != string.Empty)
-                                                {
-                                                    if (response.IndexOf("[status]") != -1 &&
-                                                        response.IndexOf("[qxid]") != -1 &&
-                                                        response.IndexOf("[fqxid]") != -1 &&
-                                                        response.IndexOf("[outer_tvid]") != -1 &&
-                                                        response.IndexOf("[outer_playstatus]") != -1 &&
-                                                        response.IndexOf("[rqday]") != -1 &&
-                                                        response.IndexOf("[valid]") != -1 &&
-                                                        response.IndexOf("[errorCode]") != -1 &&
-                                                        response.IndexOf("[errorReason]") != -1 &&
-                                                        response.IndexOf("[aliasType]") != -1)
-                                                    {
-                                                        if (response.IndexOf("\"errorReason\": \"OK\"") != -1)
-                                                        {
-                                                            return true;
-                                                        }
-                                                        else
-                                                            //不是vip但是该剧集支持免vip权限   真返回true  假返回false
-                                                            return response.IndexOf("\"status\": \"firefox_login_no_limit\"") != -1;
-                                                    }
-                                                    else
-                                                        return false;
-                                                }
-                                                else
-                                                    return false;
-                                            }
-                                        }
-
-                                        return false;
-                                    }
-                                    else
-                                        return false;
-                                }
-                                else //如果是vip会员
-                                    return true;
-                            }
-                            else
-                                return false;
-                        }
-                        else
-                            return false;
-                    }
-                    else
-                    {
-                        //如果不是vip会员
-                        if (!(a == 3 || a == 4 || a == 5 || a == 7 || a == 8))
-                        {
-                            return false;
-                        }
-                        else //如果是vip会员
-                            return true;
-                    }
-                }
-                else
-                {
-                    //如果不是vip会员
-                    if (!(a == 3 || a == 4 || a == 5 || a == 7 || a == 8))
-                    {
-                        return false;
-                    }
-                    else //如果是vip会员
-                        return true;
-                }
-            }
-            else
-                return false;
         }
         private void syleVoPlayer_MediaOpened(object sender, RoutedEventArgs e)
         {
@@ -591,7 +174,6 @@ namespace BrareRo.View
         {
             if (syleVoPlayer.Position + TimeSpan.FromSeconds(30) > syleVoPlayer.NaturalDuration.TimeSpan)
             {
-                ++_viewModel.lastClickVideoIndex;
                 await PlayNextVideo(false);
             }
             else
@@ -691,129 +273,6 @@ namespace BrareRo.View
                 tbBufferProgress.Text = str.Substring(2, 1) + "0%";
             }
         }
-        private async void SkipTrailerVideo()
-        {
-            HideTimer.Stop();
-            try
-            {
-                GetHistoryAllResult allResult = await new DorlaNor().GetPlayHistory<GetHistoryAllResult>(DORDATORHistoryType.All, 200);
-                if (allResult != null && allResult.IsSuccess)
-                {
-                    bool isExists = allResult.Results.Where(p => p.tvid == this._viewModel.Model.TVId).Count() > 0 ? true : false;
-                    if (isExists)
-                    {
-                        IsTrailerPart = false;
-                        return;
-                    }
-                }
-                trailerTime = 0;
-                int nextVideoMinute = 0,
-                    nextVideoSecond = 0,
-                    skipMinutes = 0,
-                    skipSeconds = 0;
-                skipMinutes = int.Parse(_viewModel.skipMinuteValue);
-                skipSeconds = int.Parse(_viewModel.skipSecondValue);
-
-                if (!string.IsNullOrEmpty(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.RecentWatchPosition)))
-                {
-                    if (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.RecentWatchPosition).ToString() != "0")
-                        IsTrailerPart = false;
-                    else
-                    {
-                        nextVideoMinute = Int32.Parse(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.RecentWatchPosition).ToString()) / 60;
-                        nextVideoSecond = Int32.Parse(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.RecentWatchPosition).ToString()) % 60;
-                        if (!IsTrailerPart)
-                        {
-                            PlayNextVideo(false);
-                        }
-                        else
-                        {
-                            if (DordatorVipResult != null && DordatorVipResult.Results != null && DordatorVipResult.Results.facde == (int)ResultLevelState.IsVip)
-                            {
-                                syleVoPlayer.Position = new TimeSpan(0, nextVideoMinute, nextVideoSecond);
-                                IsTrailerPart = false;
-                            }
-                            else
-                            {
-                                if (skipMinutes != 0 && isSkipTrailer)
-                                {
-                                    if (nextVideoMinute < skipMinutes)
-                                    {
-                                        if ((24 * 60 - nextVideoMinute) < skipMinutes)
-                                        {
-                                            syleVoPlayer.Position = TimeSpan.FromSeconds(0);
-                                        }
-                                        else
-                                        {
-                                            trailerTime = skipMinutes - nextVideoMinute;
-                                            syleVoPlayer.Position = TimeSpan.FromSeconds(24 * 60 * 60 - (skipMinutes - nextVideoMinute + 1) * 60);
-
-                                        }
-                                    }
-                                    else if (nextVideoMinute > skipMinutes)
-                                    {
-                                        if (_viewModel.Model != null && syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds > 0 && (nextVideoMinute * 60 + nextVideoSecond + skipSeconds) > syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
-                                        {
-                                            PlayNextVideo(false);
-                                        }
-                                        else
-                                        {
-                                            syleVoPlayer.Position = TimeSpan.FromSeconds(nextVideoMinute * 60 + nextVideoSecond + skipSeconds);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        if ((nextVideoMinute * 60 + nextVideoSecond + skipSeconds) > syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
-                                        {
-                                            PlayNextVideo(false);
-                                        }
-                                        if (nextVideoSecond < skipSeconds)
-                                        {
-                                            syleVoPlayer.Position = TimeSpan.FromSeconds(24 * 60 * 60 - (skipSeconds - nextVideoSecond + 1));
-                                            trailerTime = skipSeconds - (nextVideoMinute * 60 + nextVideoSecond);
-                                        }
-                                        else
-                                        {
-                                            syleVoPlayer.Position = TimeSpan.FromSeconds(nextVideoMinute * 60 + nextVideoSecond + skipSeconds);
-                                        }
-                                    }
-                                }
-                                else
-                                {
-                                    syleVoPlayer.Position = new TimeSpan(0, nextVideoMinute, nextVideoSecond);
-                                    IsTrailerPart = false;
-                                }
-                            }
-                        }
-                    }
-                }
-                else
-                {
-                    if (!IsTrailerPart)
-                    {
-                        PlayNextVideo(false);
-                        return;
-                    }
-                    if (DordatorVipResult != null && DordatorVipResult.Results != null && DordatorVipResult.Results.facde == (int)ResultLevelState.IsVip)
-                    {
-                        IsTrailerPart = false;
-                        return;
-                    }
-                    if (skipMinutes != 0 && isSkipTrailer)
-                    {
-                        syleVoPlayer.Position = new TimeSpan(0, skipMinutes, skipSeconds);
-                    }
-                    else
-                    {
-                        IsTrailerPart = false;
-                    }
-                }
-            }
-            catch
-            {
-                IsTrailerPart = false;
-            }
-        }
         private void InitAccelerometer()
         {
             try
@@ -834,59 +293,6 @@ namespace BrareRo.View
             {
             }
         }
-        private async void accelerometer_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
-        {
-            try
-            {
-                if (IsFirstGetData)
-                {
-                    //存储第一分数据
-                    _firstData.x = AbsoluteValue(args.Reading.AccelerationX);
-                    _firstData.y = AbsoluteValue(args.Reading.AccelerationY);
-                    _firstData.z = AbsoluteValue(args.Reading.AccelerationZ);
-                }
-                else
-                {
-                    //存储第二分数据，执行操作监视操作
-                    _secondData.x = AbsoluteValue(args.Reading.AccelerationX);
-                    _secondData.y = AbsoluteValue(args.Reading.AccelerationY);
-                    _secondData.z = AbsoluteValue(args.Reading.AccelerationZ);
-                    double index = 1;
-                    double x = Math.Abs(_firstData.x - _secondData.x);
-                    double y = Math.Abs(_firstData.y - _secondData.y);
-                    double z = Math.Abs(_firstData.z - _secondData.z);
-                    int isShake = 0;
-                    //执行更新显示
-                    if ((x > index && y > index) || (x > index && z > index) || (y > index && z > index))
-                    {
-                        isShake = 1;
-                        await Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
-                        {
-                            UpdateUI(args.Reading);
-                        });
-                    }
-                    if (accelerometer != null)
-                    {
-                        UsageStatistics.SendUserLog("ActivePage", new Dictionary<string, string>
-                    {
-                        {
-                            "HWDetect",
-                            isShake.ToString()
-                        }
-                    });
-                    }
-
-                    //重置第一分数据为最新第二分数据
-                    _firstData.x = _secondData.x;
-                    _firstData.y = _secondData.y;
-                    _firstData.z = _secondData.z;
-                }
-                IsFirstGetData = !IsFirstGetData;
-            }
-            catch
-            {
-            }
-        }
         private double AbsoluteValue(double index)
         {
             if (index < 0)
@@ -895,163 +301,6 @@ namespace BrareRo.View
             }
             return index;
         }
-        private async void UpdateUI(AccelerometerReading accelerometerReading)
-        {
-            try
-            {
-                #region
-
-                this.ExitSelectedAlbumArea();
-                IsSelectedAlbumPart = false;
-                this.ExitSelectedVarietyArea();
-                IsSelectedVarietyArea = false;
-                this.SkipAlbumListBox.Visibility = Visibility.Collapsed;
-                if (this._viewModel.Model.AlbumCollection != null)
-                {
-                    ContinueFillAlbumList(this._viewModel.Model.AlbumCollection);
-                }
-
-                this.SkipVarietyListBox.Visibility = Visibility.Collapsed;
-                if (this._viewModel.Model.VarietyList != null)
-                {
-                    ContinueFillVarietyList(this._viewModel.Model.VarietyList);
-                }
-                if (_viewModel.Model.TvOutlineInfoCollection.Count > 0)
-                {
-                    LeftPartList.SelectedIndex = 0;
-                }
-                else
-                {
-                    LeftPartList.SelectedIndex = -1;
-                }
-                if (_viewModel.Model.NumbersTvOutlineInfoCollection.Count > 0)
-                {
-                    IsSelectTv = true;
-                    this._viewModel.Model.CurrentTelePlayMessage = ((NumbersRelevantInfo)this._viewModel.Model.NumbersTvOutlineInfoCollection[this._viewModel.Model.SelectedNumbersIndex]);
-                    LoadTelePlayList(this._viewModel.Model.SelectedNumbersIndex.ToString());
-                    Introduction.Text = this._viewModel.Model.CurrentTelePlayMessage.Des;
-                    IntroD.Text = this._viewModel.Model.CurrentTelePlayMessage.Des;
-                }
-                else
-                {
-                    IsSelectTv = false;
-                }
-                ExitArtistList();
-                SetActivityPage();
-                HistoryList.SelectedIndex = -1;
-                DorlaNor currentService = new DorlaNor();
-                currentService.TrackPage("PlayRecommend");
-                QimoList.SelectedIndex = -1;
-                if (elmKey2 == null)
-                {
-                    elmKey2 = FindNameInTemplate<ScrollViewer>(KeyList, "ScrollViewer");
-                }
-                if (elmKey2 != null)
-                {
-                    elmKey2.ChangeView(0, 0, null);
-                }
-                infoPanelTop.PathOverri = false;
-                infoPanelTop.btools.Margin = new Thickness(0, 0, 12, 0);
-                infoPanelRight.btools.Margin = new Thickness(0);
-                #endregion
-                if (accelerometerReading != null)
-                {
-                    Windows.UI.Xaml.Controls.Slider volume = FullVolumeSlider;
-                    RangeBaseValueChangedEventHandler mValueChangedAction = (sender, e) =>
-                    {
-                        SaveCurrentVolunm(((Slider)sender).Value);
-                        syleVoPlayer.Volume = ((Slider)sender).Value;
-                        SetVolunmByImageChanged(((Slider)sender).Value);
-                    };
-                    switch (_random.Next(3))
-                    {
-                        case 0:
-                            {
-                                if (_viewModel.Model.RandomPlatyList.Count > 0)
-                                {
-                                    _viewModel.RandomVideoType = this.RandomVideoType("video");
-                                }
-                                else
-                                {
-                                    ReadPlayUrl();
-                                }
-                            }
-                            break;
-                        case 1:
-                            {
-                                if (_viewModel.Model.CategoryId != 6)
-                                {
-                                    if (DordatorVipResult != null && DordatorVipResult.Results != null && DordatorVipResult.Results.facde == (int)ResultLevelState.IsVip)
-                                    {
-                                        IsEnableAutoVolunm = false;
-                                        NextVideo_Tap(null, null);
-                                    }
-                                    else
-                                    {
-                                        IsEnableAutoVolunm = true;
-                                        volume.ValueChanged += mValueChangedAction;
-                                        Binding binding3 = VolunmBinding();
-                                        binding3.ConverterParameter = "fool";
-                                        volume.SetBinding(Slider.ValueProperty, binding3);
-                                    }
-                                }
-                                else
-                                {
-                                    DordatorVipResult resultLevel = null;
-                                    resultLevel = await _viewModel.CanPlayResult(_viewModel.Model.TVId, _viewModel.Model.CurrentTv.TVQitanId);
-                                    if (resultLevel != null && resultLevel.Results != null)
-                                    {
-                                        if (resultLevel.Results.facde == (int)ResultLevelState.IsVip)
-                                        {
-                                            IsEnableAutoVolunm = false;
-                                            NextVideo_Tap(null, null);
-                                        }
-                                        else
-                                        {
-                                            IsEnableAutoVolunm = true;
-                                            volume.ValueChanged += mValueChangedAction;
-                                            Binding binding3 = VolunmBinding();
-                                            binding3.ConverterParameter = "fool";
-                                            volume.SetBinding(Slider.ValueProperty, binding3);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        NextVideo_Tap(null, null);
-                                    }
-                                }
-                            }
-                            break;
-                        case 2:
-                            {
-                                IsReplaceOriginal = true;
-                                VideoPlayItem playItem = new VideoPlayItem();
-                                playItem.VideoUrls = _viewModel.Model.CurrentVideoItem.VideoUrlsHDF4v;
-                                vv = Utility.GetMD5(AppConstants.PlayerAppTypeSyleVoWpp + playItem.VideoType + _viewModel.Model.CurrentVideoItem.ChannelId + _viewModel.Model.TVId);
-                                _viewModel.TryToSwitchVideo(vv);
-                                syleVoPlayer.Source = new Uri(playItem.VideoUrls[0]);
-                                syleVoPlayer.Play();
-                                IsReplaceOriginal = false;
-                            }
-                            break;
-                        default:
-                            IsReplaceOriginal = true;
-                            VideoPlayItem playItem1 = new VideoPlayItem();
-                            playItem1.VideoUrls = _viewModel.Model.CurrentVideoItem.VideoUrlsF4v;
-                            vv = Utility.GetMD5(AppConstants.PlayerAppTypeSyleVoWpp + playItem1.VideoType + _viewModel.Model.CurrentVideoItem.ChannelId + _viewModel.Model.TVId);
-                            _viewModel.TryToSwitchVideo(vv);
-                            syleVoPlayer.Source = new Uri(playItem1.VideoUrls[0]);
-                            syleVoPlayer.Play();
-                            IsReplaceOriginal = false;
-                            break;
-                    }
-                }
-            }
-            catch
-            {
-            }
-        }
-
         #region Controls
         private void BufferingLoading()
         {
@@ -1214,7 +463,7 @@ namespace BrareRo.View
 
                 if (Math.Abs(e.Delta.Translation.Y) > Math.Abs(e.Delta.Translation.X))
                 {
-                    if (_gesturesDirection == GesturesDirection.None)
+                    if (_gesturesDirection == GesturesDirection.ENoDirection)
                     {
                         _gesturesDirection = GesturesDirection.EPortrait;
                     }
@@ -1242,7 +491,7 @@ namespace BrareRo.View
                 }
                 else
                 {
-                    if (_gesturesDirection == GesturesDirection.None)
+                    if (_gesturesDirection == GesturesDirection.ENoDirection)
                     {
                         _gesturesDirection = GesturesDirection.ELandscape;
                     }
@@ -1300,7 +549,7 @@ namespace BrareRo.View
             Dispatcher.RunAsync(CoreDispatcherPriority.Normal, async () =>
             {
                 ChangeTimeGrid.Visibility = Visibility.Collapsed;
-                _gesturesDirection = GesturesDirection.None;
+                _gesturesDirection = GesturesDirection.ENoDirection;
             });
         }
 
@@ -1369,11 +618,6 @@ namespace BrareRo.View
         }
         private void QimoOperateCompleted(object sender, RoutedEventArgs e)
         {
-        }
-
-        private async void imgZebra_Tapped(object sender, TappedRoutedEventArgs e)
-        {
-            await CircelAdPlayer.Create().Play();
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Http;
-using UmengAnalyticsService.WPRT;
-using DorlaNor;
 using Windows.ApplicationModel.Email;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Devices.Geolocation;
@@ -24,6 +22,7 @@ using Windows.System.Display;
 using BrareRo.Helper;
 using BrareRo.Model;
 using BrareRo.ViewModel;
+using BrareRo.Controls;
 
 namespace BrareRo.View
 {
@@ -328,43 +327,6 @@ namespace BrareRo.View
             return result;
         }
 
-        private async void PlayTv_Tapped(object sender, TappedRoutedEventArgs e)
-        {
-            var tapGrid = sender as Grid;
-            if (tapGrid != null)
-            {
-                var tvModel = tapGrid.DataContext as TvModel;
-                if (tvModel != null)
-                {
-                    // Keeps the display from turning off while the video plays.
-                    _displayRequest.RequestActive();
-                    App.LogPageView("观看电视剧，综艺，动漫季内剧集");
-
-                    // Tapping the episode that is already playing only resets the order and
-                    // position. No new video request is made.
-                    if (IsCurrentTvPlayed(tvModel))
-                    {
-                        _viewModel.Model.PlayTvOrder = -1;
-                        _viewModel.Model.PlayedTime = 0d;
-                    }
-                    else
-                    {
-                        _viewModel.Model.PlayTvOrder = Utility.ToInt32(tvModel.Order);
-                        _viewModel.Model.CurrentTv.TvId = tvModel.TvId;//修改当前播放的TvId
-                        _viewModel.Model.PlayedTime = 0d;
-                        _viewModel.Model.IsPlay = false;
-                        // Cleared so the new episode starts from the beginning instead of the
-                        // position saved for a quality switch.
-                        changeVidPlayedTime = 0;
-                        await _viewModel.PlayVideo();
-                    }
-                    // Rebinding shows the block list in ascending order, whatever order
-                    // SetEpisodeSort last displayed.
-                    lbBlockList.ItemsSource = _viewModel.EpisodeBlockList;
-                }
-            }
-        }
-
         private void SetEpisodeSort()
         {
             if (_viewModel.EpisodeBlockList == null || _viewModel.EpisodeBlockList.Count == 0)
@@ -376,7 +338,7 @@ namespace BrareRo.View
             // EpisodeBlockList itself stays ascending, which SetEpisodePostion relies on.
             if (!_isAsc)
             {
-                List<BlockModel> tempSortList = _viewModel.EpisodeBlockList.Reverse().ToList<BlockModel>();
+                List<BlockModel> tempSortList = Enumerable.Reverse(_viewModel.EpisodeBlockList).ToList<BlockModel>();
                 //使分组剧集按倒序排序
                 foreach (var block in tempSortList)
                 {

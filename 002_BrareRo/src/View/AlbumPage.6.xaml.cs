@@ -60,7 +60,7 @@ namespace BrareRo.View
                     DisplayInformation.AutoRotationPreferences = DisplayOrientations.Landscape;
                     _isDisplayChangeTv = false;
                     this.SetTvTypeStatus(_isDisplayChangeTv);
-                    _viewModel.PlayType = X_PARAM.PLAY_BYALBUMID;
+                    _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                     await this.PlayVideo(_viewModel.CurAlbumId,_viewModel.CurTvId);
                     SetTvType();
                     SetContinuousPlayType();
@@ -93,7 +93,7 @@ namespace BrareRo.View
                         var list = await viewModel.GetSearchResult4VCD(_searchKey, 10);
                         if(list!=null&&list.Count>0)
                         {
-                            _viewModel.PlayType = X_PARAM.PLAY_BYALBUMKEY;
+                            _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                             _viewModel.CurAlbumId = list[0].AlbumId;
                             await this.PlayVideo(_viewModel.CurAlbumId,_viewModel.CurTvId);
                         }
@@ -113,7 +113,7 @@ namespace BrareRo.View
                         // album's default episode. The cookie decides which history table is read.
                         if (_viewModel.CurAlbumId != null && !String.IsNullOrEmpty(_viewModel.CurTvId))
                         {
-                            _viewModel.PlayType = X_PARAM.PLAY_BYTVID;
+                            _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                             await this.PlayVideo(_viewModel.CurAlbumId, _viewModel.CurTvId);
                         }
                         else if (string.IsNullOrEmpty(cookieValue) && BrareRo.Helper.DataBaseHelper.IsHistoryExistsByAlbumID(_viewModel.CurAlbumId))
@@ -121,7 +121,7 @@ namespace BrareRo.View
                             var history = BrareRo.Helper.DataBaseHelper.GetHistoryByAlbumID(_viewModel.CurAlbumId);
                             if (history != null)
                             {
-                                _viewModel.PlayType = X_PARAM.PLAY_BYALBUMID;
+                                _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                                 string tvId = history.TvId;
                                 await this.PlayVideo(_viewModel.CurAlbumId, tvId);
                             }
@@ -131,7 +131,7 @@ namespace BrareRo.View
                             BrareRo.Model.CloudHistoryDataBase history = BrareRo.Helper.DataBaseHelper.GetCloudHistoryByAlbumID(_viewModel.CurAlbumId);
                             if (history != null)
                             {
-                                _viewModel.PlayType = X_PARAM.PLAY_BYALBUMID;
+                                _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                                 string tvId = history.TvId;
                                 await this.PlayVideo(_viewModel.CurAlbumId, tvId);
                             }
@@ -141,7 +141,7 @@ namespace BrareRo.View
                             // The type is set to by-episode even when CurAlbumId is null and
                             // nothing plays; Model then stays unset and the UI update below is
                             // skipped.
-                            _viewModel.PlayType = X_PARAM.PLAY_BYTVID;
+                            _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
                             if (_viewModel.CurAlbumId != null)
                                 await this.PlayVideo(_viewModel.CurAlbumId, null);
                         }
@@ -339,135 +339,6 @@ namespace BrareRo.View
                 Toast.ShowNoNetworkTip(2);
             }
         }
-        #endregion
-
-        #region keyboard event
-        private async void HardwareButtons_BackPressed(object sender, BackPressedEventArgs e)
-        {
-            // The back press is always handled here, so the system never navigates on its own;
-            // every exit path must navigate or quit explicitly.
-            e.Handled = true;
-            // Offline mode first leaves episode-selection mode, then uses the stored entry point:
-            // "1" opens storage, "-1" quits, anything else goes back.
-            if (_viewModel.IsOfflineMode)
-            {
-                if (_isOfflineOperateMode)
-                {
-                    string curHeader = GetCurPivotItemHeader();
-                    if (curHeader == LoadString.GetString("YouLove"))
-                    {
-                        this.ButtonClickEventFromCode(btnLastPlayPage, null, null);
-                        return;
-                    }
-                    if (pivotAlbum.Items.Contains(pivotYouLove))
-                    {
-                        // Index 2 is used when the YouLove item exists, index 1 when it does not,
-                        // so the selection stays on the same relative item.
-                        pivotAlbum.SelectedIndex = 2;
-                    }
-                    else
-                    {
-                        pivotAlbum.SelectedIndex = 1;
-                    }
-                    _isOfflineOperateMode = false;
-                    return;
-                }
-                else
-                {
-                    string back = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.ConfigEntryPoint);
-                    // GetSetting must return non-null here and at back1 below, or Equals throws.
-                    if (back.Equals("1"))
-                    {
-
-                        if (HaveStorageCard())
-                            App.RootFrame.Navigate(typeof(StoragePage), 2);
-                        else
-                            App.RootFrame.Navigate(typeof(StoragePage), 102);
-                        return;
-
-                    }
-                    // The handler is removed before Exit so it does not run again while the app
-                    // closes.
-                    if (back.Equals("-1"))
-                    {
-                        HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
-                        Application.Current.Exit();
-                    }
-                    else
-                    {
-                        Frame.GoBack();
-                    }
-
-                }
-            }
-
-            // Offline mode does not return after GoBack, so the checks below can still run after
-            // that navigation.
-            if (backgroundImage.Visibility == Visibility.Visible)
-            {
-                backgroundImage.Visibility = Visibility.Collapsed;
-                _isDisplayChangeTv = false;
-                this.Frame.Navigate(typeof(FullModal), 0, new CommonNavigationTransitionInfo() { IsStaggeringEnabled = false });
-                return;
-            }
-            // Each open overlay, such as the comment box or the share and skin menus, takes one
-            // back press to close, before the page itself is left.
-            if (commentStackPanel.Visibility == Visibility.Visible)
-            {
-                commentStackPanel.Visibility = Visibility.Collapsed;
-                this.pivotAlbum.Focus(FocusState.Programmatic);
-                return;
-            }
-            if (_isDisplayShare || _isDisplaySkinSetting)
-            {
-                this.HideShareMenu();
-                this.HideSkinMenu();
-                pivotAlbum.IsLocked = false;
-                return;
-            }
-            usingTransitions = true;
-            tbNetShare.Background = null;
-            // The status bar is shown again only where that API exists; elsewhere the header row
-            // is collapsed to zero height.
-            if (ApiInformationHelper.IsPresent("Windows.UI.ViewManagement.StatusBar"))
-            {
-                Windows.UI.ViewManagement.StatusBar statusBar = Windows.UI.ViewManagement.StatusBar.GetForCurrentView();
-                statusBar.BackgroundOpacity = 1;
-                // Fire-and-forget: navigation below does not wait for the status bar to appear.
-                var task = statusBar.ShowAsync();
-            }
-            else
-            {
-                header.Height = 0;
-            }
-
-            String uaValue = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.UserAgent);
-            string back1 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.ConfigEntryPoint);
-            if (!String.IsNullOrEmpty(uaValue))
-            {
-                if (back1.Equals("1"))
-                {
-                    this.Frame.Navigate(typeof(MainPageV2));
-                }
-                else if (back1.Equals("-1"))
-                {
-                    HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
-
-                    Application.Current.Exit();
-                }
-                else
-                {
-                    Frame.GoBack();
-                }
-            }
-            else
-            {
-                // With no stored user agent, back goes to Settings instead of the entry-point
-                // logic.
-                this.Frame.Navigate(typeof(SettingsPage));
-            }
-        }
-
         #endregion
 
         #region textbox

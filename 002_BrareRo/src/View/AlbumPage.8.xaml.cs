@@ -76,7 +76,7 @@ namespace BrareRo.View
 						{
 							LocalPlayHistorySaved = true;
 							History.InitHistory(offline);
-							PlayLocalVedio(App.history.TvId);
+							PlayRandomVideo(App.history.TvId);
 							LocalPaly = true;
 						}
 					}
@@ -242,13 +242,12 @@ namespace BrareRo.View
 			{ 
 				if (DataBaseHelper.IsLocalVideoExists(tvid))
 				{
-					PlayLocalVedio(tvid);
+					PlayRandomVideo(tvid);
 				}
 				else
 				{
 					try
 					{
-						if (await CanPlay())
 						{
 							VideoTitle.Text = _viewModel.Model.CurrentTv.TvTitle;
 							tempTime1 = DateTime.Now;

@@ -13,11 +13,9 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Navigation;
 
 using TorleLio;
-using BrareRo.Communication;
 using BrareRo.Controls;
 using BrareRo.Helper;
 using BrareRo.Model;
-using BrareRo.MVVM;
 using BrareRo.Service;
 using BrareRo.UserControls;
 using TorleLio;
@@ -233,7 +231,7 @@ namespace BrareRo.View
                     OfflineDataBase offline = DataBaseHelper.GetNextOffline(App.history.AlbumId, App.history.Order);
                     if (offline != null)
                     {
-                        _viewModel.PlayType = X_PARAM.PLAY_TYPE_OFFLINE;
+                        _viewModel.PlayType = X_PARAM.EOFFLINE_PLAY;
                         await PlayVideo(App.history.AlbumId, offline.TvId);
                     }
                 }
@@ -356,7 +354,7 @@ namespace BrareRo.View
             // end-of-video path as a natural finish.
             if (_viewModel.Model.NextTv != null)
             {
-                _viewModel.PlayType = X_PARAM.PLAY_TYPE_NEXT;
+                _viewModel.PlayType = X_PARAM.EAUTO_PLAY;
                 Toast.ShowMessage("为你播放下一集", 3f);
                 await PlayVideo(_viewModel.Model.NextTv.AlbumId, _viewModel.Model.NextTv.TvId);
                 SetSeletedIndex(true);

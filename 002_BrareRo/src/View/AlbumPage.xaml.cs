@@ -26,7 +26,6 @@ namespace BrareRo.View
     using Helper;
     using Model;
     using ViewModel;
-    using DorlaNor;
     using UserControls;
 
     /// <summary>

@@ -57,15 +57,15 @@ namespace BrareRo.View
            if (this.NeedRefreshData)
                 {
                     //设置排序类型
-                    var sortType = TorleLio.SORT_TYPE.TYPE_IS_REID;
+                    var sortType = TorleLio.SORT_TYPE.ENEW;
                     if (this.pivotSortTypes.SelectedIndex == 1)//荐人气
                     {
-                        sortType = TorleLio.SORT_TYPE.TYPE_IS_HOTSPOT;
+                        sortType = TorleLio.SORT_TYPE.EHOT;
                         if (_albumCollectionVM.CurrentChannelCategory!=null)
                         {
                             if (_albumCollectionVM.CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE)
                             {
-                                sortType = SORT_TYPE.TYPE_IS_ONLYHOTSPOT;
+                                sortType = SORT_TYPE.EHOT_NEW;
                             }
                         }
                        
@@ -280,7 +280,7 @@ namespace BrareRo.View
             // Paging runs only after a first page exists. The end event on an empty list does not
             // start the initial fetch; the initial fetch comes from Loaded or from a tab switch.
             if (this._albumCollectionVM.AlbumCollectionNew != null && this._albumCollectionVM.AlbumCollectionNew.Count > 0)
-                await this._albumCollectionVM.RequestChannelList(SORT_TYPE.TYPE_IS_REID);
+                await this._albumCollectionVM.RequestChannelList(SORT_TYPE.ENEW);
         }
 
         private async void Hot_OnAtEndEvent(object sender, ScrollViewerViewChangedEventArgs e)
@@ -291,11 +291,11 @@ namespace BrareRo.View
                 // that list was first loaded.
                 if (_albumCollectionVM.CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE)
                 {
-                    await this._albumCollectionVM.RequestChannelList(SORT_TYPE.TYPE_IS_ONLYHOTSPOT);
+                    await this._albumCollectionVM.RequestChannelList(SORT_TYPE.EHOT_NEW);
                 }
                 else
                 {
-                    await this._albumCollectionVM.RequestChannelList(SORT_TYPE.TYPE_IS_HOTSPOT);
+                    await this._albumCollectionVM.RequestChannelList(SORT_TYPE.EHOT);
                 }
 
             }
@@ -304,7 +304,7 @@ namespace BrareRo.View
         private async void Good_OnAtEndEvent(object sender, ScrollViewerViewChangedEventArgs e)
         {
             if (this._albumCollectionVM.AlbumCollectionFavor != null && this._albumCollectionVM.AlbumCollectionFavor.Count > 0)
-                await this._albumCollectionVM.RequestChannelList(SORT_TYPE.TYPE_IS_COLLECTION);
+                await this._albumCollectionVM.RequestChannelList(SORT_TYPE.EFAVOR);
         }
 
         private void QimoButton_Click(object sender, RoutedEventArgs e)
@@ -491,20 +491,20 @@ namespace BrareRo.View
             // a tab keeps the items it already loaded instead of fetching again.
             if (this.pivotSortTypes.SelectedIndex == 0 && this._albumCollectionVM.AlbumCollectionNew.Count == 0)
             {
-                await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.TYPE_IS_REID);
+                await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.ENEW);
             }
             else if (this.pivotSortTypes.SelectedIndex == 1 && this._albumCollectionVM.AlbumCollectionHot.Count == 0)
             {
-                TorleLio.SORT_TYPE sortType = TorleLio.SORT_TYPE.TYPE_IS_HOTSPOT;
+                TorleLio.SORT_TYPE sortType = TorleLio.SORT_TYPE.EHOT;
                 if (this._albumCollectionVM.CurrentChannelCategory != null && this._albumCollectionVM.CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE)
                 {
-                    sortType = TorleLio.SORT_TYPE.TYPE_IS_ONLYHOTSPOT;
+                    sortType = TorleLio.SORT_TYPE.EHOT_NEW;
                 }
                 await this._albumCollectionVM.RequestChannelList(sortType);
             }
             else if (this.pivotSortTypes.SelectedIndex == 2 && this._albumCollectionVM.AlbumCollectionFavor.Count == 0)
             {
-                await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.TYPE_IS_COLLECTION);
+                await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.EFAVOR);
             }
             else if (this.pivotSortTypes.SelectedIndex == 3)//排行榜
             {
@@ -528,7 +528,7 @@ namespace BrareRo.View
                 }
                 if (this._albumCollectionVM.AlbumCollectionRank.Count == 0)
                 {
-                    await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.TYPE_IS_YEAR);
+                    await this._albumCollectionVM.RequestChannelList(TorleLio.SORT_TYPE.ERANK_TOTAL);
                 }
             }
          
@@ -604,19 +604,19 @@ namespace BrareRo.View
 
                 // The sort is chosen from the selected tab in the same way as in SelectionChanged,
                 // including the only-hotspot sort for movies.
-                SORT_TYPE sortType = TorleLio.SORT_TYPE.TYPE_IS_REID;
+                SORT_TYPE sortType = TorleLio.SORT_TYPE.ENEW;
                 if (this.pivotSortTypes.SelectedIndex == 1)
                 {
-                    sortType = TorleLio.SORT_TYPE.TYPE_IS_HOTSPOT;
+                    sortType = TorleLio.SORT_TYPE.EHOT;
                     if (this._albumCollectionVM.CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE)
                     {
-                        sortType = TorleLio.SORT_TYPE.TYPE_IS_ONLYHOTSPOT;
+                        sortType = TorleLio.SORT_TYPE.EHOT_NEW;
                     }
                 }
                 else if (this.pivotSortTypes.SelectedIndex == 2)
-                    sortType = TorleLio.SORT_TYPE.TYPE_IS_COLLECTION;
+                    sortType = TorleLio.SORT_TYPE.EFAVOR;
                 else if (this.pivotSortTypes.SelectedIndex == 3)
-                    sortType = TorleLio.SORT_TYPE.TYPE_IS_YEAR;
+                    sortType = TorleLio.SORT_TYPE.ERANK_TOTAL;
 
                 await _albumCollectionVM.RequestChannelList(sortType);
                 // isFromMenu is cleared only when the view model reports IsShow as collapsed after

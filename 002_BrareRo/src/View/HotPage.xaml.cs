@@ -363,17 +363,17 @@ namespace BrareRo.View
                     // CurrentTv.Url.
                     if (hotPageVM.HotPointVideo[currentIndex].CurrentTv == null || String.IsNullOrEmpty(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url))
                     {
-                        var albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", hotPageVM.HotPointVideo[currentIndex].AlbumId, App.Res_Type, TorleLio.X_PARAM.安卓手机, "", "", "8,4,128", "", "", "");
+                        var albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", hotPageVM.HotPointVideo[currentIndex].AlbumId, App.Res_Type, TorleLio.X_PARAM.ENORMAL_PLAY, "", "", "8,4,128", "", "", "");
                         if (albumInfo != null)
                         {
-                            if (albumInfo.tv != null && albumInfo.tv.current != null)
+                            if (albumInfo.Episodes != null && albumInfo.Episodes.current != null)
                             {
                                 var tv = hotPageVM.HotPointVideo[currentIndex].CurrentTv;
-                                DataConvertHelper.Convert2TvModel(albumInfo.tv.current, ref tv);
+                                DataConvertHelper.Convert2TvModel(albumInfo.Episodes.current, ref tv);
                             }
-                            if (!string.IsNullOrEmpty(albumInfo.p_s))
+                            if (!string.IsNullOrEmpty(albumInfo.PlayStatus))
                             {
-                                hotPageVM.HotPointVideo[currentIndex].Publish_sets = albumInfo.p_s;
+                                hotPageVM.HotPointVideo[currentIndex].Publish_sets = albumInfo.PlayStatus;
                             }
                         }
                         else
@@ -396,7 +396,7 @@ namespace BrareRo.View
                     // load time each measure only their own step.
                     tempTime = DateTime.Now;
                     //获取最新mp4地址
-                    string mp4Url = await CommonDataService.GetDownloadUrl(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url);
+                    string mp4Url = await Downloader.GetDownloadUrl(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url);
                     App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - tempTime).TotalMilliseconds.ToString();
                     // A null address leaves the player hidden and still removes the progress ring.
                     if (mp4Url != null)

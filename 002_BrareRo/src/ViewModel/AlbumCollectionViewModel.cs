@@ -164,7 +164,7 @@ namespace BrareRo.ViewModel
                     if (_operatedCollection.Count == 0)
                         this.Loading = true;
 
-                    List<_A> albums = null;
+                    List<AlbumInfo> albums = null;
                     int _channel_Id = CurrentChannelCategory.Id;
                     var _category_id = _channel_Id.ToString();
                     if (!string.IsNullOrEmpty(leaf_category_id))
@@ -203,10 +203,10 @@ namespace BrareRo.ViewModel
                     {
                         if (_operatedCollection.Count == 0)
                         {
-                            // 专题 uses the plain list call, so no next URL is stored.
+                            // ERANK_TOTAL uses the plain list call, so no next URL is stored.
                             // SetOperatedCollection also gives it an empty URL, so it always takes
                             // this path.
-                            if (sort != SORT_TYPE.专题)
+                            if (sort != SORT_TYPE.ERANK_TOTAL)
                             {
                                 var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _category_id, sort, 1, PageSize);  //阿拉丁频道搜索
                                 if (data != null)
@@ -265,8 +265,8 @@ namespace BrareRo.ViewModel
                         else
                         {
                             // The empty-result notice shows only when nothing has been loaded for
-                            // this sort and the sort is not 专题.
-                            if (_operatedCollection != null && _operatedCollection.Count == 0 && sort != SORT_TYPE.专题)
+                            // this sort and the sort is not ERANK_TOTAL.
+                            if (_operatedCollection != null && _operatedCollection.Count == 0 && sort != SORT_TYPE.ERANK_TOTAL)
                             {
                                 this.IsShow = Visibility.Visible;
                             }
@@ -308,7 +308,7 @@ namespace BrareRo.ViewModel
                         }
                         else
                         {
-                            if (_operatedCollection != null && _operatedCollection.Count == 0 && sort != SORT_TYPE.专题)
+                            if (_operatedCollection != null && _operatedCollection.Count == 0 && sort != SORT_TYPE.ERANK_TOTAL)
                             {
                                 this.IsShow = Visibility.Visible;
                             }
@@ -348,20 +348,20 @@ namespace BrareRo.ViewModel
         }
 
         /// <summary>
-        /// 宗教 shares the hot slot with 最热. Next URLs for 专题 and any other sort are discarded.
+        /// EHOT_NEW shares the hot slot with EHOT. Next URLs for ERANK_TOTAL and any other sort are discarded.
         /// </summary>
         private void SetNextPath(SORT_TYPE sort, string nextPath)
         {
             switch (sort)
             {
-                case SORT_TYPE.最热:
-                case SORT_TYPE.宗教:
+                case SORT_TYPE.EHOT:
+                case SORT_TYPE.EHOT_NEW:
                     _nextUrl_hot = nextPath;
                     break;
-                case SORT_TYPE.收藏最多:
+                case SORT_TYPE.EFAVOR:
                     _nextUrl_favor = nextPath;
                     break;
-                case SORT_TYPE.最新:
+                case SORT_TYPE.ENEW:
                     _nextUrl_new = nextPath;
                     break;
                 default:
@@ -370,7 +370,7 @@ namespace BrareRo.ViewModel
         }
 
 
-        private void AddDataBySort(SORT_TYPE sort, List<_A> albums, bool isTrisChannel = false)
+        private void AddDataBySort(SORT_TYPE sort, List<AlbumInfo> albums, bool isTrisChannel = false)
         {
             // This re-selects the target collection because another call may have switched
             // _operatedCollection during the await. That way the page still lands in the
@@ -392,22 +392,22 @@ namespace BrareRo.ViewModel
         {
             switch (sort)
             {
-                case SORT_TYPE.最热:
-                case SORT_TYPE.宗教:
+                case SORT_TYPE.EHOT:
+                case SORT_TYPE.EHOT_NEW:
                     _operatedCollection = albumCollectionHot;
                     _curRequestNextUrl = _nextUrl_hot;
                     break;
-                case SORT_TYPE.收藏最多:
+                case SORT_TYPE.EFAVOR:
                     _operatedCollection = albumCollectionFavor;
                     _curRequestNextUrl = _nextUrl_favor;
                     break;
-                case SORT_TYPE.最新:
+                case SORT_TYPE.ENEW:
                     _operatedCollection = albumCollectionNew;
                     _curRequestNextUrl = _nextUrl_new;
                     break;
-                case SORT_TYPE.专题:
+                case SORT_TYPE.ERANK_TOTAL:
                     _operatedCollection = albumCollectionRank;
-                    // The empty URL means 专题 never pages.
+                    // The empty URL means ERANK_TOTAL never pages.
                     _curRequestNextUrl = string.Empty;
                     break;
                 default:
@@ -416,14 +416,14 @@ namespace BrareRo.ViewModel
            
         }
 
-        private void AddData(List<_A> albums, bool isTrisChannel)
+        private void AddData(List<AlbumInfo> albums, bool isTrisChannel)
         {
             // This guards against duplicates by checking only the first album. If the first row's
             // left album has the same id as the first incoming album, the whole batch is dropped.
             // It needs albums to be non-empty, which both callers check.
             if (_operatedCollection.Count > 0)
             {
-                if (_operatedCollection[0].Left.AlbumId == albums[0]._id)
+                if (_operatedCollection[0].Left.AlbumId == albums[0].AlbumId)
                 {
                     return;
                 }

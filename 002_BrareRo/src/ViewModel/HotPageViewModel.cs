@@ -37,7 +37,7 @@ namespace BrareRo.ViewModel
             var pageindex = HotPointVideo.Count / 10 + 1;
             if (!IsDataEnd)
             {
-                List<_A> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", "", "", "rec_s", pageindex, PageSize);
+                List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", "", "", "rec_s", pageindex, PageSize);
                 if (list != null)
                 {
                     // Any page with other than 10 items is treated as the last one, so a short

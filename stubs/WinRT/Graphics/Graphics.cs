@@ -1,0 +1,96 @@
+// Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation, and the image transcoder (sizes read from PNG/JPEG headers).
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Windows.Foundation;
+using Windows.Storage.Streams;
+
+namespace Windows.Graphics.Display
+{
+    [Flags]
+    public enum DisplayOrientations { None = 0, Landscape = 1, Portrait = 2, LandscapeFlipped = 4, PortraitFlipped = 8 }
+
+    public sealed class DisplayInformation
+    {
+        private static readonly DisplayInformation _view = new DisplayInformation();
+        private DisplayInformation() { }
+
+        public static DisplayInformation GetForCurrentView() => _view;
+
+        /// <summary>The orientations the app allows (the host can read what the app asked).</summary>
+        public static DisplayOrientations AutoRotationPreferences { get; set; }
+
+        /// <summary>Portrait unless the host turns the phone.</summary>
+        public DisplayOrientations CurrentOrientation { get; set; } = DisplayOrientations.Portrait;
+    }
+}
+
+namespace Windows.Graphics.Imaging
+{
+    public struct BitmapBounds
+    {
+        public uint X;
+        public uint Y;
+        public uint Width;
+        public uint Height;
+    }
+
+    public sealed class BitmapTransform
+    {
+        public BitmapBounds Bounds { get; set; }
+    }
+
+    public sealed class BitmapDecoder
+    {
+        internal byte[] Bytes;
+        private BitmapDecoder() { }
+
+        public uint PixelWidth { get; private set; }
+        public uint PixelHeight { get; private set; }
+
+        public static IAsyncOperation<BitmapDecoder> CreateAsync(IRandomAccessStream stream) => AsyncResult.Of(() =>
+        {
+            var ms = new MemoryStream();
+            stream.AsStream().CopyTo(ms);
+            var d = new BitmapDecoder { Bytes = ms.ToArray() };
+            (d.PixelWidth, d.PixelHeight) = SizeOf(d.Bytes);
+            return d;
+        });
+
+        /// <summary>Width and height from a PNG IHDR or a JPEG SOFn header; other data is not an image.</summary>
+        private static (uint, uint) SizeOf(byte[] b)
+        {
+            if (b.Length > 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
+                return ((uint)(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19]), (uint)(b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]));
+            for (int i = 2; b.Length > 3 && b[0] == 0xFF && b[1] == 0xD8 && i + 9 < b.Length;)
+            {
+                if (b[i] != 0xFF) break;
+                byte m = b[i + 1];
+                if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
+                    return ((uint)(b[i + 7] << 8 | b[i + 8]), (uint)(b[i + 5] << 8 | b[i + 6]));
+                i += 2 + (b[i + 2] << 8 | b[i + 3]);
+            }
+            throw new Exception("The component cannot be found. (not a PNG or JPEG image)");
+        }
+    }
+
+    /// <summary>Transcoding writes the source image to the target stream as it is (the stand-in does not crop pixels).</summary>
+    public sealed class BitmapEncoder
+    {
+        private IRandomAccessStream _target;
+        private BitmapDecoder _source;
+        private BitmapEncoder() { }
+
+        public BitmapTransform BitmapTransform { get; } = new BitmapTransform();
+
+        public static IAsyncOperation<BitmapEncoder> CreateForTranscodingAsync(IRandomAccessStream stream, BitmapDecoder bitmapDecoder) =>
+            AsyncResult.Of(() => new BitmapEncoder { _target = stream, _source = bitmapDecoder });
+
+        public IAsyncAction FlushAsync() => AsyncResult.Of(() =>
+        {
+            var s = _target.AsStream();
+            s.SetLength(0);
+            s.Write(_source.Bytes, 0, _source.Bytes.Length);
+        });
+    }
+}
