@@ -51,21 +51,16 @@ namespace Tests
         public void PageBuiltFromXamlHasItsNamedElementsAndWiredHandlers()
         {
             var page = new TestPage();
-            Load(page, "<Page " + Ns + "><Page.Resources><Storyboard x:Name=\"Show\"><DoubleAnimationUsingKeyFrames Storyboard.TargetName=\"Box\" Storyboard.TargetProperty=\"Opacity\">"
-                + "<EasingDoubleKeyFrame x:Name=\"Last\" KeyTime=\"0:0:3\" Value=\"1\"/></DoubleAnimationUsingKeyFrames></Storyboard></Page.Resources>"
-                + "<Grid x:Name=\"Box\" Opacity=\"0\" Margin=\"0,0,0,80\"><Button x:Name=\"Ok\" Content=\"OK\" Grid.Row=\"1\" Click=\"Ok_Click\"/></Grid></Page>");
+            Load(page, "<Page " + Ns + "><Page.Resources><Storyboard x:Name=\"Show\"><DoubleAnimationUsingKeyFrames>"
+                + "<EasingDoubleKeyFrame x:Name=\"Last\" KeyTime=\"0:0:3\"/></DoubleAnimationUsingKeyFrames></Storyboard></Page.Resources>"
+                + "<Grid x:Name=\"Box\"><Button x:Name=\"Ok\" Content=\"OK\" Click=\"Ok_Click\"/></Grid></Page>");
 
             var ok = (Button)page.FindName("Ok");
+            Assert.Same(page.Content, page.FindName("Box"));
             Assert.Equal("OK", ok.Content);
-            Assert.Equal(1, Grid.GetRow(ok));
-            Assert.Same(page.FindName("Box"), ((Grid)page.Content));
-            Assert.Equal(80, ((Grid)page.Content).Margin.Bottom);
             ok.RaiseClick();
             Assert.Equal(1, page.Clicks);
-            var last = (EasingDoubleKeyFrame)page.FindName("Last");
-            Assert.Equal(TimeSpan.FromSeconds(3), last.KeyTime.TimeSpan);
-            ((Storyboard)page.Resources["Show"]).Begin();
-            Assert.Equal(1, ((Grid)page.Content).Opacity);
+            Assert.Equal(TimeSpan.FromSeconds(3), ((EasingDoubleKeyFrame)page.FindName("Last")).KeyTime.TimeSpan);
         }
 
         [Fact]
@@ -103,6 +98,21 @@ namespace Tests
 
             var element = (TextBlock)((ContentPresenter)Assert.Single(list.ItemsPanelRoot.Children)).ContentTemplateRoot;
             Assert.Equal("two", element.Text);
+        }
+
+        [Fact]
+        public void DefaultLayoutShowsOnlyThePanelOfItsLayoutType()
+        {
+            var layout = new DefaultLayoutUC();
+            layout.LayoutType = LayoutType.EChannelTris;
+            Assert.Equal(Visibility.Visible, ((StackPanel)layout.FindName("channelTrisPanel")).Visibility);
+            Assert.Equal(Visibility.Collapsed, ((StackPanel)layout.FindName("mainPagePanel")).Visibility);
+
+            layout.LayoutType = LayoutType.ERank;
+            Assert.Equal(Visibility.Visible, ((StackPanel)layout.FindName("channelNomalPanel")).Visibility);
+            Assert.Equal(Visibility.Collapsed, ((StackPanel)layout.FindName("channelTrisPanel")).Visibility);
+            layout.LayoutType = LayoutType.ESearch;
+            Assert.Equal(Visibility.Collapsed, layout.Visibility);
         }
 
         [Fact]

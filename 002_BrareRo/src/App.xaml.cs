@@ -14,11 +14,13 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Markup;
 using Windows.UI.Xaml.Media.Animation;
+using Windows.UI.Xaml.Navigation;
 using BrareRo.Common;
 using BrareRo.Helper;
 using BrareRo.Model;
 using BrareRo.UserControls;
 using BrareRo.View;
+using UnhandledExceptionEventArgs = Windows.UI.Xaml.UnhandledExceptionEventArgs;
 
 namespace BrareRo
 {
@@ -240,6 +242,16 @@ namespace BrareRo
             UrlHelper.InitBaseUrl();//初始化服务器地址
             DataBaseHelper.InitTable();
         }
+        /// <summary>
+        /// Restores the content transitions after the first navigation of the root frame.
+        /// </summary>
+        private void RootFrame_FirstNavigated(object sender, NavigationEventArgs e)
+        {
+            var rootFrame = sender as Frame;
+            rootFrame.ContentTransitions = this.transitions ?? new TransitionCollection() { new NavigationThemeTransition() };
+            rootFrame.Navigated -= this.RootFrame_FirstNavigated;
+        }
+
         /// <summary>
         /// 在应用程序由最终用户正常启动时进行调用。  
         /// 将在启动应用程序以打开特定文件等情况下使用。

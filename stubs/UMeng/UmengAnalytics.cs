@@ -36,5 +36,17 @@ namespace UmengSDK
 }
 
 // Namespaces the pages import from the SDK without using a type of them.
-namespace UMeng.Analytics.WindowsPhone { }
-namespace Com.UmengSdk { }
+namespace UMeng.Analytics
+{
+    public static class AnalyticsMarker { }
+}
+
+namespace UMeng.Analytics.WindowsPhone
+{
+    public static class AnalyticsMarker { }
+}
+
+namespace Com.UmengSdk
+{
+    public static class SdkMarker { }
+}

@@ -12,6 +12,11 @@ namespace BrareRo.Controls
         public event PrepareContainerHandler OnPrepareContainerForItem;
         public event OnAtEndHandler OnAtEndEvent;
 
+        public DynamicListBox()
+        {
+            this.Loaded += DynamicListBox_Loaded;
+        }
+
         private void DynamicListBox_Loaded(object sender, RoutedEventArgs e)
         {
             if (_contentScrollViewer == null)

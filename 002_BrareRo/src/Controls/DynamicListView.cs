@@ -12,6 +12,11 @@ namespace BrareRo.Controls
         public event PrepareContainerHandler OnPrepareContainerForItem;
         public event OnAtEndHandler OnAtEndEvent;
 
+        public DynamicListView()
+        {
+            this.Loaded += DynamicListView_Loaded;
+        }
+
         private void DynamicListView_Loaded(object sender, RoutedEventArgs e)
         {
             if (_contentScrollViewer == null)

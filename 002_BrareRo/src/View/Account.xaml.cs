@@ -43,6 +43,8 @@ namespace BrareRo.View
         public Account()
         {
             this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            this.Loaded += Account_Loaded;
         }
 
         private void NavigationHelper_LoadState(object sender, LoadStateEventArgs e)
@@ -64,6 +66,7 @@ namespace BrareRo.View
             {
                 downloadHistoy = false;
             }
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
             var username = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.username);
             if (username != null)
             {
@@ -81,6 +84,7 @@ namespace BrareRo.View
             // the browser and fields.
             this.NavigationCacheMode = NavigationCacheMode.Disabled;
             txtUserName.PlaceholderText = "";
+            HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
         }
 
 

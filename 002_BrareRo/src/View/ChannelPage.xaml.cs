@@ -31,6 +31,21 @@ namespace BrareRo.View
 
         bool _isFirstTime;
 
+        public ChannelPage()
+        {
+            this.InitializeComponent();
+            this.NavigationCacheMode = NavigationCacheMode.Enabled;
+            this.navigationHelper = new BrareRo.Common.NavigationHelper(this);
+            this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
+            this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
+            _albumCollectionVM = Application.Current.Resources["AlbumCollectionViewModelDataSource"] as AlbumCollectionViewModel;
+            _tpyeMenuPageViewModel = Application.Current.Resources["TpyeMenuPageViewModelDataSource"] as TpyeMenuPageViewModel;
+            this.DataContext = _albumCollectionVM;
+            _isFirstTime = true;
+            this.Loaded += ChannelPage_Loaded;
+            this.Unloaded += ChannelPage_Unloaded;
+        }
+
         #region Properties
 
         public BrareRo.Common.NavigationHelper NavigationHelper
@@ -90,6 +105,7 @@ namespace BrareRo.View
         {
             this.navigationHelper.OnNavigatedTo(e);
             base.OnNavigatedTo(e);
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
             if (NetworkHelper.CheckNetworkIsAvailable())
             {
                 //判断是否从桌面快捷方式导航

@@ -26,6 +26,13 @@ namespace BrareRo.View
         public FavoritPage()
         {
             this.InitializeComponent();
+            this.NavigationCacheMode = NavigationCacheMode.Enabled;
+            this.navigationHelper = new NavigationHelper(this);
+            _viewModel = new FavoritPageViewModel();
+            this.DataContext = _viewModel;
+            this.Loaded += FavoritPage_Loaded;
+            this.Unloaded += FavoritPage_Unloaded;
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
         }
 
         /// <summary>

@@ -39,6 +39,15 @@ namespace BrareRo.View
         }
 
         /// <summary>
+        /// Gives the page its view model; the list binds to its FocusList.
+        /// </summary>
+        private void InitControlState()
+        {
+            _viewModel = new IndexSecondPageViewModel();
+            this.DataContext = _viewModel;
+        }
+
+        /// <summary>
         /// Data is reloaded each time the page is loaded, but only when NeedRefreshData is set.
         /// </summary>
         private async void IndexSecondPage_Loaded(object sender, RoutedEventArgs e)

@@ -186,6 +186,15 @@ namespace BrareRo.View
 
 
         /// <summary>
+        /// Undoes what Loaded attached: the position tracker and the play-time counter.
+        /// </summary>
+        private void HotPage_Unloaded(object sender, RoutedEventArgs e)
+        {
+            CompositionTarget.Rendering -= CompositionTarget_Rendering;
+            RTimeCounter.Stop();
+        }
+
+        /// <summary>
         /// 和视频相关的交互处理函数
         /// </summary>
         /// <param name="sender"></param>

@@ -30,7 +30,6 @@ using Newtonsoft.Json.Linq;
 using BrareRo.Controls;
 using BrareRo.Common;
 using BrareRo.DataService;
-using BrareRo.Data;
 using BrareRo.Helper;
 using BrareRo.Model;
 using BrareRo.UserControls;
@@ -257,6 +256,15 @@ namespace BrareRo.View
                     _mainVM.GetMainPageData(2);
                 }
             }
+        }
+
+        /// <summary>
+        /// Startup pingback: counts one view of the home page.
+        /// </summary>
+        private async void SurportViewPingback()
+        {
+            await CommonDataService.SendRequst(UrlHelper.MakePingBackUrl("type=startup&usract=1&platform=35&ppuid="
+                + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid)));
         }
 
         private List<AlbumModel> GetAlbums4PingBack(double value)

@@ -26,6 +26,14 @@ namespace BrareRo.View
         OfflineDownloadViewModel OfflineDownloadVM;
         #endregion
 
+        public OfflineDownloadPage()
+        {
+            this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
+            this.Unloaded += OfflineDownloadPage_Unloaded;
+        }
+
         #region 导航事件处理
         public NavigationHelper NavigationHelper
         {

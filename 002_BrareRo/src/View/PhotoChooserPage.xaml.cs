@@ -42,6 +42,14 @@ namespace BrareRo.View
 
         double translate_x = 0, translate_y = 0;//平移变换的距离
 
+        public PhotoChooserPage()
+        {
+            this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            this.Loaded += PhotoChooserPage_Loaded;
+            Img_w = 300;
+        }
+
         private async void PhotoChooserPage_Loaded(object sender, RoutedEventArgs e)
         {
             // The status bar is hidden so the window bounds used for the mask cover the full

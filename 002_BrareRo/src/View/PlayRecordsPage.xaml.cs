@@ -29,6 +29,19 @@ namespace BrareRo.View
         private PlayRecordPageVM _viewModel;
         private string cookie;
 
+        public PlayRecordsPage()
+        {
+            this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            this.navigationHelper.LoadState += NavigationHelper_LoadState;
+            this.navigationHelper.SaveState += NavigationHelper_SaveState;
+            _viewModel = Application.Current.Resources["PlayRecordPageVMDataSource"] as PlayRecordPageVM;
+            this.DataContext = _viewModel;
+            this.Loaded += PlayRecordsPage_Loaded;
+            HardwareButtons.BackPressed += HardwareButtons_BackPressed;
+            this.Unloaded += (s, e) => HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
+        }
+
         private async void PlayRecordsPage_Loaded(object sender, RoutedEventArgs e)
         {
             DisplayInformation.AutoRotationPreferences = DisplayOrientations.Portrait;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using DORDATORClassLibrary.Net;
 using BrareRo.Common;
 using BrareRo.DataService;
 using BrareRo.Helper;
@@ -20,6 +19,13 @@ namespace BrareRo.View
     public sealed partial class RegistPage : Page
     {
         private NavigationHelper navigationHelper;
+
+        public RegistPage()
+        {
+            this.InitializeComponent();
+            this.navigationHelper = new NavigationHelper(this);
+            this.Loaded += RegistPage_Loaded;
+        }
 
         private void RegistPage_Loaded(object sender, RoutedEventArgs e)
         {

@@ -1,7 +1,6 @@
 using BrareRo.Common;
 using BrareRo.Helper;
 using BrareRo.Model;
-using BrareRo.View.UserControls;
 using BrareRo.ViewModel;
 using System;
 using System.Collections.ObjectModel;
@@ -34,6 +33,8 @@ namespace BrareRo.View
             this.navigationHelper = new NavigationHelper(this);
             this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
             this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
+            _albumCollectionVM = Application.Current.Resources["AlbumCollectionViewModelDataSource"] as AlbumCollectionViewModel;
+            _tpyeMenuPageViewModel = Application.Current.Resources["TpyeMenuPageViewModelDataSource"] as TpyeMenuPageViewModel;
             this.Unloaded += TypeMenu_Unloaded;
         }
 

@@ -38,6 +38,7 @@ namespace BrareRo.View
             this.navigationHelper = new NavigationHelper(this);
             this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
             this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
+            this.Loaded += UserPage_Loaded;
         }
 
         void HardwareButtons_BackPressed(object sender, BackPressedEventArgs e)

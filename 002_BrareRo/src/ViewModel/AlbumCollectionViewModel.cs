@@ -234,7 +234,7 @@ namespace BrareRo.ViewModel
                                             {
                                                 // Focus items are inserted at the front in their
                                                 // original order, ahead of the page's albums.
-                                                albums.Insert(i, data.FocusAlbumList[i]._a);
+                                                albums.Insert(i, data.FocusAlbumList[i].Album);
                                             }
                                         }
                                     }

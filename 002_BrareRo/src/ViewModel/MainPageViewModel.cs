@@ -11,7 +11,6 @@ using Windows.UI.Xaml;
 using Windows.Storage;
 using Windows.Storage.Streams;
 using Windows.ApplicationModel.Resources;
-using BrareRo.Model.Update;
 using Windows.Networking.Connectivity;
 using TorleLio.Model;
 using Windows.ApplicationModel.Background;

@@ -2,7 +2,6 @@ using Newtonsoft.Json.Linq;
 using BrareRo.DataService;
 using BrareRo.Helper;
 using BrareRo.Model;
-using BrareRo.Model.Enum;
 using BrareRo.View;
 using System;
 using System.Collections.ObjectModel;

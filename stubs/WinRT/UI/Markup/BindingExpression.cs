@@ -4,9 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Windows.UI.Xaml.Data;
 
 namespace Windows.UI.Xaml.Data
@@ -25,9 +23,6 @@ namespace Windows.UI.Xaml.Markup
 {
     internal sealed class BindingExpression
     {
-        /// <summary>Bindings whose value is a CollectionViewSource, refreshed when a binding sets that source's Source.</summary>
-        private static readonly ConditionalWeakTable<CollectionViewSource, List<BindingExpression>> _viewUsers = new ConditionalWeakTable<CollectionViewSource, List<BindingExpression>>();
-
         private readonly object _target;
         private readonly PropertyInfo _prop;
         private readonly DependencyProperty _dp;
@@ -105,12 +100,6 @@ namespace Windows.UI.Xaml.Markup
                     _leafProp = p;
                     v = p.GetValue(v);
                 }
-                var cvs = v as CollectionViewSource;
-                if (cvs != null)
-                {
-                    var users = _viewUsers.GetValue(cvs, k => new List<BindingExpression>());
-                    if (!users.Contains(this)) users.Add(this);
-                }
                 if (!resolved)
                 {
                     if (_binding.FallbackValue != null) SetTarget(_binding.FallbackValue);
@@ -150,10 +139,6 @@ namespace Windows.UI.Xaml.Markup
             if (v != null && !type.IsInstanceOfType(v) && !(Nullable.GetUnderlyingType(type) ?? type).IsInstanceOfType(v)) return;
             if (_prop != null && _prop.CanWrite) _prop.SetValue(_target, v);
             else if (_dp != null) ((DependencyObject)_target).SetValue(_dp, v);
-            List<BindingExpression> users;
-            var cvs = _target as CollectionViewSource;
-            if (cvs != null && _viewUsers.TryGetValue(cvs, out users))
-                foreach (var u in users.ToList()) u.Refresh();
         }
 
         /// <summary>TwoWay: the target changed, write it to the last step of the path.</summary>

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.Foundation;
@@ -173,6 +174,39 @@ namespace Windows.UI.Xaml
         public Type TargetType { get; set; }
         public Style BasedOn { get; set; }
         public IList<Setter> Setters { get; } = new List<Setter>();
+
+        /// <summary>Sets the element's properties from the setters (BasedOn's first); a string value is
+        /// converted to the property's type where that is a number, bool, enum or Thickness.</summary>
+        internal void ApplyTo(FrameworkElement element)
+        {
+            if (BasedOn != null) BasedOn.ApplyTo(element);
+            foreach (var s in Setters)
+            {
+                string name = s.Property != null ? s.Property.Name : s.PropertyName;
+                var prop = name != null ? element.GetType().GetProperty(name) : null;
+                if (prop != null && prop.CanWrite)
+                {
+                    object v = Convert(s.Value, prop.PropertyType);
+                    if (v == null || prop.PropertyType.IsInstanceOfType(v)) prop.SetValue(element, v);
+                }
+                else if (s.Property != null) element.SetValue(s.Property, Convert(s.Value, s.Property.PropertyType));
+            }
+        }
+
+        private static object Convert(object value, Type type)
+        {
+            var text = value as string;
+            if (text == null || type == typeof(string) || type == typeof(object)) return value;
+            var inv = global::System.Globalization.CultureInfo.InvariantCulture;
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(Thickness))
+            {
+                var n = text.Split(',', ' ').Where(x => x.Length > 0).Select(x => double.Parse(x, inv)).ToArray();
+                return n.Length == 1 ? new Thickness(n[0]) : n.Length == 2 ? new Thickness(n[0], n[1], n[0], n[1]) : new Thickness(n[0], n[1], n[2], n[3]);
+            }
+            if (type.IsPrimitive) return global::System.Convert.ChangeType(text, type, inv);
+            return value;
+        }
     }
 
     public partial class FrameworkTemplate : DependencyObject { }

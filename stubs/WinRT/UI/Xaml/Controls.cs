@@ -93,7 +93,10 @@ namespace Windows.UI.Xaml.Controls
         public Windows.UI.Text.FontWeight FontWeight { get; set; }
         public HorizontalAlignment HorizontalContentAlignment { get; set; }
         public VerticalAlignment VerticalContentAlignment { get; set; }
-        public ControlTemplate Template { get; set; }
+        private ControlTemplate _template;
+        /// <summary>The control's template; its content becomes the control's child (see ContentControl).</summary>
+        public ControlTemplate Template { get { return _template; } set { _template = value; OnTemplateChanged(); } }
+        internal virtual void OnTemplateChanged() { OnApplyTemplate(); }
 
         public bool Focus(FocusState value)
         {
@@ -115,12 +118,26 @@ namespace Windows.UI.Xaml.Controls
 
         private static readonly List<Control> FocusedControls = new List<Control>();
 
-        protected bool GetTemplateChild(string childName) { return false; }
+        protected DependencyObject GetTemplateChild(string childName) { return FindName(childName) as DependencyObject; }
         protected virtual void OnApplyTemplate() { }
         public bool ApplyTemplate() { return true; }
     }
 
-    public sealed partial class ControlTemplate : FrameworkTemplate { public Type TargetType { get; set; } }
+    /// <summary>A control template; the XAML loader gives it the way to build its content (LoadContentCore).</summary>
+    public sealed partial class ControlTemplate : FrameworkTemplate
+    {
+        public Type TargetType { get; set; }
+
+        public DependencyObject LoadContent()
+        {
+            DependencyObject result = null;
+            LoadContentCore(ref result);
+            return result;
+        }
+
+        /// <summary>Filled by the XAML loader (UI/Markup).</summary>
+        partial void LoadContentCore(ref DependencyObject result);
+    }
     public sealed partial class ItemsPanelTemplate : FrameworkTemplate { }
 
     [ContentProperty(Name = "Content")]
@@ -130,6 +147,9 @@ namespace Windows.UI.Xaml.Controls
         private DataTemplate _contentTemplate;
         private FrameworkElement _templated;
 
+        private FrameworkElement _templateRoot;
+        private ContentPresenter _presenter;
+
         public object Content
         {
             get { return _content; }
@@ -138,14 +158,39 @@ namespace Windows.UI.Xaml.Controls
                 if (_content == value) return;
                 RemoveLogicalChild(_content);
                 _content = value;
-                AddLogicalChild(value);
-                Realize();
+                if (_presenter != null) _presenter.Content = value;
+                else { AddLogicalChild(value); Realize(); }
                 OnContentChanged(null, value);
                 OnPropertyChanged("Content");
             }
         }
 
-        public DataTemplate ContentTemplate { get { return _contentTemplate; } set { _contentTemplate = value; Realize(); } }
+        /// <summary>With a template (e.g. a Frame's style), the template's content is the child and its
+        /// ContentPresenter shows Content.</summary>
+        internal override void OnTemplateChanged()
+        {
+            if (_templateRoot != null) RemoveLogicalChild(_templateRoot);
+            _templateRoot = Template != null ? Template.LoadContent() as FrameworkElement : null;
+            _presenter = _templateRoot != null ? FindPresenter(_templateRoot) : null;
+            if (_templateRoot != null)
+            {
+                RemoveLogicalChild(_content);
+                if (_templated != null) { RemoveLogicalChild(_templated); _templated = null; }
+                AddLogicalChild(_templateRoot);
+                if (_presenter != null) { _presenter.ContentTemplate = _contentTemplate; _presenter.Content = _content; }
+            }
+            else if (_content != null) { AddLogicalChild(_content); Realize(); }
+            base.OnTemplateChanged();
+        }
+
+        private static ContentPresenter FindPresenter(DependencyObject d)
+        {
+            if (d is ContentPresenter) return (ContentPresenter)d;
+            foreach (var c in d.GetLogicalChildren()) { var p = FindPresenter(c); if (p != null) return p; }
+            return null;
+        }
+
+        public DataTemplate ContentTemplate { get { return _contentTemplate; } set { _contentTemplate = value; if (_presenter != null) _presenter.ContentTemplate = value; else Realize(); } }
         public Windows.UI.Xaml.Media.Animation.TransitionCollection ContentTransitions { get; set; }
 
         /// <summary>The element made from ContentTemplate for non-element content (its DataContext is the content).</summary>
@@ -167,7 +212,8 @@ namespace Windows.UI.Xaml.Controls
         {
             get
             {
-                if (_content is DependencyObject && _content is UIElement) yield return (DependencyObject)_content;
+                if (_templateRoot != null) yield return _templateRoot;
+                else if (_content is DependencyObject && _content is UIElement) yield return (DependencyObject)_content;
                 else if (_templated != null) yield return _templated;
             }
         }
@@ -578,7 +624,16 @@ namespace Windows.UI.Xaml.Controls
                     PivotItemLoaded?.Invoke(this, new PivotItemEventArgs { Item = item });
                 }
             });
+            // when it is first shown the pivot selects its first item as a change (SelectionChanged, PivotItemLoaded)
+            Loaded += (s, e) =>
+            {
+                if (_shown) return;
+                _shown = true;
+                Windows.UI.Core.UIThread.Run(() => { int i = _selector.SelectedIndex; if (i >= 0) { _selector.SetQuietly(-1); _selector.Set(i); } });
+            };
         }
+
+        private bool _shown;
 
         /// <summary>A pivot always shows one of its items.</summary>
         protected override void OnItemsChanged(object e)

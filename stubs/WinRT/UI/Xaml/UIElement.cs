@@ -182,7 +182,8 @@ namespace Windows.UI.Xaml
         public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Stretch;
         public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
         public FlowDirection FlowDirection { get; set; }
-        public Style Style { get; set; }
+        private Style _style;
+        public Style Style { get { return _style; } set { _style = value; if (value != null) value.ApplyTo(this); } }
         public string Language { get; set; }
         public DependencyObject Parent { get; private set; }
 
