@@ -197,32 +197,31 @@ namespace BrareRo
             switch (width)
             {
                 case "400":
-                    AddResource("Themes/UI_Adapter_480");
+                    AddResource("Themes/UI_Adapter_480.xaml");
                     break;
                 case "450":
-                    AddResource("Themes/UI_Adapter_720");
+                    AddResource("Themes/UI_Adapter_720.xaml");
                     break;
                 case "384":
-                    AddResource("Themes/UI_Adapter_768");
+                    AddResource("Themes/UI_Adapter_768.xaml");
                     break;
                 case "416":
                 case "416.0":
-                    AddResource("Themes/UI_Adapter_1080_5");
+                    AddResource("Themes/UI_Adapter_1080_5.xaml");
                     break;
                 case "491":
                 case "491.0":
-                    AddResource("Themes/UI_Adapter_1080_6");
+                    AddResource("Themes/UI_Adapter_1080_6.xaml");
                     break;
                 case "515":
                 case "515.0":
-                    AddResource("Themes/UI_Adapter_720_6");
+                    AddResource("Themes/UI_Adapter_720_6.xaml");
                     break;
                 case "600":
-                    // Unlike the other cases, this path carries the ".xaml" extension.
                     AddResource("Themes/UI_Adapter_1440.xaml");
                     break;
                 default:
-                    AddResource("Themes/UI_Adapter_480");
+                    AddResource("Themes/UI_Adapter_480.xaml");
                     break;
             }
         }

@@ -20,8 +20,16 @@ namespace Windows.Graphics.Display
         /// <summary>The orientations the app allows (the host can read what the app asked).</summary>
         public static DisplayOrientations AutoRotationPreferences { get; set; }
 
-        /// <summary>Portrait unless the host turns the phone.</summary>
-        public DisplayOrientations CurrentOrientation { get; set; } = DisplayOrientations.Portrait;
+        private DisplayOrientations _orientation = DisplayOrientations.Portrait;
+
+        /// <summary>Portrait unless the host turns the phone, which raises OrientationChanged.</summary>
+        public DisplayOrientations CurrentOrientation
+        {
+            get { return _orientation; }
+            set { _orientation = value; OrientationChanged?.Invoke(this, null); }
+        }
+
+        public event Windows.Foundation.TypedEventHandler<DisplayInformation, object> OrientationChanged;
     }
 }
 

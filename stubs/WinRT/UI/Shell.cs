@@ -189,6 +189,17 @@ namespace Windows.UI.Notifications
         private static readonly TileUpdater _app = new TileUpdater();
         public static TileUpdater CreateTileUpdaterForApplication() { return _app; }
         public static TileUpdater CreateTileUpdaterForApplication(string applicationId) { return _app; }
+
+        private static readonly Dictionary<string, TileUpdater> _secondary = new Dictionary<string, TileUpdater>();
+        public static TileUpdater CreateTileUpdaterForSecondaryTile(string tileId)
+        {
+            lock (_secondary)
+            {
+                TileUpdater updater;
+                if (!_secondary.TryGetValue(tileId, out updater)) _secondary[tileId] = updater = new TileUpdater();
+                return updater;
+            }
+        }
     }
 }
 

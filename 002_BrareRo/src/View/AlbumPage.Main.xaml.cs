@@ -116,7 +116,7 @@ namespace BrareRo.View
         }
 
         /// <summary>
-        /// 返回离开专辑页：记录播放历史，停止播放器、计时器与本地服务
+        /// 返回离开专辑页：记录播放历史，停止播放器、计时器与本地服务，清空页面数据
         /// </summary>
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
@@ -141,6 +141,7 @@ namespace BrareRo.View
                 localServer = null;
             }
             DisplayRequestHelper.ReleaseActive();
+            _viewModel.ResetData();
         }
 
         private void ResumeVideo()

@@ -1,0 +1,12 @@
+namespace BrareRo.ViewModel
+{
+    /// <summary>
+    /// View model of pages that only use the common base members.
+    /// </summary>
+    public class CommonViewModel : DORDATORViewModelBase
+    {
+        public override void ResetData()
+        {
+        }
+    }
+}

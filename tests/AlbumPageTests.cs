@@ -1,0 +1,303 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using BrareRo;
+using BrareRo.DataService;
+using BrareRo.Helper;
+using BrareRo.Model;
+using BrareRo.View;
+using BrareRo.ViewModel;
+using TorleLio;
+using Windows.UI.Core;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Media;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The album page (detail and player) and its view models on the server and player stand-ins.</summary>
+    [Collection("server")]
+    public class AlbumPageTests
+    {
+        public AlbumPageTests(ServerFixture server)
+        {
+            App.BaseUrl_Json = server.BaseUrl;
+            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + server.Port, true);
+            DataBaseHelper.InitTable();
+            UIThread.Invoke(() =>
+            {
+                if (Application.Current == null)
+                {
+                    new App();
+                }
+            });
+        }
+
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        static void Set(object o, string field, object value)
+        {
+            o.GetType().GetField(field, Any).SetValue(o, value);
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        /// <summary>Waits (up to 20 s) until the condition holds on the UI thread.</summary>
+        static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !UIThread.Invoke(condition); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+
+        static AlbumPage NewPage()
+        {
+            return UIThread.Invoke(() => new AlbumPage());
+        }
+
+        /// <summary>Opens the page from a first page, as the app does; Close goes back to it.</summary>
+        static AlbumPage Open(NavigateData data)
+        {
+            return UIThread.Invoke(() =>
+            {
+                var frame = new Frame();
+                Window.Current.Content = frame;
+                frame.Navigate(typeof(Page));
+                frame.Navigate(typeof(AlbumPage), data);
+                return (AlbumPage)frame.Content;
+            });
+        }
+
+        static void Close(AlbumPage page)
+        {
+            UIThread.WaitIdle();
+            UIThread.Invoke(() => page.Frame.GoBack());
+            UIThread.WaitIdle();
+        }
+
+        [Fact]
+        public void OpeningAnAlbumPlaysItsFirstEpisodeThroughTheLocalServer()
+        {
+            AlbumPage page = Open(new NavigateData { AlbumId = "1001" });
+            MediaElement player = Get<MediaElement>(page, "syleVoPlayer");
+            Until(() => player.CurrentState == MediaElementState.Playing);
+            UIThread.Invoke(() =>
+            {
+                Assert.Equal("1001001", Get<AlbumPageViewModel>(page, "_viewModel").Model.CurrentTv.TvId);
+                Assert.Equal(new Uri("http://127.0.0.1:" + App.Port), player.Source);
+                Assert.Equal(MediaElementState.Playing, player.CurrentState);
+                Assert.Equal("星河晨光", Get<TextBlock>(page, "VideoTitle").Text);
+            });
+            Close(page);
+        }
+
+        [Fact]
+        public void AtTheEndOfAnEpisodeTheNextOneOfTheDramaPlays()
+        {
+            foreach (string tv in new[] { "1007001", "1007002", "1007003" })
+            {
+                DataBaseHelper.HistoryDelete(tv);
+            }
+            AlbumPage page = Open(new NavigateData { AlbumId = "1007", TvId = "1007001" });
+            MediaElement player = Get<MediaElement>(page, "syleVoPlayer");
+            AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            Until(() => player.CurrentState == MediaElementState.Playing);
+            UIThread.Invoke(() => player.Position = player.NaturalDuration.TimeSpan - TimeSpan.FromSeconds(1));
+            Until(() => vm.Model != null && vm.Model.CurrentTv.TvId == "1007002" && player.CurrentState == MediaElementState.Playing);
+            Assert.True(UIThread.Invoke(() => vm.Model.CurrentTv.TvId == "1007002" && player.CurrentState == MediaElementState.Playing),
+                UIThread.Invoke(() => vm.Model.CurrentTv.TvId + " " + player.CurrentState));
+            Close(page);
+        }
+
+        [Fact]
+        public void PinningADramaMakesATileThatOpensTheAlbum()
+        {
+            AlbumPage page = Open(new NavigateData { AlbumId = "1008" });
+            AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            Until(() => vm.Model != null);
+            UIThread.Invoke(() => Call(page, "PinButton_Click", page, null));
+            Until(() => Windows.UI.StartScreen.SecondaryTile.Exists("1008"));
+            var tile = Windows.UI.StartScreen.SecondaryTile.Pinned.Single(t => t.TileId == "1008");
+            Assert.Equal("FromDetail=AlbumPage1008_2", tile.Arguments);
+            Assert.False(UIThread.Invoke(() => Get<AppBarButton>(page, "pinButton").IsEnabled));
+            Close(page);
+        }
+
+        [Fact]
+        public async Task AlbumComesWithItsEpisodeBlocksAndOtherBlocksArePagedIn()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.RequestAlbum("1007", null);
+            Assert.Equal("1007", vm.Model.AlbumId);
+            Assert.Equal(new[] { "1-20", "21-25" }, vm.EpisodeBlockList.Select(b => b.Block));
+            Assert.Equal(20, vm.EpisodeBlockList[0].TvList.Count);
+            Assert.Equal(Visibility.Visible, vm.EpisodeBlockList[0].TvListVisibility);
+            Assert.Empty(vm.EpisodeBlockList[1].TvList);
+
+            AlbumInfo block = await vm.RequestEpisodeListByBlock("21-25");
+            Assert.Equal(5, block.Episodes.other.Count);
+        }
+
+        [Fact]
+        public async Task AskedEpisodeIsCurrentAndTheNextOneFollows()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.RequestAlbum("1007", "1007003");
+            Assert.Equal("1007003", vm.Model.CurrentTv.TvId);
+            Assert.Equal("1007004", vm.Model.NextTv.TvId);
+            Assert.Equal("1007", vm.Model.NextTv.AlbumId);
+        }
+
+        [Fact]
+        public async Task UnknownAlbumLeavesNoModel()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.RequestAlbum("999999", null);
+            Assert.Null(vm.Model);
+        }
+
+        [Fact]
+        public async Task QualitySwitchPicksThatStreamForTheNextPlay()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.RequestAlbum("1001", null);
+            vm.ChangeVid(16);
+            Assert.Equal(vm.Model.CurrentTv.TvResources.Single(r => r.Type == "16").F4v_url, vm.Model.CurrentTv.DefaultVid);
+            Assert.Equal(16, App.Res_Type);
+            App.Res_Type = 0;
+        }
+
+        [Fact]
+        public async Task YouMayLikeStartsWithTheAlbumItself()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.RequestAlbum("1007", null);
+            await vm.RequestRecommendList(9, "m_bee");
+            await vm.RequestRecommendList(9, "m_zebra");
+            Assert.Same(vm.Model, vm.RecommendList_before[0]);
+            Assert.True(vm.RecommendList_before.Count > 1);
+            Assert.DoesNotContain(vm.RecommendList_zebra, a => a.AlbumId == "1007");
+        }
+
+        [Fact]
+        public void FavouriteIsAddedAndRemovedForTheUser()
+        {
+            var vm = new FavoritPageViewModel();
+            var album = new AlbumModel { AlbumId = "1002", Title = "远山雪国", CategoryId = 1, CurrentTv = new TvModel { TvId = "1002001" } };
+            Exception error = new Exception();
+            vm.Add2Favorit(album, e => error = e);
+            Assert.Null(error);
+            vm.InitFavoritListFromLocalFile();
+            Assert.Contains(vm.LocalFavoritList, a => a.AlbumId == "1002" && !string.IsNullOrEmpty(a.QidanKey));
+
+            vm.DeleteFromFavorit(new[] { album }.ToList(), e => error = e);
+            vm.SyncFavorit(e => { }, false);
+            Assert.DoesNotContain(vm.FavoritList, a => a.AlbumId == "1002");
+        }
+
+        [Fact]
+        public async Task CommentsAreReadNewestFirstAndAPostedOneShowsAfterLogin()
+        {
+            var vm = new AlbumPageViewModel();
+            await vm.GetComments(UrlHelper.MakeGetCommentsUrl("1001001", "1"));
+            Assert.Equal(new[] { "结尾有点仓促。", "画面很美，故事也不错。" }, vm.Comments.Select(c => c.Content));
+            Assert.Equal("小星", vm.Comments[0].UserName);
+
+            await vm.PublishComment(UrlHelper.MakePublishCommentsUrl("1001001", "1", "未登录"), "未登录");
+            Assert.Equal(2, vm.Comments.Count);
+
+            await CommonDataService.GetJsonData(UrlHelper.MakeAccountUrl("d", "demo@example.com", "demo123"));
+            var md5 = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("qencry:10001"));
+            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, string.Concat(md5.Select(b => b.ToString("x2"))));
+            try
+            {
+                await vm.PublishComment(UrlHelper.MakePublishCommentsUrl("1001001", "1", "好看"), "好看");
+                Assert.Equal("好看", vm.Comments[0].Content);
+            }
+            finally
+            {
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            }
+        }
+
+        [Theory]
+        [InlineData(2, 1, "ETvDramas")]
+        [InlineData(6, 1, "EMulty")]
+        [InlineData(1, 1, "ESingle")]
+        [InlineData(1, 3, "EMulty")]
+        [InlineData(2, 3, "ETvDramas")]
+        public void ContinuousPlayFollowsTheChannel(int channel, int allSet, string expected)
+        {
+            AlbumPage page = NewPage();
+            AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            typeof(AlbumPageViewModel).GetProperty("Model").SetValue(vm, new AlbumModel { CategoryId = channel });
+            App.history.AllSet = allSet;
+            Call(page, "SetContinuousPlayType");
+            Assert.Equal(expected, Get<object>(page, "_continuousPlayType").ToString());
+        }
+
+        [Fact]
+        public void StartPositionComesFromHistoryOrThePageArgumentAndSkipsTheIntro()
+        {
+            AlbumPage page = NewPage();
+            AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            DataBaseHelper.HistoryAdd(new HistoryDataBase { TvId = "t-half", VideoPlayTime = 120, Desc = "观看至2分钟" });
+            DataBaseHelper.HistoryAdd(new HistoryDataBase { TvId = "t-done", VideoPlayTime = 900, Desc = "已看完" });
+            App.history.StartTime = 0;
+            App.history.VideoPlayTime = 0;
+            App.history.TvId = "t-half";
+            Assert.Equal(120d, (double)Call(page, "GetStartTime"));
+
+            App.history.VideoPlayTime = 0;
+            App.history.TvId = "t-done";
+            Assert.Equal(0d, (double)Call(page, "GetStartTime"));
+
+            vm.PlayTime = "90000";
+            Assert.Equal(90d, (double)Call(page, "GetStartTime"));
+            Assert.Null(vm.PlayTime);
+
+            App.history.VideoPlayTime = 5;
+            App.history.StartTime = 60;
+            Assert.Equal(60d, (double)Call(page, "GetStartTime"));
+
+            Set(page, "changeVidPlayedTime", 33d);
+            Assert.Equal(33d, (double)Call(page, "GetStartTime"));
+        }
+
+        [Fact]
+        public void RetryDropsTheLocalServerThenStepsTheQualityDown()
+        {
+            AlbumPage page = NewPage();
+            UIThread.Invoke(() =>
+            {
+                ListView list = Get<ListView>(page, "TvTypeList");
+                foreach (string t in new[] { "极速", "流畅", "高清", "超清" })
+                {
+                    list.Items.Add(new Resource { ShowType = t, Type = t });
+                }
+                list.SelectedIndex = 3;
+                AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+                var model = new AlbumModel { CurrentTv = new TvModel { DefaultVid = "http://content.videoservice.example/media/x.mp4" } };
+                typeof(AlbumPageViewModel).GetProperty("Model").SetValue(vm, model);
+
+                Call(page, "RePlayVideo");
+                Assert.Equal(3, list.SelectedIndex);
+                Call(page, "RePlayVideo");
+                Assert.Equal(1, list.SelectedIndex);
+                Call(page, "RePlayVideo");
+                Assert.Equal(0, list.SelectedIndex);
+            });
+        }
+    }
+}
