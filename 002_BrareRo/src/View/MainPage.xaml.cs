@@ -107,6 +107,8 @@ namespace BrareRo.View
         public MainPage()
         {
             InitializeComponent();
+            _mainVM = Application.Current.Resources["MainPageViewModelDataSource"] as MainPageViewModel;
+            _favoritVm = new FavoritPageViewModel();
             Unloaded += MainPage_Unloaded;
             Loaded += MainPage_Loaded;
             CloseLoading();
@@ -785,8 +787,6 @@ namespace BrareRo.View
             App.isFromStone = false;
             if (e.NavigationMode == NavigationMode.Back)
             {
-                // _favoritVm is never assigned in this class, so this line depends on it having a
-                // value when navigating back.
                 var refreshText = _favoritVm.NeedRefreshFavoritOffline ? "1" : "0";
                 IsolatedSettingsHelper.SaveSetting("refreshFav", refreshText);
             }

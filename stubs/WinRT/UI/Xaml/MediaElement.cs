@@ -316,11 +316,20 @@ namespace Windows.UI.Xaml.Controls
             }
         }
 
+        /// <summary>The browser's user agent, which a page's script can read as navigator.userAgent.</summary>
+        public static string UserAgent = "Mozilla/5.0 (Mobile; Windows Phone 8.1; Android 4.0; ARM; Trident/7.0; Touch; rv:11.0; IEMobile/11.0; NOKIA; Lumia 630) like Gecko";
+
         public void NavigateToString(string text)
         {
             Interlocked.Increment(ref _generation);
             DocumentText = text;
-            UIThread.Run(() => Complete(null, true));
+            UIThread.Run(() =>
+            {
+                Complete(null, true);
+                // No script engine: the one script the app loads this way reports the user agent on load.
+                if (text.Contains("window.external.notify(navigator.userAgent)"))
+                    RaiseScriptNotify(UserAgent);
+            });
         }
 
         private void Complete(Uri uri, bool ok)
