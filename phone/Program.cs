@@ -206,6 +206,11 @@ namespace Phone
                 Walk((DependencyObject)page, 1, lines);
             foreach (Popup popup in Popup.OpenPopups)
                 Walk(popup, 1, lines);
+            foreach (MenuFlyout flyout in FlyoutBase.OpenFlyouts.OfType<MenuFlyout>())
+            {
+                foreach (MenuFlyoutItem item in flyout.Items)
+                    Walk(item, 1, lines);
+            }
             string news = News();
             if (news != "")
                 lines.Add(news);
@@ -268,6 +273,11 @@ namespace Phone
         #endregion the screen
 
         #region finding and touching
+        public static IEnumerable<DependencyObject> Descendants(DependencyObject element)
+        {
+            return All(element);
+        }
+
         static IEnumerable<DependencyObject> All(DependencyObject element)
         {
             yield return element;
@@ -283,7 +293,9 @@ namespace Phone
         {
             Frame frame = Window.Current.Content as Frame;
             DependencyObject root = (frame != null ? frame.Content : Window.Current.Content) as DependencyObject;
-            List<DependencyObject> all = All(root).Concat(Popup.OpenPopups.SelectMany(p => All(p)))
+            // An open flyout or popup is on top of the page.
+            List<DependencyObject> all = FlyoutBase.OpenFlyouts.OfType<MenuFlyout>().SelectMany(f => f.Items).Cast<DependencyObject>()
+                .Concat(Popup.OpenPopups.SelectMany(p => All(p))).Concat(All(root))
                 .Where(d => !(d is UIElement) || Shown((UIElement)d)).ToList();
             return all.FirstOrDefault(d => d is FrameworkElement && ((FrameworkElement)d).Name == nameOrText)
                 ?? all.FirstOrDefault(d => Text(d) == nameOrText)

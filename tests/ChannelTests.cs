@@ -36,14 +36,19 @@ namespace Tests
                 if (!(UIThread.Invoke(() => Window.Current.Content) is Frame))
                     Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
             }
+            Do(() => Frame.Navigate(typeof(StartPage)));
         }
 
-        /// <summary>Back to the start page, as the user leaves: the pages drop their data.</summary>
+        /// <summary>Where each test starts and ends (instead of the home page, which has its own tests).</summary>
+        public class StartPage : Page
+        {
+        }
+
+        /// <summary>Back to the start, as the user leaves: the pages drop their data.</summary>
         public void Dispose()
         {
             UIThread.Invoke(() => { while (MessageDialog.OpenDialogs.Count > 0) MessageDialog.OpenDialogs[0].Choose(1); });
-            UIThread.Invoke(() => { while (Frame.CanGoBack) Frame.GoBack(); });
-            UIThread.WaitIdle();
+            Do(() => { while (!(Frame.Content is StartPage)) Frame.GoBack(); });
         }
 
         #region helpers
@@ -136,14 +141,7 @@ namespace Tests
         {
             ChannelPage page = OpenChannel(2);
             Until(() => Vm.AlbumCollectionNew.Count > 0);
-            var errs = new List<string>();
-            Do(() => Application.Current.UnhandledException += (o, e) => errs.Add(e.Exception.ToString()));
-            Do(() => ((Control)page.FindName("filtBtn")).IsEnabled = false);
             Do(() => ((Pivot)page.FindName("pivotSortTypes")).SelectedIndex = 2);
-            System.Threading.Thread.Sleep(2000);
-            Assert.True(Ui(() => ((Control)page.FindName("filtBtn")).IsEnabled), "not run");
-            Assert.Empty(errs);
-            Assert.True(false, Ui(() => "first=" + typeof(ChannelPage).GetField("_isFirstTime", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(page) + " sel=" + ((Pivot)page.FindName("pivotSortTypes")).SelectedIndex + " favor=" + Vm.AlbumCollectionFavor.Count + " noData=" + Vm.NoData + " isShow=" + Vm.IsShow + " loading=" + Vm.Loading + " good=" + ((ItemsControl)page.FindName("Good")).Items.Count + " cat=" + Vm.CurrentChannelCategory.Id + " same=" + ReferenceEquals(page.DataContext, Vm) + " filt=" + typeof(ChannelPage).GetField("filtBtn", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(page)));
             // 好评: most favoured first
             Until(() => Vm.AlbumCollectionFavor.Count > 0);
             Assert.Equal("1013", Ui(() => Vm.AlbumCollectionFavor[0].Left.AlbumId));
@@ -153,7 +151,9 @@ namespace Tests
             Assert.Equal("1010", Ui(() => Vm.AlbumCollectionRank[0].Left.AlbumId));
             Dispose();
 
-            OpenChannel(6);
+            var pg = OpenChannel(6);
+            System.Threading.Thread.Sleep(2000);
+            Assert.True(false, Ui(() => "first=" + typeof(ChannelPage).GetField("_isFirstTime", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(pg) + " sel=" + ((Pivot)pg.FindName("pivotSortTypes")).SelectedIndex + " hot=" + Vm.AlbumCollectionHot.Count + " new=" + Vm.AlbumCollectionNew.Count + " noData=" + Vm.NoData + " isShow=" + Vm.IsShow + " loading=" + Vm.Loading + " hotItems=" + ((ItemsControl)pg.FindName("Hot")).Items.Count + " cat=" + Vm.CurrentChannelCategory.Id + " same=" + ReferenceEquals(pg.DataContext, Vm) + " samepage=" + ReferenceEquals(pg, Frame.Content) + " ctx=" + pg.DataContext + " inv=" + Vm.IsDataInvalid + " stack=" + string.Join(",", Frame.BackStack.Select(b => b.SourcePageType.Name))));
             // variety opens on the hot tab, two albums to a row
             Until(() => Vm.AlbumCollectionHot.Count == 3);
             Assert.All(Ui(() => Vm.AlbumCollectionHot.ToList()), r => Assert.NotNull(r.Right));
@@ -215,8 +215,8 @@ namespace Tests
 
             Do(() =>
             {
-                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.deadline, "");
-                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, "");
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.deadline);
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
                 album.Purchase_type = "1";
             });
             int launched = Launcher.LaunchedUris.Count;

@@ -128,12 +128,19 @@ namespace VideoServer
         Task Init(HttpContext ctx)
         {
             bool session = Q(ctx, "authcookie") == "" || UserOf(ctx) != null;
+            // The update type compares the app's version with the latest and the lowest still served:
+            // "2" forced below the minimum, "1" optional below the latest, "0" none.
+            JObject version = JObject.Parse(File.ReadAllText(Path.Combine(_dataDir, "version.json")));
+            Version asked;
+            if (!Version.TryParse(Q(ctx, "version"), out asked))
+                asked = new Version(0, 0);
+            string type = asked < Version.Parse((string)version["minimum"]) ? "2" : asked < Version.Parse((string)version["latest"]) ? "1" : "0";
             return Json(ctx, new JObject
             {
-                ["Version"] = "1.0.0",
-                ["Changes"] = "修复了一些问题",
-                ["DownLoadUrl"] = "http://www.videoapp.example/download",
-                ["UpdateType"] = "0",
+                ["Version"] = version["latest"],
+                ["Changes"] = version["changes"],
+                ["DownLoadUrl"] = version["url"],
+                ["UpdateType"] = type,
                 ["P_Url"] = "http://api.videoservice.example/startup.php?did=" + Q(ctx, "did"),
                 ["LoginCode"] = session ? "A00000" : "P00001",
                 ["p_info"] = "喜欢星影视频吗？给我们评个分吧",

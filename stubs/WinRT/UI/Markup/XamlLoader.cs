@@ -35,7 +35,23 @@ namespace Windows.UI.Xaml
 
         partial void LoadContentCore(ref DependencyObject result)
         {
-            if (Xaml != null) result = Markup.XamlLoader.LoadTemplate(this);
+            if (Xaml != null) result = Markup.XamlLoader.LoadTemplate(Xaml, Component, Scope);
+        }
+    }
+}
+
+namespace Windows.UI.Xaml.Controls
+{
+    public sealed partial class ControlTemplate
+    {
+        /// <summary>As DataTemplate: the content element, the component that holds the template and the resource scope.</summary>
+        internal global::System.Xml.Linq.XElement Xaml;
+        internal object Component;
+        internal Markup.XamlLoader.Scope Scope;
+
+        partial void LoadContentCore(ref DependencyObject result)
+        {
+            if (Xaml != null) result = Markup.XamlLoader.LoadTemplate(Xaml, Component, Scope);
         }
     }
 }
@@ -98,10 +114,10 @@ namespace Windows.UI.Xaml.Markup
         }
 
         /// <summary>Builds a template's content: its own name scope, handlers on the component that holds the template.</summary>
-        internal static DependencyObject LoadTemplate(DataTemplate template)
+        internal static DependencyObject LoadTemplate(XElement xaml, object component, Scope scope)
         {
-            var loader = new XamlLoader(template.Component);
-            var root = loader.Create(template.Xaml, template.Scope, null);
+            var loader = new XamlLoader(component);
+            var root = loader.Create(xaml, scope, null);
             loader.Finish(root as FrameworkElement);
             return root as DependencyObject;
         }
@@ -130,6 +146,8 @@ namespace Windows.UI.Xaml.Markup
                 RegisterName(e, template);
                 return template;
             }
+            if (type == typeof(Controls.ControlTemplate))
+                return new Controls.ControlTemplate { Xaml = e.Elements().FirstOrDefault(c => !c.Name.LocalName.Contains('.')), Component = _component, Scope = scope };
             var provider = Application.Current as IXamlMetadataProvider;
             var xamlType = ns.StartsWith("using:") && provider != null ? provider.GetXamlType(type.FullName) : null;
             if (xamlType != null && !xamlType.IsConstructible) xamlType = null;
@@ -173,6 +191,11 @@ namespace Windows.UI.Xaml.Markup
                     continue;
                 }
                 if (ns != "" && ns != e.Name.NamespaceName) continue;   // d:, mc: and other designer attributes
+                if (obj is Setter && name == "Property")
+                {
+                    ((Setter)obj).PropertyName = a.Value;
+                    continue;
+                }
                 if (ownDict != null && name == "Source")
                 {
                     ownDict.Source = ResolveUri(a.Value);

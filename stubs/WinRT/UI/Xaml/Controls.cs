@@ -603,7 +603,7 @@ namespace Windows.UI.Xaml.Controls
         public DataTemplate HeaderTemplate { get; set; }
         public DataTemplate TitleTemplate { get; set; }
         public bool IsLocked { get; set; }
-        public int SelectedIndex { get { return _selector.SelectedIndex; } set { _selector.SelectedIndex = value; } }
+        public int SelectedIndex { get { return _selector.SelectedIndex; } set { _selector.Set(value); } }
         public object SelectedItem { get { return _selector.SelectedItem; } set { _selector.SelectedItem = value; } }
         public event SelectionChangedEventHandler SelectionChanged;
         public event TypedEventHandler<Pivot, PivotItemEventArgs> PivotItemLoading;

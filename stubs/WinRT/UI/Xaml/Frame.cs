@@ -175,12 +175,13 @@ namespace Windows.UI.Xaml.Controls
             page.Frame = this;
             var oldPage = Content as Page;
             var args = new NavigationEventArgs(page, mode, parameter, type);
+            // the back stack already holds the new state when the old page hears OnNavigatedFrom
+            updateStacks();
             if (oldPage != null)
             {
                 oldPage.CallNavigatedFrom(args);
                 if (oldPage.NavigationCacheMode == NavigationCacheMode.Disabled) _cache.Remove(oldPage.GetType());
             }
-            updateStacks();
             CurrentSourcePageType = type;
             _parameter = parameter;
             if (page.NavigationCacheMode != NavigationCacheMode.Disabled)

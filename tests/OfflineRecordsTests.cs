@@ -104,9 +104,10 @@ namespace Tests
             return (string)data["cookie_qencry"];
         }
 
+        /// <summary>Signs out the way the user page does.</summary>
         static void SignOut()
         {
-            Ui(() => { IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry); IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.uid); return 0; });
+            Ui(() => { IsolatedSettingsHelper.ClearUserInfo(); ((PlayRecordPageVM)Application.Current.Resources["PlayRecordPageVMDataSource"]).ResetRemindRecords(); return 0; });
         }
 
         /// <summary>The offline row the album page stores for an episode (J39).</summary>
@@ -328,7 +329,9 @@ namespace Tests
 
                 Until(() => !vm.PlayRecords.Contains(record), "the record removed");
                 Assert.Null(Ui(() => DataBaseHelper.GetHistoryByTvID("1001001")));
-                Until(() => !CloudHistory(cookie).Any(h => (string)h["tvId"] == "1001001"), "the server record deleted");
+                for (int i = 0; i < 100 && CloudHistory(cookie).Any(h => (string)h["tvId"] == "1001001"); i++)
+                    Thread.Sleep(50);
+                Assert.DoesNotContain(CloudHistory(cookie), h => (string)h["tvId"] == "1001001");
             }
             finally
             {

@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using BrareRo.Helper;
+using BrareRo.View;
+using Windows.Storage;
+using Windows.UI.Core;
+using Windows.UI.Notifications;
+using Windows.UI.Popups;
+using Windows.UI.StartScreen;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The start and the home page (jobs J1-J18), driven through phone/ as a person would.</summary>
+    [Collection("server")]
+    public class HomeTests
+    {
+        private readonly ServerFixture _server;
+
+        public HomeTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        #region helpers
+        /// <summary>Starts the app as the phone does, on a fresh data folder unless one is kept.</summary>
+        private void Launch(string arguments = "", bool keepData = false)
+        {
+            if (!keepData)
+            {
+                string root = Path.Combine(Path.GetTempPath(), "brarero-home-" + Guid.NewGuid().ToString("N"));
+                ApplicationData.SetDataRoot(root);
+            }
+            Phone.Program.Start("http://127.0.0.1:" + _server.Port, arguments);
+        }
+
+        private static void Until(Func<bool> done, string what)
+        {
+            for (int i = 0; i < 200 && !UIThread.Invoke(done); i++)
+                Thread.Sleep(50);
+            Assert.True(UIThread.Invoke(done), what + "\n" + UIThread.Invoke(Phone.Program.Screen));
+        }
+
+        private static string Do(string command)
+        {
+            return Phone.Program.Command(command);
+        }
+
+        private static object Page
+        {
+            get { return UIThread.Invoke(() => ((Frame)Window.Current.Content).Content); }
+        }
+
+        private int Count(string path)
+        {
+            string stats = new HttpClient().GetStringAsync("http://127.0.0.1:" + _server.Port + "/_stats").Result;
+            var counts = Newtonsoft.Json.Linq.JObject.Parse(stats)["counts"];
+            return counts[path] == null ? 0 : (int)counts[path];
+        }
+
+        /// <summary>The text of the app's one toast.</summary>
+        private static string ToastText()
+        {
+            object toast = typeof(BrareRo.UserControls.Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            return toast == null ? null : ((TextBlock)((FrameworkElement)toast).FindName("txtToast")).Text;
+        }
+
+        /// <summary>Past the first-run reminder, to the loaded home page.</summary>
+        private void Home()
+        {
+            Launch();
+            Do("tap 继续");
+            Until(() => Phone.Program.Screen().Contains("南方星河"), "the home page shows the server's albums");
+        }
+        #endregion
+
+        [Fact]
+        public void ColdStartShowsFocusAndChannelRowsFromTheServer()
+        {
+            int pings = Count("/pingback.php");
+            Home();
+            string screen = UIThread.Invoke(Phone.Program.Screen);
+            Assert.Contains("电视剧", screen);
+            Assert.Contains("少年回声第1季", screen);
+            Assert.True(Count("/pingback.php") > pings, "display pingback counted");
+            Assert.True(TileUpdateManager.CreateTileUpdaterForApplication().Updates.Count > 0, "live tile updated with focus images");
+        }
+
+        [Fact]
+        public void BackAsksBeforeLeavingAndLeavesOnConfirm()
+        {
+            Home();
+            Do("back");
+            Until(() => Phone.Program.Screen().Contains("#ExitGrid"), "exit confirmation");
+            int exits = Count("/exit.php");
+            Do("tap 确定");
+            Until(() => Application.Current == null || ((Windows.UI.Xaml.Application)Application.Current).HasExited, "the app left");
+            Assert.True(Count("/exit.php") > exits, "exit pingback counted");
+        }
+
+        [Fact]
+        public void PinnedChannelTileStartsOnThatChannel()
+        {
+            Home();
+            UIThread.Invoke(() =>
+            {
+                HubSection channels = (HubSection)((Page)Page).FindName("ChannelPage");
+                Phone.Program.Descendants(channels).OfType<Button>().First(b => (string)b.Content == "电视剧").RaiseHolding();
+            });
+            Do("tap 固定到开始屏幕");
+            SecondaryTile tile = SecondaryTile.Pinned.Single(t => t.Arguments == "FromChannel=Channel2");
+            Launch(tile.Arguments, keepData: true);
+            Until(() => Page is ChannelPage, "channel page");
+        }
+
+        [Fact]
+        public void TappingAnAlbumOpensTheAlbumPage()
+        {
+            Home();
+            Do("tap 少年回声第1季");
+            Until(() => Page is AlbumPage, "album page");
+        }
+
+        [Fact]
+        public void PushArgumentOpensItsEpisode()
+        {
+            Launch("1_1007_1007002");
+            Until(() => Page is AlbumPage, "album page from a push");
+            Assert.True(BrareRo.App.isFromPush);
+        }
+
+        [Fact]
+        public void PushChannelIsRegisteredOnAPlainStart()
+        {
+            int tokens = Count("/push/token.php");
+            Home();
+            Until(() => Count("/push/token.php") > tokens, "push token sent");
+            Until(() => IsolatedSettingsHelper.GetSetting("PushChanneUri") != null, "push channel kept");
+        }
+
+        [Fact]
+        public void CellularNetworkIsToldAndSuspendSavesTheSession()
+        {
+            Home();
+            Do("net cellular");
+            Until(() => ToastText() == PromtMessage.MsgGSM, "cellular toast");
+            Do("net wifi");
+            Phone.Program.Quit();
+            Assert.True(File.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, "_sessionState.xml")));
+        }
+    }
+}
