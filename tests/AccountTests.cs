@@ -36,11 +36,11 @@ namespace Tests
             Ui(() => { IsolatedSettingsHelper.ClearUserInfo(); BrareRo.App.IsRegistSuccess = false; });
         }
 
-        /// <summary>Back to the start page with no dialog open, signed out.</summary>
+        /// <summary>No dialog left open, signed out.</summary>
         public void Dispose()
         {
             Ui(() => { while (MessageDialog.OpenDialogs.Count > 0) MessageDialog.OpenDialogs[0].Choose(0); });
-            Ui(() => { IsolatedSettingsHelper.ClearUserInfo(); while (Root.CanGoBack) Root.GoBack(); });
+            Ui(() => IsolatedSettingsHelper.ClearUserInfo());
         }
 
         #region helpers
@@ -73,9 +73,11 @@ namespace Tests
             Ui(() => MessageDialog.OpenDialogs.First().Choose(command));
         }
 
+        /// <summary>The app's one toast (hosted by the frame's template) shows the text.</summary>
         private static void ShowsText(string text)
         {
-            Until(() => Phone.Program.Screen().Contains(text), "shows " + text);
+            object toast = typeof(BrareRo.UserControls.Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Until(() => toast != null && ((TextBlock)((FrameworkElement)toast).FindName("txtToast")).Text == text, "toast " + text);
         }
 
         private static Account Login(string name, string password)

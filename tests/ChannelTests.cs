@@ -78,12 +78,13 @@ namespace Tests
             Assert.True(UIThread.Invoke(done));
         }
 
-        /// <summary>Opens a channel as the home page does (J13): the channel is set on the shared view model.</summary>
+        /// <summary>Opens a channel as the home page's channel button does (J13), on the shared view model.</summary>
         private static ChannelPage OpenChannel(int id, int pageSize = 18)
         {
             Do(() =>
             {
                 Vm.PageSize = pageSize;
+                Vm.IsDataInvalid = false;
                 Vm.CurrentChannelCategory = new Channel { Id = id, Name = DataConvertHelper.GetCategoryTitleById(id) };
                 Frame.Navigate(typeof(ChannelPage));
             });
@@ -151,11 +152,9 @@ namespace Tests
             Assert.Equal("1010", Ui(() => Vm.AlbumCollectionRank[0].Left.AlbumId));
             Dispose();
 
-            var pg = OpenChannel(6);
-            System.Threading.Thread.Sleep(2000);
-            Assert.True(false, Ui(() => "first=" + typeof(ChannelPage).GetField("_isFirstTime", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(pg) + " sel=" + ((Pivot)pg.FindName("pivotSortTypes")).SelectedIndex + " hot=" + Vm.AlbumCollectionHot.Count + " new=" + Vm.AlbumCollectionNew.Count + " noData=" + Vm.NoData + " isShow=" + Vm.IsShow + " loading=" + Vm.Loading + " hotItems=" + ((ItemsControl)pg.FindName("Hot")).Items.Count + " cat=" + Vm.CurrentChannelCategory.Id + " same=" + ReferenceEquals(pg.DataContext, Vm) + " samepage=" + ReferenceEquals(pg, Frame.Content) + " ctx=" + pg.DataContext + " inv=" + Vm.IsDataInvalid + " stack=" + string.Join(",", Frame.BackStack.Select(b => b.SourcePageType.Name))));
-            // variety opens on the hot tab, two albums to a row
-            Until(() => Vm.AlbumCollectionHot.Count == 3);
+            OpenChannel(6);
+            // variety opens on the hot tab, two albums to a row, after all the channel's focus albums (an even count)
+            Until(() => Vm.AlbumCollectionHot.Count == 4);
             Assert.All(Ui(() => Vm.AlbumCollectionHot.ToList()), r => Assert.NotNull(r.Right));
         }
 

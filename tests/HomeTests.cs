@@ -18,13 +18,21 @@ namespace Tests
 {
     /// <summary>The start and the home page (jobs J1-J18), driven through phone/ as a person would.</summary>
     [Collection("server")]
-    public class HomeTests
+    public class HomeTests : IDisposable
     {
         private readonly ServerFixture _server;
+        private readonly string _dataRoot = ApplicationData.DataRoot;
 
         public HomeTests(ServerFixture server)
         {
             _server = server;
+        }
+
+        /// <summary>The other tests of the collection go on from a plain start on their data folder.</summary>
+        public void Dispose()
+        {
+            ApplicationData.SetDataRoot(_dataRoot);
+            Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
         }
 
         #region helpers

@@ -158,6 +158,7 @@ namespace Tests
             Assert.All(done.Take(1000), b => Assert.Equal(0xAB, b));
             Assert.False(File.Exists(temp));
             Assert.Null(Ui(() => DataBaseHelper.GetOfflineByTvId("0", row.TvId)));
+            Ui(() => { DataBaseHelper.DeleteOffline("1", row.TvId); return 0; });
         }
 
         [Fact]
@@ -242,6 +243,23 @@ namespace Tests
                 Ui(() => { DataBaseHelper.DeleteOffline("1", done.TvId); DataBaseHelper.DeleteOffline("0", running.TvId); return 0; });
             }
         }
+
+        [Fact]
+        public void TappingAPausedVideoOnTheOfflinePageDownloadsIt()
+        {
+            OfflineDataBase row = OfflineRow("1007", "1007006");
+            row.DownloadStatus = "暂停";
+            Ui(() => { DataBaseHelper.AddOffline(row); return 0; });
+            Page page = Open(typeof(OfflineDownloadPage));
+            ListBox downloading = Named<ListBox>(page, "lbDownloads2");
+            int index = Ui(() => downloading.Items.Cast<DownloadingVideoModel>().ToList().FindIndex(v => v.TvID == row.TvId));
+
+            // the phone selects the item as the finger goes down, before the tap
+            Ui(() => { downloading.SelectedIndex = index; Item<Grid>(downloading, index).RaiseTapped(); return 0; });
+
+            Until(() => DataBaseHelper.GetOfflineByTvId("1", row.TvId) != null, "the paused video downloaded");
+            Ui(() => { DataBaseHelper.DeleteOffline("1", row.TvId); return 0; });
+        }
         #endregion
 
         #region J51-J54 play records
@@ -316,7 +334,7 @@ namespace Tests
 
                 Page page = Open(typeof(PlayRecordsPage));
                 var vm = Ui(() => (PlayRecordPageVM)page.DataContext);
-                Until(() => vm.Groups != null && vm.Groups.Count > 0, "the cloud records");
+                Until(() => vm.PlayRecords != null && vm.PlayRecords.Any(r => r.First_Tv_ID == "1001001"), "the cloud records");
                 Assert.Equal("有更新", Ui(() => vm.Groups[0].Key));
                 AlbumModel record = Ui(() => vm.PlayRecords.First(r => r.First_Tv_ID == "1001001"));
 

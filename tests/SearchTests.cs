@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
@@ -12,6 +13,8 @@ using Newtonsoft.Json.Linq;
 using Windows.ApplicationModel.Activation;
 using Windows.Devices.Sensors;
 using Windows.Media.SpeechRecognition;
+using Windows.Networking.Connectivity;
+using Windows.Storage;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
@@ -25,19 +28,16 @@ namespace Tests
     [Collection("server")]
     public class SearchTests
     {
-        private static readonly object Gate = new object();
-        private static bool _started;
         private readonly ServerFixture _server;
 
+        /// <summary>Each test starts the app afresh, on its own data folder and on Wi-Fi.</summary>
         public SearchTests(ServerFixture server)
         {
             _server = server;
-            lock (Gate)
-            {
-                if (!_started)
-                    Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
-                _started = true;
-            }
+            ApplicationData.SetDataRoot(Path.Combine(Path.GetTempPath(), "brarero-search-" + Guid.NewGuid().ToString("N")));
+            UIThread.Start();
+            UIThread.Invoke(() => NetworkInformation.SetConnection("wifi"));
+            Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
         }
 
         #region helpers

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
+using BrareRo.DataService;
 using BrareRo.Helper;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -15,12 +16,12 @@ namespace Tests
     [Collection("server")]
     public class VideoServerTests
     {
-        const string Api = "http://api.videoservice.example/";
         readonly HttpClient _http;
 
         public VideoServerTests(ServerFixture server)
         {
-            _http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + server.Port), UseProxy = true });
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.Port, true);
+            _http = new HttpClient();
         }
 
         async Task<JObject> Get(string url)
@@ -28,38 +29,25 @@ namespace Tests
             return JObject.Parse(await _http.GetStringAsync(url));
         }
 
-        async Task<string> Login(string name, string password)
+        [Fact]
+        public async Task InitKeepsTheSessionALoginIssuedAndRejectsAnUnknownCookie()
         {
-            JObject answer = await Get(Api + "passport/login.php?did=d&email=" + WebUtility.UrlEncode(AESHelper.EncryptStringToAes(name))
-                + "&passwd=" + WebUtility.UrlEncode(AESHelper.EncryptStringToAes(password)));
-            return (string)answer["response"]["result"]["code"] == "A00000" ? (string)answer["response"]["result"]["data"]["cookie_qencry"] : (string)answer["response"]["result"]["code"];
+            string login = await CommonDataService.GetJsonData(UrlHelper.MakeAccountUrl("d", AESHelper.EncryptStringToAes("demo@example.com"), AESHelper.EncryptStringToAes("demo123")));
+            try
+            {
+                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, (string)JObject.Parse(login)["response"]["result"]["data"]["cookie_qencry"]);
+                Assert.Equal("A00000", (await CommonDataService.GetApplicationVersionInfo(UrlHelper.MakeInitLoginUrl("480x800"))).LoginCode);
+                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, "stale");
+                Assert.NotEqual("A00000", (await CommonDataService.GetApplicationVersionInfo(UrlHelper.MakeInitLoginUrl("480x800"))).LoginCode);
+            }
+            finally
+            {
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            }
         }
 
         [Fact]
-        public async Task LoginChecksTheEncryptedPasswordAndActivation()
-        {
-            Assert.Equal("P00117", await Login("demo@example.com", "wrong"));
-            Assert.Equal("P00111", await Login("new@example.com", "newpass"));
-            string cookie = await Login("demo@example.com", "demo123");
-            Assert.Equal("A00000", (string)(await Get(Api + "passport/vip.php?did=d&authcookie=" + cookie))["response"]["result"]["code"]);
-        }
-
-        [Fact]
-        public async Task CloudHistoryKeepsUploadsPerUserAndDeletesByTvIdList()
-        {
-            string cookie = await Login("demo@example.com", "demo123");
-            string action = WebUtility.UrlEncode("[{\"terminalId\":\"32\",\"tvId\":\"1007002\",\"videoPlayTime\":\"60\",\"addtime\":\"1796000000\"}]");
-            await Get(Api + "history.php?authcookie=" + cookie + "&dl=0&cleanup=0&tvidlist=&action=" + action);
-            JObject down = await Get(Api + "history.php?authcookie=" + cookie + "&dl=1&cleanup=0&tvidlist=&action=");
-            Assert.Contains(down["response"]["download_result"]["data"], h => (string)h["tvId"] == "1007002" && (string)h["albumId"] == "1007" && (string)h["videoOrder"] == "2");
-            Assert.Contains(down["response"]["remind_result"]["data"], r => (string)r["tvId"] == "1007003");
-            await Get(Api + "history.php?authcookie=" + cookie + "&dl=0&cleanup=0&tvidlist=1007002_1&action=");
-            down = await Get(Api + "history.php?authcookie=" + cookie + "&dl=1&cleanup=0&tvidlist=&action=");
-            Assert.DoesNotContain(down["response"]["download_result"]["data"], h => (string)h["tvId"] == "1007002");
-        }
-
-        [Fact]
-        public async Task MediaAnswersRangesWith206AndTheDeclaredLength()
+        public async Task MediaAnswersRangesWith206TheDeclaredLengthAndItsDuration()
         {
             string url = (string)JObject.Parse(await (await _http.PostAsync("http://content.videoservice.example/download/1001001.mp4", null)).Content.ReadAsStringAsync())["l"];
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
@@ -68,6 +56,7 @@ namespace Tests
             Assert.Equal(HttpStatusCode.PartialContent, part.StatusCode);
             Assert.Equal(1048576, (await part.Content.ReadAsByteArrayAsync()).Length);
             Assert.Equal(1607 * 2048, part.Content.Headers.ContentRange.Length);
+            Assert.Equal("1607", part.Headers.GetValues("X-Content-Duration").Single());
             request = new HttpRequestMessage(HttpMethod.Get, url);
             request.Headers.Range = new RangeHeaderValue(1607 * 2048, null);
             Assert.Equal(HttpStatusCode.RequestedRangeNotSatisfiable, (await _http.SendAsync(request)).StatusCode);

@@ -363,24 +363,24 @@ namespace VideoServer
             return Json(ctx, Answer(new JObject { ["code"] = "A00000", ["login_result"] = new JObject { ["login_data"] = Profile(user) } }));
         }
 
-        /// <summary>U12 share.php: posts to the microblog of access_token; sina "0" ok, "1" unknown token, "2" again
-        /// within 10 s, "3" empty text.</summary>
+        /// <summary>U12 share.php: posts to the microblog of access_token; sina "0" ok, "1" unknown token, "2" the same text
+        /// on the same video again within 10 s, "3" empty text.</summary>
         Task Share(HttpContext ctx)
         {
-            string token = Q(ctx, "access_token");
+            string token = Q(ctx, "access_token"), post = token + "|" + Q(ctx, "tvid") + "|" + Q(ctx, "text");
             string sina;
             lock (_lastShare)
             {
                 DateTime last;
                 if (!_users.Any(u => u["weibo"] is JObject && (string)u["weibo"]["atoken"] == token))
                     sina = "1";
-                else if (_lastShare.TryGetValue(token, out last) && DateTime.UtcNow - last < TimeSpan.FromSeconds(10))
+                else if (_lastShare.TryGetValue(post, out last) && DateTime.UtcNow - last < TimeSpan.FromSeconds(10))
                     sina = "2";
                 else if (Q(ctx, "text").Trim() == "")
                     sina = "3";
                 else
                 {
-                    _lastShare[token] = DateTime.UtcNow;
+                    _lastShare[post] = DateTime.UtcNow;
                     sina = "0";
                 }
             }

@@ -120,6 +120,7 @@ namespace BrareRo.View
                                 // Each entry is a '~'-separated record turned into an episode,
                                 // tagged with the category id from the same response.
                                 TvModel tvm = DataConvertHelper.SetEpisode(result.Split('~'), Utility.ToInt32(resultTv.ChannelId));
+                                tvm.AlbumId = resultTv.AlbumId;
                                 this._viewModel.EpisodeBlockList[selectIndex].TvList.Add(tvm);
                             }
                             pgbState.Visibility = Visibility.Collapsed;

@@ -12,6 +12,7 @@ using Windows.UI.Notifications;
 using Windows.UI.StartScreen;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Imaging;
 using Windows.UI.Xaml.Navigation;
@@ -150,6 +151,16 @@ namespace BrareRo.View
             {
                 syleVoPlayer.Play();
             }
+        }
+
+        /// <summary>
+        /// 点击播放器显示控制栏，HideTimer 到时再隐藏
+        /// </summary>
+        private void PlayGrid_Tapped(object sender, TappedRoutedEventArgs e)
+        {
+            PlayControlGrid.Visibility = Visibility.Visible;
+            HideTimer.Stop();
+            HideTimer.Start();
         }
 
         private void Loading()
