@@ -122,7 +122,16 @@ namespace Phone
                         answer = UIThread.Invoke(() => Touch(parts[0] == "hold", parts.Skip(1).ToArray()));
                         break;
                     case "type":
-                        answer = UIThread.Invoke(() => { TextBox box = (TextBox)Find(parts[1]); box.Text = parts.Length > 2 ? parts[2] : ""; return ""; });
+                        answer = UIThread.Invoke(() =>
+                        {
+                            DependencyObject box = Find(parts[1]);
+                            string text = parts.Length > 2 ? parts[2] : "";
+                            if (box is PasswordBox)
+                                ((PasswordBox)box).Password = text;
+                            else
+                                ((TextBox)box).Text = text;
+                            return "";
+                        });
                         break;
                     case "select":
                         answer = UIThread.Invoke(() => { Select(Find(parts[1]), int.Parse(parts[2])); return ""; });

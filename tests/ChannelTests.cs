@@ -44,11 +44,11 @@ namespace Tests
         {
         }
 
-        /// <summary>Back to the start, as the user leaves: the pages drop their data.</summary>
+        /// <summary>Back past the start, as the user leaves: the pages drop their data.</summary>
         public void Dispose()
         {
             UIThread.Invoke(() => { while (MessageDialog.OpenDialogs.Count > 0) MessageDialog.OpenDialogs[0].Choose(1); });
-            Do(() => { while (!(Frame.Content is StartPage)) Frame.GoBack(); });
+            Do(() => { while (!(Frame.Content is StartPage)) Frame.GoBack(); Frame.GoBack(); });
         }
 
         #region helpers

@@ -26,7 +26,7 @@ namespace Tests
 {
     /// <summary>Search, search results, settings and the voice start (jobs J70, J71, J5), through the real pages.</summary>
     [Collection("server")]
-    public class SearchTests
+    public class SearchTests : IDisposable
     {
         private readonly ServerFixture _server;
 
@@ -38,6 +38,12 @@ namespace Tests
             UIThread.Start();
             UIThread.Invoke(() => NetworkInformation.SetConnection("wifi"));
             Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
+        }
+
+        /// <summary>Back to the first page, so no page of this test stays on the back key after the next start.</summary>
+        public void Dispose()
+        {
+            Ui(() => { while (Root.CanGoBack) Root.GoBack(); });
         }
 
         #region helpers

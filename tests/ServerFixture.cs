@@ -4,6 +4,9 @@ using System.Net.Sockets;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
+// The app, its UI thread and its data folder are one per process: test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Starts stubs/VideoServer on a free loopback port for the tests of one collection.</summary>

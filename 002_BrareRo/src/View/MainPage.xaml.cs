@@ -106,9 +106,9 @@ namespace BrareRo.View
 
         public MainPage()
         {
-            InitializeComponent();
             _mainVM = Application.Current.Resources["MainPageViewModelDataSource"] as MainPageViewModel;
             _favoritVm = new FavoritPageViewModel();
+            InitializeComponent();
             Unloaded += MainPage_Unloaded;
             Loaded += MainPage_Loaded;
             CloseLoading();
