@@ -9,9 +9,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.Devices.Sensors;
+using Windows.Media.SpeechRecognition;
 using Windows.Networking.Connectivity;
 using Windows.Phone.UI.Input;
 using Windows.Storage;
@@ -86,13 +88,33 @@ namespace Phone
             UIThread.Invoke(() =>
             {
                 // A new start finds an empty window, as after the phone ended the app.
+                FrameworkElement shown = (Window.Current.Content as Frame)?.Content as FrameworkElement;
+                if (shown != null)
+                    shown.RaiseUnloaded();
                 Window.Current.Content = null;
                 MessageDialog.OpenDialogs.Clear();
                 Popup.OpenPopups.Clear();
                 BrareRo.App app = new BrareRo.App();
-                app.Launch(new LaunchActivatedEventArgs(arguments, "App", ApplicationExecutionState.NotRunning));
+                // What the app swallows is still told on the console.
+                app.UnhandledException += (sender, e) => Console.Error.WriteLine("app: " + e.Exception);
+                if (arguments.StartsWith("voice:"))
+                    app.Activate(Voice(arguments.Substring(6)));
+                else
+                    app.Launch(new LaunchActivatedEventArgs(arguments, "App", ApplicationExecutionState.NotRunning));
             });
             UIThread.WaitIdle();
+        }
+
+        /// <summary>What the phone's speech recognition makes of a spoken command: the app's voice command whose
+        /// name the words start with, and its navigation target.</summary>
+        static VoiceCommandActivatedEventArgs Voice(string words)
+        {
+            XDocument vcd = XDocument.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "VoiceCommandDefinition_8.1.xml"));
+            XElement command = vcd.Descendants().Where(e => e.Name.LocalName == "Command")
+                .First(e => words.StartsWith((string)e.Attribute("Name")));
+            string target = (string)command.Elements().First(e => e.Name.LocalName == "Navigate").Attribute("Target");
+            return new VoiceCommandActivatedEventArgs(new SpeechRecognitionResult(words, new[] { (string)command.Attribute("Name") },
+                new Dictionary<string, IReadOnlyList<string>> { ["NavigationTarget"] = new[] { target } }));
         }
 
         /// <summary>Raises Suspending and waits for its deferrals, as the phone does before it ends the app.</summary>
@@ -119,7 +141,13 @@ namespace Phone
                         return UIThread.Invoke(Screen);
                     case "tap":
                     case "hold":
-                        answer = UIThread.Invoke(() => Touch(parts[0] == "hold", parts.Skip(1).ToArray()));
+                        // The target may hold spaces; a last word that is a number is the list item.
+                        string target = line.Trim().Substring(parts[0].Length).Trim();
+                        int space = target.LastIndexOf(' ');
+                        int n;
+                        string[] touched = space > 0 && int.TryParse(target.Substring(space + 1), out n)
+                            ? new[] { target.Substring(0, space), n.ToString() } : new[] { target };
+                        answer = UIThread.Invoke(() => Touch(parts[0] == "hold", touched));
                         break;
                     case "type":
                         answer = UIThread.Invoke(() =>
@@ -327,18 +355,22 @@ namespace Phone
             DependencyObject element = Find(target[0]);
             if (target.Length > 1)
             {
+                // The finger lands on the item's own elements; the touch rises to its container and the list.
                 ItemsControl list = (ItemsControl)element;
                 element = list.ContainerFromIndex(int.Parse(target[1]));
+                element = All(element).Skip(1).OfType<UIElement>().FirstOrDefault() ?? element;
             }
             UIElement ui = (UIElement)element;
             if (hold)
+            {
                 ui.RaiseHolding();
-            else if (ui is ButtonBase)
+                return "";
+            }
+            ui.RaiseTapped();
+            if (ui is ButtonBase)
                 ((ButtonBase)ui).RaiseClick();
             else if (ui is MenuFlyoutItem)
                 ((MenuFlyoutItem)ui).RaiseClick();
-            else
-                ui.RaiseTapped();
             return "";
         }
 

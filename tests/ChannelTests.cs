@@ -44,11 +44,17 @@ namespace Tests
         {
         }
 
-        /// <summary>Back past the start, as the user leaves: the pages drop their data.</summary>
-        public void Dispose()
+        /// <summary>Back to the start, as the user leaves: the pages drop their data.</summary>
+        private static void Leave()
         {
             UIThread.Invoke(() => { while (MessageDialog.OpenDialogs.Count > 0) MessageDialog.OpenDialogs[0].Choose(1); });
-            Do(() => { while (!(Frame.Content is StartPage)) Frame.GoBack(); Frame.GoBack(); });
+            Do(() => { while (!(Frame.Content is StartPage)) Frame.GoBack(); });
+        }
+
+        public void Dispose()
+        {
+            Leave();
+            Do(() => Frame.GoBack());
         }
 
         #region helpers
@@ -75,7 +81,7 @@ namespace Tests
                 UIThread.WaitIdle();
                 Thread.Sleep(20);
             }
-            Assert.True(UIThread.Invoke(done));
+            Assert.True(UIThread.Invoke(done), UIThread.Invoke(Phone.Program.Screen));
         }
 
         /// <summary>Opens a channel as the home page's channel button does (J13), on the shared view model.</summary>
@@ -150,7 +156,7 @@ namespace Tests
             // 排行榜: the ranking call, most played first
             Until(() => Vm.AlbumCollectionRank.Count > 0);
             Assert.Equal("1010", Ui(() => Vm.AlbumCollectionRank[0].Left.AlbumId));
-            Dispose();
+            Leave();
 
             OpenChannel(6);
             // variety opens on the hot tab, two albums to a row, after all the channel's focus albums (an even count)

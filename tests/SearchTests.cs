@@ -151,11 +151,12 @@ namespace Tests
         }
 
         [Fact]
-        public void VoiceCommandSearchShowsItsResults()
+        public void VoiceCommandSearchStartsOnItsResults()
         {
             var result = new SpeechRecognitionResult("搜索星河", new[] { "搜索" },
                 new Dictionary<string, IReadOnlyList<string>> { ["NavigationTarget"] = new[] { "SearchResult" } });
-            Ui(() => Application.Current.Activate(new VoiceCommandActivatedEventArgs(result)));
+            // a voice start finds no window content, as when the phone starts the app with the command
+            Ui(() => { Window.Current.Content = null; Application.Current.Activate(new VoiceCommandActivatedEventArgs(result)); });
             Until(() => Root.Content is SearchResult && Phone.Program.Screen().Contains("星河晨光"), "voice search results");
         }
 

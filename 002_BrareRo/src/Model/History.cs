@@ -109,6 +109,11 @@ namespace BrareRo.Model
             DataBaseHelper.HistoryAdd(history);
             if (post)
             {
+                // The view logs (vv and kdb) go out with every uploaded record.
+                VvLogHelper.LogData = VvLogHelper.MakeVvPostData();
+                VvLogHelper.PostVvlogAsync();
+                VvLogHelper.GetKdbPostData();
+                VvLogHelper.PostKdbLogAsync();
                 await VvLogHelper.PostHistoryAsync(onlySave);
             }
         }
