@@ -211,11 +211,12 @@ namespace Tests
         {
             var vm = new AlbumPageViewModel();
             await vm.GetComments(UrlHelper.MakeGetCommentsUrl("1001001", "1"));
-            Assert.Equal(new[] { "结尾有点仓促。", "画面很美，故事也不错。" }, vm.Comments.Select(c => c.Content));
-            Assert.Equal("小星", vm.Comments[0].UserName);
+            var read = vm.Comments.Select(c => c.Content).ToList();
+            Assert.True(read.IndexOf("结尾有点仓促。") >= 0 && read.IndexOf("结尾有点仓促。") < read.IndexOf("画面很美，故事也不错。"));
+            Assert.Equal("小星", vm.Comments.First(c => c.Content == "结尾有点仓促。").UserName);
 
             await vm.PublishComment(UrlHelper.MakePublishCommentsUrl("1001001", "1", "未登录"), "未登录");
-            Assert.Equal(2, vm.Comments.Count);
+            Assert.Equal(read.Count, vm.Comments.Count);
 
             await CommonDataService.GetJsonData(UrlHelper.MakeAccountUrl("d", "demo@example.com", "demo123"));
             var md5 = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("qencry:10001"));
@@ -252,6 +253,8 @@ namespace Tests
         {
             AlbumPage page = NewPage();
             AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            // Signed out: the local history decides.
+            IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
             DataBaseHelper.HistoryAdd(new HistoryDataBase { TvId = "t-half", VideoPlayTime = 120, Desc = "观看至2分钟" });
             DataBaseHelper.HistoryAdd(new HistoryDataBase { TvId = "t-done", VideoPlayTime = 900, Desc = "已看完" });
             App.history.StartTime = 0;

@@ -81,7 +81,7 @@ namespace Tests
                 UIThread.WaitIdle();
                 Thread.Sleep(20);
             }
-            Assert.True(UIThread.Invoke(done), UIThread.Invoke(Phone.Program.Screen));
+            Assert.True(UIThread.Invoke(done), UIThread.Invoke(() => { var t = Application.Current.Resources["TpyeMenuPageViewModelDataSource"]; var d = (System.Collections.IDictionary)t.GetType().GetField("_allKeywords", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(t); return "kw=" + d.Count + " cat=" + (Vm.CurrentChannelCategory == null ? "null" : Vm.CurrentChannelCategory.Id.ToString()) + " setting=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid); }));
         }
 
         /// <summary>Opens a channel as the home page's channel button does (J13), on the shared view model.</summary>

@@ -132,6 +132,9 @@ namespace Tests
             Home();
             Do("tap 少年回声第1季");
             Until(() => Page is AlbumPage, "album page");
+            // Back home: the album page lets its player and local server go.
+            Do("back");
+            Until(() => Page is MainPage, "home again");
         }
 
         [Fact]

@@ -135,7 +135,9 @@ namespace Tests
         [Fact]
         public void ToastShowsTheMessageForTheGivenTimeAndRaisesCompleted()
         {
-            var toast = new Toast();
+            // The first Toast made is the one that shows messages (the app's frame may have made it already).
+            new Toast();
+            var toast = (Toast)typeof(Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             int completed = 0;
             Toast.Completed += (s, e) => completed++;
             Toast.ShowMessage("saved", 2f);
