@@ -37,7 +37,9 @@ namespace Tests
                     Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
             }
             Do(() => Frame.Navigate(typeof(StartPage)));
+            Do(() => { if (!_hooked) Application.Current.UnhandledException += (o, e) => Errs.Add(e.Exception.ToString()); _hooked = true; });
         }
+        static bool _hooked; static List<string> Errs = new List<string>();
 
         /// <summary>Where each test starts and ends (instead of the home page, which has its own tests).</summary>
         public class StartPage : Page
@@ -81,7 +83,7 @@ namespace Tests
                 UIThread.WaitIdle();
                 Thread.Sleep(20);
             }
-            Assert.True(UIThread.Invoke(done), UIThread.Invoke(() => { var t = Application.Current.Resources["TpyeMenuPageViewModelDataSource"]; var d = (System.Collections.IDictionary)t.GetType().GetField("_allKeywords", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(t); return "kw=" + d.Count + " cat=" + (Vm.CurrentChannelCategory == null ? "null" : Vm.CurrentChannelCategory.Id.ToString()) + " setting=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid); }));
+            Assert.True(UIThread.Invoke(done), UIThread.Invoke(() => { var t = Application.Current.Resources["TpyeMenuPageViewModelDataSource"]; var d = (System.Collections.IDictionary)t.GetType().GetField("_allKeywords", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(t); return string.Join("\n", Errs) + "kw=" + d.Count + " cat=" + (Vm.CurrentChannelCategory == null ? "null" : Vm.CurrentChannelCategory.Id.ToString()) + " setting=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid); }));
         }
 
         /// <summary>Opens a channel as the home page's channel button does (J13), on the shared view model.</summary>

@@ -13,6 +13,7 @@ using Windows.UI.StartScreen;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Xunit;
+using static Tests.AppDriver;
 
 namespace Tests
 {
@@ -45,13 +46,6 @@ namespace Tests
                 ApplicationData.SetDataRoot(root);
             }
             Phone.Program.Start("http://127.0.0.1:" + _server.Port, arguments);
-        }
-
-        private static void Until(Func<bool> done, string what)
-        {
-            for (int i = 0; i < 200 && !UIThread.Invoke(done); i++)
-                Thread.Sleep(50);
-            Assert.True(UIThread.Invoke(done), what + "\n" + UIThread.Invoke(Phone.Program.Screen));
         }
 
         private static string Do(string command)

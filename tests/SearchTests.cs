@@ -21,6 +21,7 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Media;
 using Xunit;
+using static Tests.AppDriver;
 
 namespace Tests
 {
@@ -47,25 +48,8 @@ namespace Tests
         }
 
         #region helpers
-        private static T Ui<T>(Func<T> func) { return UIThread.Invoke(func); }
-        private static void Ui(Action action) { UIThread.Invoke(action); UIThread.WaitIdle(); }
-        private static Frame Root { get { return Ui(() => (Frame)Window.Current.Content); } }
         private static SearchResultPageViewModel Vm { get { return Ui(() => (SearchResultPageViewModel)Application.Current.Resources["SearchResultViewModelDataSource"]); } }
 
-        private static void Until(Func<bool> done, string what)
-        {
-            for (int i = 0; i < 100 && !Ui(done); i++)
-                Thread.Sleep(50);
-            Assert.True(Ui(done), what + "\n" + Ui(Phone.Program.Screen));
-        }
-
-        private static Page Open(Type page, object parameter = null)
-        {
-            Ui(() => { Root.Navigate(page, parameter); });
-            return Ui(() => (Page)Root.Content);
-        }
-
-        private static T El<T>(Page page, string name) where T : class { return Ui(() => page.FindName(name) as T); }
         private static int AlbumCount { get { return Ui(() => Vm.SearchResultChannelList.Sum(c => c.AlbumList.Count)); } }
 
         private int Searches()
