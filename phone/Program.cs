@@ -217,6 +217,7 @@ namespace Phone
         }
 
         static int _launched;
+        static string _toast;
 
         /// <summary>What the phone itself showed since the last command: open dialogs and launched addresses.</summary>
         static string News()
@@ -228,6 +229,13 @@ namespace Phone
                 _launched = Launcher.LaunchedUris.Count;
             }
             news.AddRange(MessageDialog.OpenDialogs.Select(d => "dialog " + d));
+            // The app's toast sits in the frame's template, beside the page.
+            TextBlock toast = Window.Current.Content == null ? null
+                : All(Window.Current.Content).OfType<TextBlock>().FirstOrDefault(t => t.Name == "txtToast");
+            string text = toast == null ? null : UIThread.Invoke(() => toast.Text);
+            if (!string.IsNullOrEmpty(text) && text != _toast)
+                news.Add("toast " + text);
+            _toast = text;
             return string.Join("\n", news);
         }
 

@@ -37,7 +37,7 @@ namespace Tests
                     Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
             }
             Do(() => Frame.Navigate(typeof(StartPage)));
-            Do(() => { if (!_hooked) Application.Current.UnhandledException += (o, e) => Errs.Add(e.Exception.ToString()); _hooked = true; });
+            Do(() => { if (!_hooked) { Application.Current.UnhandledException += (o, e) => Errs.Add(e.Exception.ToString()); Frame.Navigated += (o, e) => { if (e.SourcePageType == typeof(TypeMenu)) Errs.Add("NAV " + e.NavigationMode + Environment.StackTrace); }; } _hooked = true; });
         }
         static bool _hooked; static List<string> Errs = new List<string>();
 

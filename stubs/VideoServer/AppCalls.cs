@@ -28,6 +28,7 @@ namespace VideoServer
         readonly Dictionary<string, Tuple<JObject, int>> _tvs = new Dictionary<string, Tuple<JObject, int>>();
         readonly Dictionary<string, List<JObject>> _history = new Dictionary<string, List<JObject>>();
         readonly Dictionary<string, List<JObject>> _comments = new Dictionary<string, List<JObject>>();
+        readonly Dictionary<string, List<string>> _favourites = new Dictionary<string, List<string>>();
         readonly List<JObject> _feedback = new List<JObject>();
         readonly Dictionary<string, string> _pushTokens = new Dictionary<string, string>();
         readonly Dictionary<string, DateTime> _lastShare = new Dictionary<string, DateTime>();
@@ -535,6 +536,49 @@ namespace VideoServer
             lock (album)
                 album[field] = (Num(album, field) + 1).ToString();
             return Json(ctx, new JObject { ["code"] = "A00000", ["up"] = album["up"], ["down"] = album["down"] });
+        }
+
+        /// <summary>favorite.php?action=list|add|delete|clear&authcookie=&albumid=: the user's favourite albums (list:
+        /// {code, total, data[album + qidanKey]}, newest first; add answers the qidanKey; delete takes albumid list).</summary>
+        Task Favorite(HttpContext ctx)
+        {
+            JObject user = UserOf(ctx);
+            if (user == null)
+                return Json(ctx, new JObject { ["code"] = "P00001" });
+            string[] ids = Q(ctx, "albumid").Split(',').Where(i => i != "").ToArray();
+            JObject answer = new JObject { ["code"] = "A00000" };
+            lock (_favourites)
+            {
+                List<string> list;
+                if (!_favourites.TryGetValue((string)user["uid"], out list))
+                    _favourites[(string)user["uid"]] = list = new List<string>();
+                switch (Q(ctx, "action"))
+                {
+                    case "add":
+                        if (ids.Length == 0 || ids.Any(i => Album(i) == null))
+                            return Json(ctx, new JObject { ["code"] = "P00002" });
+                        list.RemoveAll(ids.Contains);
+                        list.AddRange(ids);
+                        answer["qidanKey"] = "q" + user["uid"] + "_" + ids.Last();
+                        break;
+                    case "delete":
+                        list.RemoveAll(ids.Contains);
+                        break;
+                    case "clear":
+                        list.Clear();
+                        break;
+                    default:
+                        answer["total"] = list.Count;
+                        answer["data"] = new JArray(Enumerable.Reverse(list).Select(i =>
+                        {
+                            JObject o = Public(Album(i));
+                            o["qidanKey"] = "q" + user["uid"] + "_" + i;
+                            return o;
+                        }));
+                        break;
+                }
+            }
+            return Json(ctx, answer);
         }
         #endregion app calls (U1-U19)
 

@@ -81,6 +81,7 @@ namespace VideoServer
                 ["/comment/list.php"] = CommentList,
                 ["/comment/publish.php"] = CommentPublish,
                 ["/updown.php"] = UpDown,
+                ["/favorite.php"] = Favorite,
                 ["/apis/user/update_info.action"] = UpdateInfo,
                 ["/apis/user/update_icon.action"] = UpdateIcon,
                 ["/api/vvlog.jsp"] = VvLog,
