@@ -374,11 +374,8 @@ namespace Phone
                 ui.RaiseHolding();
                 return "";
             }
+            // A tap on a button or menu item also clicks it.
             ui.RaiseTapped();
-            if (ui is ButtonBase)
-                ((ButtonBase)ui).RaiseClick();
-            else if (ui is MenuFlyoutItem)
-                ((MenuFlyoutItem)ui).RaiseClick();
             return "";
         }
 

@@ -37,9 +37,7 @@ namespace Tests
                     Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
             }
             Do(() => Frame.Navigate(typeof(StartPage)));
-            Do(() => { if (!_hooked) { Application.Current.UnhandledException += (o, e) => Errs.Add(e.Exception.ToString()); Frame.Navigated += (o, e) => { if (e.SourcePageType == typeof(TypeMenu)) Errs.Add("NAV " + e.NavigationMode + Environment.StackTrace); }; } _hooked = true; });
         }
-        static bool _hooked; static List<string> Errs = new List<string>();
 
         /// <summary>Where each test starts and ends (instead of the home page, which has its own tests).</summary>
         public class StartPage : Page
@@ -83,7 +81,7 @@ namespace Tests
                 UIThread.WaitIdle();
                 Thread.Sleep(20);
             }
-            Assert.True(UIThread.Invoke(done), UIThread.Invoke(() => { var t = Application.Current.Resources["TpyeMenuPageViewModelDataSource"]; var d = (System.Collections.IDictionary)t.GetType().GetField("_allKeywords", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(t); return string.Join("\n", Errs) + "kw=" + d.Count + " cat=" + (Vm.CurrentChannelCategory == null ? "null" : Vm.CurrentChannelCategory.Id.ToString()) + " setting=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid); }));
+            Assert.True(UIThread.Invoke(done), UIThread.Invoke(Phone.Program.Screen));
         }
 
         /// <summary>Opens a channel as the home page's channel button does (J13), on the shared view model.</summary>
@@ -123,6 +121,11 @@ namespace Tests
                 viewer.ScrollableHeight = list.Items.Count * 100;
                 viewer.ChangeView(null, viewer.ScrollableHeight, null);
             });
+        }
+
+        private static void Click(string text)
+        {
+            Do(() => ((ButtonBase)Phone.Program.Find(text)).RaiseClick());
         }
 
         private static string Stats(ServerFixture server)
@@ -172,11 +175,11 @@ namespace Tests
             OpenChannel(1);
             // the movie channel opens on the hot tab
             Until(() => Vm.AlbumCollectionHot.Count == 2);
-            Phone.Program.Command("tap 筛选");
+            Click("筛选");
             Until(() => Frame.Content is TypeMenu && ((ItemsControl)((TypeMenu)Frame.Content).FindName("Subtype1List")).Items.Count > 0);
             // 类型: 全部, 爱情, 喜剧 …
             Phone.Program.Command("select Subtype1List 2");
-            Phone.Program.Command("tap 确定");
+            Click("确定");
 
             Until(() => Frame.Content is ChannelPage && Vm.AlbumCollectionHot.Count == 1);
             ChannelPage page = Ui(() => (ChannelPage)Frame.Content);
@@ -193,10 +196,10 @@ namespace Tests
         {
             OpenChannel(1);
             Until(() => Vm.AlbumCollectionHot.Count == 2);
-            Phone.Program.Command("tap 筛选");
+            Click("筛选");
             Until(() => Frame.Content is TypeMenu && ((ItemsControl)((TypeMenu)Frame.Content).FindName("Subtype1List")).Items.Count > 0);
             Phone.Program.Command("select Subtype1List 0");
-            Phone.Program.Command("tap 确定");
+            Click("确定");
             Until(() => Frame.Content is ChannelPage && Vm.AlbumCollectionHot.Count == 2);
             Assert.Empty(Ui(() => Vm.ListLeafCategory));
         }
@@ -283,6 +286,8 @@ namespace Tests
             Do(() => Tree(list.ContainerFromIndex(0)).OfType<StackPanel>().First().RaiseTapped());
             Assert.Equal(typeof(AlbumPage), Ui(() => Frame.CurrentSourcePageType));
             Assert.Equal("1", App.VvData.PlayLog_From_Type);
+            Do(() => Frame.GoBack());
+            Assert.Equal(id, Ui(() => ((NavigateData)Frame.ForwardStack.Last().Parameter).AlbumId));
         }
     }
 }
