@@ -58,6 +58,8 @@ namespace BrareRo.Helper
             model.AlbumId = info.AlbumId;
             model.CategoryId = Utility.ToInt32(info.ChannelId);
             model.Title = info.Title;
+            // The album's video type (_vt) is its purchase type: "0" free, "1"/"2" paid.
+            model.Purchase_type = info.VideoType;
             model.ImgUrl = info._img;
             model.V2_img = info.v2_img;
             model.V3_img = info.v3_img;

@@ -108,6 +108,7 @@ namespace BrareRo.View
         {
             _mainVM = Application.Current.Resources["MainPageViewModelDataSource"] as MainPageViewModel;
             _favoritVm = new FavoritPageViewModel();
+            _albumCollectionVm = Application.Current.Resources["AlbumCollectionViewModelDataSource"] as AlbumCollectionViewModel;
             InitializeComponent();
             Unloaded += MainPage_Unloaded;
             Loaded += MainPage_Loaded;
@@ -1258,8 +1259,6 @@ namespace BrareRo.View
         {
             if (NetworkHelper.CheckNetworkIsAvailable())
             {
-                // This touches _albumCollectionVm before the null check below. When the field has
-                // not been assigned yet, this line throws first.
                 _albumCollectionVm.IsDataInvalid = false;
                 // The Tag is bound to the channel Id. Negative ids are ignored so they never open
                 // a channel page.
