@@ -31,7 +31,7 @@ namespace Tests
             _server = server;
             lock (typeof(ServerFixture))
             {
-                if (Application.Current == null)
+                if (!(Ui(() => Window.Current.Content) is Frame))
                     Phone.Program.Start("http://127.0.0.1:" + server.Port, "");
             }
             Ui(() => { IsolatedSettingsHelper.ClearUserInfo(); BrareRo.App.IsRegistSuccess = false; });

@@ -33,6 +33,8 @@ namespace Tests
                     new App();
                 }
             });
+            // An album page left open by an earlier test holds the local server's port.
+            AppDriver.BackToFirstPage();
         }
 
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;

@@ -30,6 +30,18 @@ namespace Tests
             return Ui(() => (Page)Root.Content);
         }
 
+        /// <summary>Goes back to the first page, so that the pages left open by a test let their players and
+        /// local server go.</summary>
+        public static void BackToFirstPage()
+        {
+            Ui(() =>
+            {
+                Frame frame = Window.Current.Content as Frame;
+                while (frame != null && frame.CanGoBack)
+                    frame.GoBack();
+            });
+        }
+
         public static T El<T>(Page page, string name) where T : class { return Ui(() => page.FindName(name) as T); }
     }
 }

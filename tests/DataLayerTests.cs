@@ -117,6 +117,7 @@ namespace Tests
         [Fact]
         public async Task LocalServerAnswersARangeFromADownloadedVideoFolder()
         {
+            AppDriver.BackToFirstPage();
             string local = ApplicationData.Current.LocalFolder.Path;
             Directory.CreateDirectory(Path.Combine(local, "vid"));
             Directory.CreateDirectory(Path.Combine(local, "Download", "vid"));

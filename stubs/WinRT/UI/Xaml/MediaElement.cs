@@ -174,6 +174,8 @@ namespace Windows.UI.Xaml.Controls
                 {
                     var req = new HttpRequestMessage(HttpMethod.Get, uri);
                     req.Headers.Range = new global::System.Net.Http.Headers.RangeHeaderValue(offset, null);
+                    // each opening reads over a connection of its own, as a player does
+                    req.Headers.ConnectionClose = true;
                     response = await Http.SendAsync(req, HttpCompletionOption.ResponseHeadersRead);
                     if (!response.IsSuccessStatusCode) throw new IOException("HTTP " + (int)response.StatusCode + " " + response.ReasonPhrase);
                     var range = response.Content.Headers.ContentRange;
