@@ -28,8 +28,11 @@ namespace Tests
     [Collection("server")]
     public class OfflineRecordsTests
     {
+        private readonly ServerFixture _server;
+
         public OfflineRecordsTests(ServerFixture server)
         {
+            _server = server;
             lock (typeof(ServerFixture))
             {
                 if (Application.Current == null)
@@ -402,6 +405,10 @@ namespace Tests
                 AnswerOk();
                 var vm = Ui(() => (FavoritPageViewModel)page.DataContext);
                 Until(() => vm.FavoritList.Any(a => a.AlbumId == "1006") && vm.TempFavoritList.Count == 0, "the merged favourite");
+                // The server keeps the signed-in user's favourites too.
+                string cookie = Ui(() => IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry));
+                using (var http = new System.Net.Http.HttpClient())
+                    Until(() => http.GetStringAsync("http://127.0.0.1:" + _server.Port + "/favorite.php?action=list&authcookie=" + cookie).Result.Contains("\"1006\""), "the favourite on the server");
             }
             finally
             {

@@ -141,6 +141,14 @@ namespace BrareRo.Helper
             return Make("comment/publish.php", "tvid=" + tvId + "&category_id=" + categoryId + "&authcookie=" + Cookie() + "&content=" + Utility.ToUTF8(text));
         }
 
+        /// <summary>
+        /// The signed-in user's favourites on the server: action list, add, delete (album ids joined by ',') or clear.
+        /// </summary>
+        public static string MakeFavoritUrl(string action, string albumIds)
+        {
+            return Make("favorite.php", "action=" + action + "&authcookie=" + Cookie() + "&albumid=" + albumIds);
+        }
+
         public static string MakeUploadUpOrDownInfoUrl(string tvId, string albumId, string updown)
         {
             return Make("updown.php", "tvid=" + tvId + "&albumid=" + albumId + "&updown=" + updown + "&authcookie=" + Cookie());

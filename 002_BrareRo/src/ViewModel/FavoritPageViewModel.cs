@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using BrareRo.DataService;
 using SQLite;
 using BrareRo.Helper;
 using BrareRo.Model;
@@ -90,13 +92,52 @@ namespace BrareRo.ViewModel
         }
 
         /// <summary>
-        /// 同步：读出当前用户的收藏并写入本地文件
+        /// Mirrors a change on the server when a user is signed in.
         /// </summary>
-        public void SyncFavorit(Action<Exception> callback, bool showTip)
+        private static async void Mirror(string action, string albumIds)
+        {
+            if (UserId != string.Empty)
+            {
+                await CommonDataService.GetJsonData(UrlHelper.MakeFavoritUrl(action, albumIds));
+            }
+        }
+
+        /// <summary>
+        /// 同步：与服务器合并当前用户的收藏，读出并写入本地文件
+        /// </summary>
+        public async void SyncFavorit(Action<Exception> callback, bool showTip)
         {
             Exception error = null;
             try
             {
+                if (UserId != string.Empty)
+                {
+                    string data = await CommonDataService.GetJsonData(UrlHelper.MakeFavoritUrl("list", string.Empty));
+                    JToken server = data == null ? null : JObject.Parse(data)["data"];
+                    if (server != null)
+                    {
+                        List<string> local = Rows(UserId).Select(r => r.AlbumId).ToList();
+                        foreach (JToken item in server.Where(a => !local.Contains((string)a["_id"])))
+                        {
+                            Db.InsertOrReplace(new FavoritDataBase
+                            {
+                                TvId = (string)item["_id"] + "_" + UserId,
+                                AlbumId = (string)item["_id"],
+                                AlbumName = (string)item["_t"],
+                                ChannelId = (string)item["_cid"],
+                                Img = (string)item["_img"],
+                                UserId = UserId,
+                                Addtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                            });
+                        }
+                        List<string> onServer = server.Select(a => (string)a["_id"]).ToList();
+                        string missing = string.Join(",", local.Where(id => !onServer.Contains(id)));
+                        if (missing != string.Empty)
+                        {
+                            Mirror("add", missing);
+                        }
+                    }
+                }
                 FavoritList = new ObservableCollection<AlbumModel>(Rows(UserId).Select(ToAlbum));
                 LocalFavoritList = new ObservableCollection<AlbumModel>(FavoritList);
                 TempFavoritList = UserId == string.Empty ? new List<AlbumModel>() : Rows(string.Empty).Select(ToAlbum).ToList();
@@ -143,6 +184,7 @@ namespace BrareRo.ViewModel
                     Addtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                 };
                 Db.InsertOrReplace(row);
+                Mirror("add", album.AlbumId);
                 if (!FavoritList.Any(a => a.AlbumId == album.AlbumId))
                 {
                     FavoritList.Insert(0, ToAlbum(row));
@@ -162,6 +204,7 @@ namespace BrareRo.ViewModel
             Exception error = null;
             try
             {
+                Mirror("delete", string.Join(",", albums.Select(a => a.AlbumId)));
                 foreach (AlbumModel album in albums)
                 {
                     Db.Execute("DELETE FROM FavoritDataBase WHERE AlbumId = ? AND UserId = ?", album.AlbumId, UserId);
