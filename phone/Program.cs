@@ -176,7 +176,7 @@ namespace Phone
                     case "scroll":
                         UIThread.Invoke(() =>
                         {
-                            ScrollViewer viewer = All(Find(parts[1])).OfType<ScrollViewer>().First();
+                            ScrollViewer viewer = Descendants(Find(parts[1])).OfType<ScrollViewer>().First();
                             viewer.ChangeView(null, viewer.ScrollableHeight, null);
                         });
                         break;
@@ -231,7 +231,7 @@ namespace Phone
             news.AddRange(MessageDialog.OpenDialogs.Select(d => "dialog " + d));
             // The app's toast sits in the frame's template, beside the page.
             TextBlock toast = Window.Current.Content == null ? null
-                : All(Window.Current.Content).OfType<TextBlock>().FirstOrDefault(t => t.Name == "txtToast");
+                : Descendants(Window.Current.Content).OfType<TextBlock>().FirstOrDefault(t => t.Name == "txtToast");
             string text = toast == null ? null : UIThread.Invoke(() => toast.Text);
             if (!string.IsNullOrEmpty(text) && text != _toast)
                 news.Add("toast " + text);
@@ -318,17 +318,13 @@ namespace Phone
         #endregion the screen
 
         #region finding and touching
+        /// <summary>The element and all below it.</summary>
         public static IEnumerable<DependencyObject> Descendants(DependencyObject element)
-        {
-            return All(element);
-        }
-
-        static IEnumerable<DependencyObject> All(DependencyObject element)
         {
             yield return element;
             foreach (DependencyObject child in Children(element))
             {
-                foreach (DependencyObject d in All(child))
+                foreach (DependencyObject d in Descendants(child))
                     yield return d;
             }
         }
@@ -340,7 +336,7 @@ namespace Phone
             DependencyObject root = (frame != null ? frame.Content : Window.Current.Content) as DependencyObject;
             // An open flyout or popup is on top of the page.
             List<DependencyObject> all = FlyoutBase.OpenFlyouts.OfType<MenuFlyout>().SelectMany(f => f.Items).Cast<DependencyObject>()
-                .Concat(Popup.OpenPopups.SelectMany(p => All(p))).Concat(All(root))
+                .Concat(Popup.OpenPopups.SelectMany(p => Descendants(p))).Concat(Descendants(root))
                 .Where(d => !(d is UIElement) || Shown((UIElement)d)).ToList();
             return all.FirstOrDefault(d => d is FrameworkElement && ((FrameworkElement)d).Name == nameOrText)
                 ?? all.FirstOrDefault(d => Text(d) == nameOrText)
@@ -366,7 +362,7 @@ namespace Phone
                 // The finger lands on the item's own elements; the touch rises to its container and the list.
                 ItemsControl list = (ItemsControl)element;
                 element = list.ContainerFromIndex(int.Parse(target[1]));
-                element = All(element).Skip(1).OfType<UIElement>().FirstOrDefault() ?? element;
+                element = Descendants(element).Skip(1).OfType<UIElement>().FirstOrDefault() ?? element;
             }
             UIElement ui = (UIElement)element;
             if (hold)

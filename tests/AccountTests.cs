@@ -60,8 +60,7 @@ namespace Tests
         /// <summary>The app's one toast (hosted by the frame's template) shows the text.</summary>
         private static void ShowsText(string text)
         {
-            object toast = typeof(BrareRo.UserControls.Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            Until(() => toast != null && ((TextBlock)((FrameworkElement)toast).FindName("txtToast")).Text == text, "toast " + text);
+            Until(() => ToastText() == text, "toast " + text);
         }
 
         private static Account Login(string name, string password)

@@ -42,6 +42,17 @@ namespace Tests
             });
         }
 
+        /// <summary>The app's one toast: the first made (the frame's template makes it).</summary>
+        public static BrareRo.UserControls.Toast Toast
+        {
+            get { return (BrareRo.UserControls.Toast)typeof(BrareRo.UserControls.Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null); }
+        }
+
+        public static string ToastText()
+        {
+            return Toast == null ? null : ((TextBlock)Toast.FindName("txtToast")).Text;
+        }
+
         public static T El<T>(Page page, string name) where T : class { return Ui(() => page.FindName(name) as T); }
     }
 }

@@ -65,13 +65,6 @@ namespace Tests
             return counts[path] == null ? 0 : (int)counts[path];
         }
 
-        /// <summary>The text of the app's one toast.</summary>
-        private static string ToastText()
-        {
-            object toast = typeof(BrareRo.UserControls.Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            return toast == null ? null : ((TextBlock)((FrameworkElement)toast).FindName("txtToast")).Text;
-        }
-
         /// <summary>Past the first-run reminder, to the loaded home page.</summary>
         private void Home()
         {

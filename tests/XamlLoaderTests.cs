@@ -137,7 +137,7 @@ namespace Tests
         {
             // The first Toast made is the one that shows messages (the app's frame may have made it already).
             new Toast();
-            var toast = (Toast)typeof(Toast).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            var toast = AppDriver.Toast;
             int completed = 0;
             Toast.Completed += (s, e) => completed++;
             Toast.ShowMessage("saved", 2f);

@@ -20,7 +20,7 @@ namespace BrareRo.Helper
 
         private static SQLiteConnection _db;
 
-        private static SQLiteConnection Db
+        internal static SQLiteConnection Db
         {
             get
             {

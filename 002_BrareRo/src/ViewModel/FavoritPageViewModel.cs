@@ -43,18 +43,9 @@ namespace BrareRo.ViewModel
 
         public bool NeedRefreshFavoritOffline { get; set; }
 
-        private static SQLiteConnection _db;
         private static SQLiteConnection Db
         {
-            get
-            {
-                if (_db == null)
-                {
-                    _db = new SQLiteConnection(Path.Combine(ApplicationData.Current.LocalFolder.Path, DataBaseHelper.DbName));
-                    _db.CreateTable<FavoritDataBase>();
-                }
-                return _db;
-            }
+            get { return DataBaseHelper.Db; }
         }
 
         private static string LocalFilePath
