@@ -71,11 +71,6 @@ namespace Tests
             return page;
         }
 
-        private JObject Stats()
-        {
-            using (HttpClient http = new HttpClient())
-                return JObject.Parse(http.GetStringAsync("http://127.0.0.1:" + _server.Port + "/_stats").Result);
-        }
         #endregion
 
         [Fact]
@@ -219,7 +214,7 @@ namespace Tests
             Phone.Program.Command("select helpPivot 1");
             Ui(() => { El<TextBox>(page, "txtMsg").Text = msg; El<TextBox>(page, "txtEmail").Text = "me@example.com"; El<TextBox>(page, "txtCellPhone").Text = "13900000000"; });
             Click("appBarSubmit");
-            Until(() => Stats()["feedback"].Any(f => (string)f["msg"] == msg && (string)f["phone"] == "13900000000" && (string)f["feedback_type"] == "1"), "feedback stored");
+            Until(() => _server.Stats()["feedback"].Any(f => (string)f["msg"] == msg && (string)f["phone"] == "13900000000" && (string)f["feedback_type"] == "1"), "feedback stored");
             Assert.NotSame(page, Current);
         }
 

@@ -127,12 +127,6 @@ namespace Tests
         {
             Do(() => ((ButtonBase)Phone.Program.Find(text)).RaiseClick());
         }
-
-        private static string Stats(ServerFixture server)
-        {
-            using (HttpClient client = new HttpClient())
-                return client.GetStringAsync("http://127.0.0.1:" + server.Port + "/_stats").Result;
-        }
         #endregion helpers
 
         [Fact]
@@ -256,7 +250,7 @@ namespace Tests
             StackPanel bar = Ui(() => (StackPanel)item.Children[2]);
             Do(() => ((UIElement)bar.Children[0]).RaiseTapped());
             Assert.Equal((up + 1).ToString(), Ui(() => vm.HotPointVideo[0].Up));
-            Until(() => Stats(_server).Contains("/updown.php"));
+            Until(() => _server.Count("/updown.php") > 0);
 
             Do(() => ((UIElement)bar.Children[2]).RaiseTapped());
             Assert.Equal(typeof(SharePage), Ui(() => Frame.CurrentSourcePageType));

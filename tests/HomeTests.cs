@@ -58,13 +58,6 @@ namespace Tests
             get { return UIThread.Invoke(() => ((Frame)Window.Current.Content).Content); }
         }
 
-        private int Count(string path)
-        {
-            string stats = new HttpClient().GetStringAsync("http://127.0.0.1:" + _server.Port + "/_stats").Result;
-            var counts = Newtonsoft.Json.Linq.JObject.Parse(stats)["counts"];
-            return counts[path] == null ? 0 : (int)counts[path];
-        }
-
         /// <summary>Past the first-run reminder, to the loaded home page.</summary>
         private void Home()
         {
@@ -77,12 +70,12 @@ namespace Tests
         [Fact]
         public void ColdStartShowsFocusAndChannelRowsFromTheServer()
         {
-            int pings = Count("/pingback.php");
+            int pings = _server.Count("/pingback.php");
             Home();
             string screen = UIThread.Invoke(Phone.Program.Screen);
             Assert.Contains("电视剧", screen);
             Assert.Contains("少年回声第1季", screen);
-            Assert.True(Count("/pingback.php") > pings, "display pingback counted");
+            Assert.True(_server.Count("/pingback.php") > pings, "display pingback counted");
             Assert.True(TileUpdateManager.CreateTileUpdaterForApplication().Updates.Count > 0, "live tile updated with focus images");
         }
 
@@ -92,10 +85,10 @@ namespace Tests
             Home();
             Do("back");
             Until(() => Phone.Program.Screen().Contains("#ExitGrid"), "exit confirmation");
-            int exits = Count("/exit.php");
+            int exits = _server.Count("/exit.php");
             Do("tap 确定");
             Until(() => Application.Current == null || ((Windows.UI.Xaml.Application)Application.Current).HasExited, "the app left");
-            Assert.True(Count("/exit.php") > exits, "exit pingback counted");
+            Assert.True(_server.Count("/exit.php") > exits, "exit pingback counted");
         }
 
         [Fact]
@@ -135,9 +128,9 @@ namespace Tests
         [Fact]
         public void PushChannelIsRegisteredOnAPlainStart()
         {
-            int tokens = Count("/push/token.php");
+            int tokens = _server.Count("/push/token.php");
             Home();
-            Until(() => Count("/push/token.php") > tokens, "push token sent");
+            Until(() => _server.Count("/push/token.php") > tokens, "push token sent");
             Until(() => IsolatedSettingsHelper.GetSetting("PushChanneUri") != null, "push channel kept");
         }
 

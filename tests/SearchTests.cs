@@ -54,8 +54,7 @@ namespace Tests
 
         private int Searches()
         {
-            using (HttpClient http = new HttpClient())
-                return (int?)JObject.Parse(http.GetStringAsync("http://127.0.0.1:" + _server.Port + "/_stats").Result)["counts"]["/search.php"] ?? 0;
+            return _server.Count("/search.php");
         }
         #endregion helpers
 

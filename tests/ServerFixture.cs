@@ -1,6 +1,8 @@
 using System;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
@@ -28,6 +30,19 @@ namespace Tests
         public string BaseUrl
         {
             get { return "http://127.0.0.1:" + Port + "/?"; }
+        }
+
+        /// <summary>What the server counted and kept (its /_stats answer).</summary>
+        public JObject Stats()
+        {
+            using (HttpClient http = new HttpClient())
+                return JObject.Parse(http.GetStringAsync("http://127.0.0.1:" + Port + "/_stats").Result);
+        }
+
+        /// <summary>How many requests the server has had for a path.</summary>
+        public int Count(string path)
+        {
+            return (int?)Stats()["counts"][path] ?? 0;
         }
 
         public void Dispose()

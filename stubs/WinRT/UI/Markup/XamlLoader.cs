@@ -26,16 +26,24 @@ namespace Windows.UI.Xaml
         }
     }
 
-    public partial class DataTemplate
+    public partial class FrameworkTemplate
     {
         /// <summary>The template's content element, the component whose XAML holds it (its handlers) and the resource scope.</summary>
         internal XElement Xaml;
         internal object Component;
         internal Markup.XamlLoader.Scope Scope;
 
+        internal DependencyObject Build()
+        {
+            return Xaml != null ? Markup.XamlLoader.LoadTemplate(Xaml, Component, Scope) : null;
+        }
+    }
+
+    public partial class DataTemplate
+    {
         partial void LoadContentCore(ref DependencyObject result)
         {
-            if (Xaml != null) result = Markup.XamlLoader.LoadTemplate(Xaml, Component, Scope);
+            result = Build();
         }
     }
 }
@@ -44,14 +52,9 @@ namespace Windows.UI.Xaml.Controls
 {
     public sealed partial class ControlTemplate
     {
-        /// <summary>As DataTemplate: the content element, the component that holds the template and the resource scope.</summary>
-        internal global::System.Xml.Linq.XElement Xaml;
-        internal object Component;
-        internal Markup.XamlLoader.Scope Scope;
-
         partial void LoadContentCore(ref DependencyObject result)
         {
-            if (Xaml != null) result = Markup.XamlLoader.LoadTemplate(Xaml, Component, Scope);
+            result = Build();
         }
     }
 }
@@ -140,14 +143,15 @@ namespace Windows.UI.Xaml.Markup
             object obj;
             Type type = ResolveType(e.Name);
             if (type == null) throw new XamlParseException("Unknown XAML type " + e.Name);
-            if (type == typeof(DataTemplate))
+            if (type == typeof(DataTemplate) || type == typeof(Controls.ControlTemplate))
             {
-                var template = new DataTemplate { Xaml = e.Elements().FirstOrDefault(c => !c.Name.LocalName.Contains('.')), Component = _component, Scope = scope };
+                var template = (FrameworkTemplate)Activator.CreateInstance(type);
+                template.Xaml = e.Elements().FirstOrDefault(c => !c.Name.LocalName.Contains('.'));
+                template.Component = _component;
+                template.Scope = scope;
                 RegisterName(e, template);
                 return template;
             }
-            if (type == typeof(Controls.ControlTemplate))
-                return new Controls.ControlTemplate { Xaml = e.Elements().FirstOrDefault(c => !c.Name.LocalName.Contains('.')), Component = _component, Scope = scope };
             var provider = Application.Current as IXamlMetadataProvider;
             var xamlType = ns.StartsWith("using:") && provider != null ? provider.GetXamlType(type.FullName) : null;
             if (xamlType != null && !xamlType.IsConstructible) xamlType = null;
