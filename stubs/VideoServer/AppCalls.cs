@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
@@ -16,7 +17,8 @@ namespace VideoServer
 {
     public partial class Server
     {
-        /// <summary>The app's AESHelper key: a placeholder in its code. Values are compared encrypted, never decrypted.</summary>
+        /// <summary>The app's AESHelper key: a placeholder in its code. Values are compared encrypted; only a new e-mail is
+        /// decrypted, for its form.</summary>
         const string AesKey = "YOUR_AES_KEY_16B";
         const string PicHost = "http://pic.videoservice.example/";
 
@@ -60,6 +62,24 @@ namespace VideoServer
                 aes.Key = aes.IV = Encoding.UTF8.GetBytes(AesKey);
                 byte[] data = Encoding.UTF8.GetBytes(plain ?? "");
                 return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+
+        /// <summary>The text the app encrypted with its AESHelper, "" for what is not such a value.</summary>
+        static string Plain(string encrypted)
+        {
+            try
+            {
+                using (Aes aes = System.Security.Cryptography.Aes.Create())
+                {
+                    aes.Key = aes.IV = Encoding.UTF8.GetBytes(AesKey);
+                    byte[] data = Convert.FromBase64String(encrypted);
+                    return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+                }
+            }
+            catch (Exception)
+            {
+                return "";
             }
         }
 
@@ -336,12 +356,12 @@ namespace VideoServer
             return Text(ctx, "<html><body>" + login.ToString(Formatting.None) + "</body></html>", "text/html; charset=utf-8");
         }
 
-        /// <summary>U11 passport/register.php: adds a user (signed in at once); P00102 empty e-mail, P00104 empty
-        /// password, P00105 e-mail taken. The values stay encrypted, so no other format is checked.</summary>
+        /// <summary>U11 passport/register.php: adds a user (signed in at once); P00102 an e-mail not of the form
+        /// name@domain.tld (decrypted to be checked), P00104 empty password, P00105 e-mail taken.</summary>
         Task Register(HttpContext ctx)
         {
             string email = Q(ctx, "email"), passwd = Q(ctx, "passwd");
-            string code = email == "" || email == Aes("") ? "P00102" : passwd == "" || passwd == Aes("") ? "P00104" : null;
+            string code = !Regex.IsMatch(Plain(email), @"^[^@\s]+@[^@\s]+\.[^@\s]+$") ? "P00102" : passwd == "" || passwd == Aes("") ? "P00104" : null;
             JObject user = null;
             lock (_users)
             {
@@ -418,12 +438,15 @@ namespace VideoServer
             return Json(ctx, new JObject { ["code"] = "A00000" });
         }
 
-        /// <summary>U15 message.php: the messages of messages.json sent to all or to the cookie's user.</summary>
+        /// <summary>U15 message.php: the messages of messages.json sent to all or to the cookie's user; one with "ago"
+        /// was sent that many seconds before now.</summary>
         Task Messages(HttpContext ctx)
         {
             JObject user = UserOf(ctx);
             List<JObject> list = user == null ? new List<JObject>()
-                : _messages.Where(m => m["to"] == null || (string)m["to"] == (string)user["uid"]).OrderByDescending(m => (long)m["send_time"]).ToList();
+                : _messages.Where(m => m["to"] == null || (string)m["to"] == (string)user["uid"])
+                    .Select(m => m["ago"] == null ? m : new JObject(m) { ["send_time"] = long.Parse(Unix(DateTime.UtcNow)) - (long)m["ago"] })
+                    .OrderByDescending(m => (long)m["send_time"]).ToList();
             return Json(ctx, new JObject { ["response"] = new JObject { ["code"] = user == null ? "P00001" : "A00000", ["total"] = list.Count, ["data"] = new JArray(list) } });
         }
 
