@@ -264,13 +264,23 @@ namespace Windows.UI.Xaml.Controls
     {
         public string GroupName { get; set; }
 
+        /// <summary>Unchecks the others of the group: the parent panel's buttons, or with a GroupName those of that name
+        /// in the whole tree (the items of a list among them).</summary>
         internal override void OnChecked()
         {
             var panel = Parent as Panel;
-            if (panel == null) return;
-            foreach (var r in panel.Children.OfType<RadioButton>())
+            IEnumerable<RadioButton> group = panel == null ? Enumerable.Empty<RadioButton>() : panel.Children.OfType<RadioButton>();
+            if (GroupName != null)
+            {
+                DependencyObject root = this;
+                while (root is FrameworkElement && ((FrameworkElement)root).Parent != null) root = ((FrameworkElement)root).Parent;
+                group = Tree(root).OfType<RadioButton>();
+            }
+            foreach (var r in group.ToList())
                 if (r != this && r.GroupName == GroupName) r.IsChecked = false;
         }
+
+        private static IEnumerable<DependencyObject> Tree(DependencyObject d) { return new[] { d }.Concat(d.GetLogicalChildren().SelectMany(Tree)); }
     }
 
     public partial class ListViewItem : SelectorItem { }
