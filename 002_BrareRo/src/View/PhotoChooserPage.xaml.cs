@@ -47,6 +47,7 @@ namespace BrareRo.View
             this.InitializeComponent();
             this.navigationHelper = new NavigationHelper(this);
             this.Loaded += PhotoChooserPage_Loaded;
+            this.SizeChanged += PhotoChooserPage_SizeChanged;
             Img_w = 300;
         }
 

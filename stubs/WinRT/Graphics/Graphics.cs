@@ -1,4 +1,5 @@
-// Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation, and the image transcoder (sizes read from PNG/JPEG headers).
+// Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation, and the image transcoder (sizes read from PNG/JPEG headers,
+// the pixel work done by SixLabors.ImageSharp).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -35,6 +36,10 @@ namespace Windows.Graphics.Display
 
 namespace Windows.Graphics.Imaging
 {
+    using SixLabors.ImageSharp;
+    using SixLabors.ImageSharp.Formats;
+    using SixLabors.ImageSharp.Processing;
+
     public struct BitmapBounds
     {
         public uint X;
@@ -82,7 +87,7 @@ namespace Windows.Graphics.Imaging
         }
     }
 
-    /// <summary>Transcoding writes the source image to the target stream as it is (the stand-in does not crop pixels).</summary>
+    /// <summary>Transcoding writes the source image, cut to BitmapTransform.Bounds when they are set, to the target stream in the source's format.</summary>
     public sealed class BitmapEncoder
     {
         private IRandomAccessStream _target;
@@ -96,9 +101,16 @@ namespace Windows.Graphics.Imaging
 
         public IAsyncAction FlushAsync() => AsyncResult.Of(() =>
         {
-            var s = _target.AsStream();
-            s.SetLength(0);
-            s.Write(_source.Bytes, 0, _source.Bytes.Length);
+            BitmapBounds b = BitmapTransform.Bounds;
+            IImageFormat format;
+            using (Image image = Image.Load(_source.Bytes, out format))
+            {
+                if (b.Width > 0 && b.Height > 0)
+                    image.Mutate(x => x.Crop(new Rectangle((int)b.X, (int)b.Y, (int)b.Width, (int)b.Height)));
+                var s = _target.AsStream();
+                s.SetLength(0);
+                image.Save(s, format);
+            }
         });
     }
 }

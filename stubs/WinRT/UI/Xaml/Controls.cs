@@ -486,6 +486,15 @@ namespace Windows.UI.Xaml.Controls
         public ImageSource Source { get { return _source; } set { _source = value; OnPropertyChanged("Source"); } }
         public Stretch Stretch { get; set; } = Stretch.Uniform;
         public override string ToString() { return "Image " + _source; }
+
+        /// <summary>A side left unset follows the other in the source's proportions; with both unset, the source's pixels.</summary>
+        internal override Size AutoSize()
+        {
+            var b = _source as Windows.UI.Xaml.Media.Imaging.BitmapSource;
+            if (b == null || b.PixelWidth == 0 || b.PixelHeight == 0) return base.AutoSize();
+            double k = !double.IsNaN(Height) ? Height / b.PixelHeight : !double.IsNaN(Width) ? Width / b.PixelWidth : 1;
+            return new Size(b.PixelWidth * k, b.PixelHeight * k);
+        }
     }
 
     public delegate void ExceptionRoutedEventHandler(object sender, ExceptionRoutedEventArgs e);

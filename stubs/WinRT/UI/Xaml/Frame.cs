@@ -1,5 +1,5 @@
 // Stand-in for the Windows Phone 8.1 runtime (Windows.UI.Xaml.Controls Frame/Page, Windows.UI.Xaml.Navigation):
-// page navigation with the page life cycle (OnNavigatingFrom/OnNavigatedFrom/OnNavigatedTo, Navigated, Loaded),
+// page navigation with the page life cycle (OnNavigatingFrom/OnNavigatedFrom/OnNavigatedTo, Navigated, SizeChanged, Loaded),
 // the back stack and the page cache.
 using System;
 using System.Collections.Generic;
@@ -194,6 +194,7 @@ namespace Windows.UI.Xaml.Controls
             page.CallNavigatedTo(args);
             if (page.NavigationCacheMode != NavigationCacheMode.Disabled) _cache[type] = page;
             if (oldPage != null && oldPage != page) oldPage.RaiseUnloaded();
+            page.RaiseSizeChanged(new Windows.Foundation.Size(Window.Current.Bounds.Width, Window.Current.Bounds.Height));
             page.RaiseLoaded();
             return true;
         }

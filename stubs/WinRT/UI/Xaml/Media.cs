@@ -42,10 +42,14 @@ namespace Windows.UI.Xaml.Media
 
     public partial class ImageSource : DependencyObject { }
 
+    /// <summary>x' = x * sx + x0, y' = y * sy + y0 (the identity unless TransformToVisual built it).</summary>
     public partial class GeneralTransform : DependencyObject
     {
-        public Rect TransformBounds(Rect rect) { return rect; }
-        public Point TransformPoint(Point point) { return point; }
+        private double _sx = 1, _sy = 1, _x0, _y0;
+
+        internal void Then(double sx, double sy, double x, double y) { _sx *= sx; _sy *= sy; _x0 = _x0 * sx + x; _y0 = _y0 * sy + y; }
+        public Rect TransformBounds(Rect rect) { var p = TransformPoint(new Point(rect.X, rect.Y)); return new Rect(p.X, p.Y, rect.Width * _sx, rect.Height * _sy); }
+        public Point TransformPoint(Point point) { return new Point(point.X * _sx + _x0, point.Y * _sy + _y0); }
     }
 
     public partial class Transform : GeneralTransform { }

@@ -159,7 +159,18 @@ namespace Windows.UI.Xaml
         public void InvalidateArrange() { }
         public void UpdateLayout() { }
         public void Measure(Size availableSize) { }
-        public GeneralTransform TransformToVisual(UIElement visual) { return new GeneralTransform(); }
+        /// <summary>From this element's coordinates to visual's: the CompositeTransforms and Canvas offsets on the way up.</summary>
+        public GeneralTransform TransformToVisual(UIElement visual)
+        {
+            var t = new GeneralTransform();
+            for (UIElement u = this; u != null && u != visual; u = (u as FrameworkElement)?.Parent as UIElement)
+            {
+                var c = u.RenderTransform as CompositeTransform;
+                if (c != null) t.Then(c.ScaleX, c.ScaleY, c.CenterX - c.CenterX * c.ScaleX + c.TranslateX, c.CenterY - c.CenterY * c.ScaleY + c.TranslateY);
+                t.Then(1, 1, (double)u.GetValue(Controls.Canvas.LeftProperty), (double)u.GetValue(Controls.Canvas.TopProperty));
+            }
+            return t;
+        }
     }
 
     public partial class FrameworkElement : UIElement
@@ -176,8 +187,11 @@ namespace Windows.UI.Xaml
         public double MinHeight { get; set; }
         public double MaxWidth { get; set; } = double.PositiveInfinity;
         public double MaxHeight { get; set; } = double.PositiveInfinity;
-        public double ActualWidth { get { return double.IsNaN(Width) ? 0 : Width; } }
-        public double ActualHeight { get { return double.IsNaN(Height) ? 0 : Height; } }
+        public double ActualWidth { get { return double.IsNaN(Width) ? AutoSize().Width : Width; } }
+        public double ActualHeight { get { return double.IsNaN(Height) ? AutoSize().Height : Height; } }
+
+        /// <summary>The size of a side left unset: none, but an image's follows its source.</summary>
+        internal virtual Size AutoSize() { return new Size(0, 0); }
         public Thickness Margin { get; set; }
         public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Stretch;
         public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
@@ -214,6 +228,17 @@ namespace Windows.UI.Xaml
 
         public event RoutedEventHandler Loaded;
         public event RoutedEventHandler Unloaded;
+        public event SizeChangedEventHandler SizeChanged;
+        private Size _laidOut;
+
+        /// <summary>Raised when the element is laid out at a new size (the frame lays out a page it shows at the window's size).</summary>
+        internal void RaiseSizeChanged(Size size)
+        {
+            if (_laidOut.Equals(size)) return;
+            var e = new SizeChangedEventArgs { OriginalSource = this, PreviousSize = _laidOut, NewSize = size };
+            _laidOut = size;
+            SizeChanged?.Invoke(this, e);
+        }
         /// <summary>Raised on this element and on every descendant that inherits the changed DataContext.</summary>
         public event EventHandler<object> DataContextChanged;
 
