@@ -128,6 +128,9 @@ namespace Tests
             RegistPage page = (RegistPage)Open(typeof(RegistPage));
             Ui(() => { El<TextBox>(page, "tbUserName").Text = "demo.example.com"; El<TextBox>(page, "tbUserName").RaiseLostFocus(); });
             ShowsText("邮箱格式不正确，请重新输入");
+            Ui(() => El<PasswordBox>(page, "txtPassWord").Password = "x");
+            Click("btnRegist");
+            ShowsText("注册失败，邮箱格式错误");
             Ui(() => { El<TextBox>(page, "tbUserName").Text = "demo@example.com"; El<PasswordBox>(page, "txtPassWord").Password = "x"; });
             Click("btnRegist");
             ShowsText("这个账号已经注册过啦，直接登录试试~");
@@ -169,15 +172,18 @@ namespace Tests
             Ui(() => El<UIElement>(page, "imgVip").RaiseTapped());
             Assert.Contains(".png", Ui(() => FileOpenPicker.PendingRequest.FileTypeFilter));
             string file = Path.Combine(Path.GetTempPath(), "avatar-" + Guid.NewGuid() + ".png");
-            byte[] png = new byte[64];
-            new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 1, 0, 0, 0, 1, 0 }.CopyTo(png, 0);
-            File.WriteAllBytes(file, png);
+            using (var picture = new SixLabors.ImageSharp.Image<SixLabors.ImageSharp.PixelFormats.Rgb24>(400, 300))
+                SixLabors.ImageSharp.ImageExtensions.SaveAsPng(picture, file);
             Phone.Program.Command("pick " + file);
             Assert.IsType<PhotoChooserPage>(Current);
             Click("裁剪");
             Click("确定");
             Until(() => (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.usericon) ?? "").Contains("/icon/10001_"), "icon uploaded");
             ShowsText("更新头像成功");
+            string icon = new Uri(Setting(IsolatedSettingsHelper.usericon)).AbsolutePath;
+            var uploaded = SixLabors.ImageSharp.Image.Identify(new HttpClient().GetByteArrayAsync("http://127.0.0.1:" + _server.Port + icon).Result);
+            Assert.Equal(uploaded.Width, uploaded.Height);
+            Assert.True(uploaded.Width < 400);
         }
 
         [Fact]
@@ -208,13 +214,13 @@ namespace Tests
         public void HelpTextLoadsAndFeedbackIsSent()
         {
             HelpAndFeedback page = (HelpAndFeedback)Open(typeof(HelpAndFeedback));
-            DORDATORMoreViewModel vm = Ui(() => (DORDATORMoreViewModel)Application.Current.Resources["DORDATORMoreViewModelDataSource"]);
-            Until(() => vm.DORDATORMoreInfo != null && vm.DORDATORMoreInfo.FAQList.Count > 0, "help text");
+            Until(() => Phone.Program.Screen().Contains("\"视频播放卡顿怎么办？\""), "help text shown");
             string msg = "反馈" + Guid.NewGuid().ToString("N");
             Phone.Program.Command("select helpPivot 1");
+            Phone.Program.Command("tap 内容需求");
             Ui(() => { El<TextBox>(page, "txtMsg").Text = msg; El<TextBox>(page, "txtEmail").Text = "me@example.com"; El<TextBox>(page, "txtCellPhone").Text = "13900000000"; });
             Click("appBarSubmit");
-            Until(() => _server.Stats()["feedback"].Any(f => (string)f["msg"] == msg && (string)f["phone"] == "13900000000" && (string)f["feedback_type"] == "1"), "feedback stored");
+            Until(() => _server.Stats()["feedback"].Any(f => (string)f["msg"] == msg && (string)f["phone"] == "13900000000" && (string)f["feedback_type"] == "3"), "feedback stored");
             Assert.NotSame(page, Current);
         }
 
@@ -256,6 +262,8 @@ namespace Tests
             MessagePageViewModel vm = Ui(() => (MessagePageViewModel)Application.Current.Resources["MessagePageViewModelDataSource"]);
             Until(() => vm.Messages != null && vm.Messages.Count == 3, "three editor messages");
             Assert.Equal("1001", vm.Messages[0].MessageAlbumId);
+            Assert.Contains("\"" + vm.Messages[0].Content + "\"", Ui(Phone.Program.Screen));
+            Assert.Contains("\"" + vm.Messages[0].PublishTime + "\"", Ui(Phone.Program.Screen));
             Ui(() =>
             {
                 DependencyObject item = El<ListBox>(page, "lbMessageList").ContainerFromIndex(0);
