@@ -264,6 +264,9 @@ namespace Windows.UI.Xaml.Controls
     {
         public string GroupName { get; set; }
 
+        /// <summary>A tap checks; a checked radio button stays checked.</summary>
+        protected override void OnToggle() { IsChecked = true; }
+
         /// <summary>Unchecks the others of the group: the parent panel's buttons, or with a GroupName those of that name
         /// in the whole tree (the items of a list among them).</summary>
         internal override void OnChecked()
@@ -420,9 +423,11 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         protected override void OnClick()
         {
-            IsChecked = IsThreeState ? (_isChecked == true ? null : _isChecked == null ? (bool?)false : true) : _isChecked != true;
+            OnToggle();
             base.OnClick();
         }
+
+        protected virtual void OnToggle() { IsChecked = IsThreeState ? (_isChecked == true ? null : _isChecked == null ? (bool?)false : true) : _isChecked != true; }
 
         internal virtual void OnChecked() { }
     }
