@@ -172,8 +172,8 @@ namespace Tests
             Ui(() => El<UIElement>(page, "imgVip").RaiseTapped());
             Assert.Contains(".png", Ui(() => FileOpenPicker.PendingRequest.FileTypeFilter));
             string file = Path.Combine(Path.GetTempPath(), "avatar-" + Guid.NewGuid() + ".png");
-            using (var picture = new SixLabors.ImageSharp.Image<SixLabors.ImageSharp.PixelFormats.Rgb24>(400, 300))
-                SixLabors.ImageSharp.ImageExtensions.SaveAsPng(picture, file);
+            using (var picture = new SkiaSharp.SKBitmap(400, 300))
+                File.WriteAllBytes(file, picture.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
             Phone.Program.Command("pick " + file);
             Assert.IsType<PhotoChooserPage>(Current);
             Click("裁剪");
@@ -181,7 +181,7 @@ namespace Tests
             Until(() => (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.usericon) ?? "").Contains("/icon/10001_"), "icon uploaded");
             ShowsText("更新头像成功");
             string icon = new Uri(Setting(IsolatedSettingsHelper.usericon)).AbsolutePath;
-            var uploaded = SixLabors.ImageSharp.Image.Identify(new HttpClient().GetByteArrayAsync("http://127.0.0.1:" + _server.Port + icon).Result);
+            var uploaded = SkiaSharp.SKBitmap.DecodeBounds(new HttpClient().GetByteArrayAsync("http://127.0.0.1:" + _server.Port + icon).Result);
             Assert.Equal(uploaded.Width, uploaded.Height);
             Assert.True(uploaded.Width < 400);
         }

@@ -1,5 +1,5 @@
 // Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation, and the image transcoder (sizes read from PNG/JPEG headers,
-// the pixel work done by SixLabors.ImageSharp).
+// the pixel work done by SkiaSharp).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -36,9 +36,7 @@ namespace Windows.Graphics.Display
 
 namespace Windows.Graphics.Imaging
 {
-    using SixLabors.ImageSharp;
-    using SixLabors.ImageSharp.Formats;
-    using SixLabors.ImageSharp.Processing;
+    using SkiaSharp;
 
     public struct BitmapBounds
     {
@@ -102,14 +100,14 @@ namespace Windows.Graphics.Imaging
         public IAsyncAction FlushAsync() => AsyncResult.Of(() =>
         {
             BitmapBounds b = BitmapTransform.Bounds;
-            IImageFormat format;
-            using (Image image = Image.Load(_source.Bytes, out format))
+            using (var codec = SKCodec.Create(new MemoryStream(_source.Bytes)))
+            using (var image = SKImage.FromEncodedData(_source.Bytes))
+            using (var cut = b.Width > 0 && b.Height > 0 ? image.Subset(SKRectI.Create((int)b.X, (int)b.Y, (int)b.Width, (int)b.Height)) : image)
+            using (var data = cut.Encode(codec.EncodedFormat, 75))
             {
-                if (b.Width > 0 && b.Height > 0)
-                    image.Mutate(x => x.Crop(new Rectangle((int)b.X, (int)b.Y, (int)b.Width, (int)b.Height)));
                 var s = _target.AsStream();
                 s.SetLength(0);
-                image.Save(s, format);
+                data.SaveTo(s);
             }
         });
     }
