@@ -20,6 +20,7 @@ using Windows.Storage;
 using Windows.Storage.Pickers;
 using Windows.System;
 using Windows.UI.Core;
+using Windows.UI.Notifications;
 using Windows.UI.Popups;
 using Windows.UI.StartScreen;
 using Windows.UI.Xaml;
@@ -201,7 +202,13 @@ namespace Phone
                         });
                         break;
                     case "tiles":
-                        return string.Join("\n", SecondaryTile.Pinned.Select(t => "tile " + t));
+                        // and the app tile's live notifications: the image and text of each
+                        IList<TileNotification> live = TileUpdateManager.CreateTileUpdaterForApplication().Updates;
+                        lock (live)
+                            return string.Join("\n", SecondaryTile.Pinned.Select(t => "tile " + t).Concat(live
+                                .Select(n => XDocument.Parse(n.Content.GetXml()))
+                                .Select(x => "live " + string.Join(" ", x.Descendants("image").Select(m => (string)m.Attribute("src")))
+                                    + " \"" + string.Join(" ", x.Descendants("text").Select(t => t.Value)) + "\"")));
                     case "wait":
                         break;
                     default:

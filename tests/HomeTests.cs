@@ -144,5 +144,30 @@ namespace Tests
             Phone.Program.Quit();
             Assert.True(File.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, "_sessionState.xml")));
         }
+
+        [Fact]
+        public void CheckUpdateOffersTheStoreWhenTheServerIsNewerElseSaysLatest()
+        {
+            string version = UrlHelper.VersionInit;
+            UrlHelper.VersionInit = "0.9.0";
+            try
+            {
+                Home();
+                Until(() => MessageDialog.OpenDialogs.Count > 0, "the start's update prompt");
+                Do("dialog 1");
+                Until(() => IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.UpdateVersion) == "0.9.0", "a newer version known");
+                Do("tap 检查更新");
+                Assert.Contains("launched ms-windows-store:navigate?appid=" + BrareRo.App.rightAppId, Do("dialog 0"));
+            }
+            finally
+            {
+                UrlHelper.VersionInit = version;
+            }
+            Launch(keepData: true);
+            Do("tap 继续");
+            Until(() => IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.UpdateVersion) == null, "up to date");
+            Do("tap 检查更新");
+            Until(() => ToastText() == "已是最新版本" + version, "the latest version told");
+        }
     }
 }

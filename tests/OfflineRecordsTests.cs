@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using BrareRo;
 using BrareRo.DataService;
 using BrareRo.Helper;
@@ -414,6 +415,28 @@ namespace Tests
             {
                 SignOut();
             }
+        }
+        #endregion
+
+        #region J18 old offline videos
+        [Fact]
+        public void AStartMovesTheOldVersionsOfflineVideoIntoTheDownloadFolderAndListsIt()
+        {
+            ApplicationData.SetDataRoot(Path.Combine(Path.GetTempPath(), "brarero-app-" + Guid.NewGuid().ToString("N")));
+            string local = ApplicationData.Current.LocalFolder.Path;
+            Func<string, string, XElement> leaves = (name, names) => new XElement(name, names.Split(' ').Select(n => new XElement(n, n == "tv_id" ? "1003001" : "1003")));
+            XElement album = leaves("album", "album_id title img TvSets category_id score voters duration tag year TvYear SoureName episode_count directors mainactors actors createtime desc ip_limit downloadstatus filelen");
+            album.Add(new XElement("episodes", leaves("episode", "tv_id tv_name order vid start_time end_time tv_duration tv_file_len url played_time")));
+            File.WriteAllText(Path.Combine(local, "offlineDataNew1.dat"), new XElement("qiyidownload", album).ToString());
+            Directory.CreateDirectory(Path.Combine(local, "PPSDownLoad", "Video"));
+            File.WriteAllBytes(Path.Combine(local, "PPSDownLoad", "Video", "1003001.mp4"), new byte[10]);
+
+            Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+            AnswerOk();
+            Until(() => File.Exists(LocalFile(Downloader.DownloadDir, "1003001")), "the old video moved");
+            ListBox downloaded = Named<ListBox>(Open(typeof(OfflineDownloadPage)), "lbDownloads");
+            Assert.Contains(Ui(() => downloaded.Items.Cast<AlbumModel>().ToList()), a => a.First_Tv_ID == "1003001");
+            Ui(() => { DataBaseHelper.DeleteOffline("1", "1003001"); return 0; });
         }
         #endregion
     }

@@ -239,6 +239,7 @@ namespace BrareRo
             AdapteUIByResolution(ActualWidth.ToString());
 
             UrlHelper.InitBaseUrl();//初始化服务器地址
+            Did = DeviceInfo.GetDeviceUniqueId();//设备唯一标识
             DataBaseHelper.InitTable();
         }
         /// <summary>

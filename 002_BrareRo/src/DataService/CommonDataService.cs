@@ -63,7 +63,8 @@ namespace BrareRo.DataService
 
         /// <summary>
         /// Version and session info (JSON with the AppVersion fields); also sets App.p_info,
-        /// App.IsUseUMengLog and the UpdateVersion setting. Null on failure.
+        /// App.IsUseUMengLog and the UpdateVersion setting (VersionInit while a newer version is
+        /// known). Null on failure.
         /// </summary>
         public static async Task<AppVersion> GetApplicationVersionInfo(string url)
         {
@@ -78,7 +79,11 @@ namespace BrareRo.DataService
                 AppVersion version = jo.ToObject<AppVersion>();
                 App.p_info = (string)jo["p_info"];
                 App.IsUseUMengLog = (string)jo["umeng"];
-                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.UpdateVersion, version.Version);
+                // 检查更新读到VersionInit即认为有新版本，已是最新则不留此项
+                if (version.Version != UrlHelper.VersionInit)
+                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.UpdateVersion, UrlHelper.VersionInit);
+                else
+                    IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.UpdateVersion);
                 return version;
             }
             catch

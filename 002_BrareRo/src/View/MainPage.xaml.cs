@@ -53,7 +53,7 @@ namespace BrareRo.View
         private NavigationHelper navigationHelper;
         private ObservableDictionary defaultViewModel = new ObservableDictionary();
 
-        private string rightAppId;
+        private string rightAppId = App.rightAppId;
 
         private MainPageViewModel _mainVM;
         private AlbumCollectionViewModel _albumCollectionVm;
@@ -84,7 +84,8 @@ namespace BrareRo.View
         #endregion
 
         #region 离线
-        private string oldDir = ApplicationData.Current.LocalFolder.Path;
+        //旧的离线索引文件就在LocalFolder下（FileHelper的目录参数为空即LocalFolder本身）
+        private string oldDir = null;
         //目前的离线
         private string oldDownloadedFile = "offlineDataNew1.dat";
         private string oldDownloadingFile = "downloadingOfflineNew1.dat";
@@ -1740,7 +1741,8 @@ namespace BrareRo.View
                                 item.DownloadStatus = "已完成";
                                 //添加数据库——
                                 string fileName = item.TvId + ".mp4";
-                                StorageFile sourcefromile = await FileHelper.GetFile(fileName, oldVideoDir);
+                                // FileHelper只认LocalFolder下一级目录名，旧视频目录是完整路径
+                                StorageFile sourcefromile = (await (await StorageFolder.GetFolderFromPathAsync(oldVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
                                 if (sourcefromile != null)
                                 {
                                     //移动文件

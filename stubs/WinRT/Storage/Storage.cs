@@ -159,7 +159,7 @@ namespace Windows.Storage
         private string Child(string name) => IOPath.Combine(Path, Local(name));
 
         public static IAsyncOperation<StorageFolder> GetFolderFromPathAsync(string path) => AsyncResult.Of(() =>
-            Directory.Exists(path) ? new StorageFolder(path) : throw new FileNotFoundException("No such folder", path));
+            Directory.Exists(Local(path)) ? new StorageFolder(IOPath.GetFullPath(Local(path))) : throw new FileNotFoundException("No such folder", path));
 
         public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName) => CreateFileAsync(desiredName, CreationCollisionOption.FailIfExists);
 

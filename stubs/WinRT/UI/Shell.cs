@@ -173,13 +173,19 @@ namespace Windows.UI.Notifications
         public string Tag { get; set; }
     }
 
-    /// <summary>The live tile's updater: the notifications it got are kept in Updates for the host.</summary>
+    /// <summary>The live tile's updater: the notifications it got are kept in Updates for the host, each with the
+    /// content it had at Update (as the phone takes it then).</summary>
     public sealed partial class TileUpdater
     {
         internal TileUpdater() { }
         public IList<TileNotification> Updates { get; } = new List<TileNotification>();
         public bool QueueEnabled { get; private set; }
-        public void Update(TileNotification notification) { lock (Updates) Updates.Add(notification); }
+        public void Update(TileNotification notification)
+        {
+            XmlDocument content = new XmlDocument();
+            content.LoadXml(notification.Content.GetXml());
+            lock (Updates) Updates.Add(new TileNotification(content) { ExpirationTime = notification.ExpirationTime, Tag = notification.Tag });
+        }
         public void Clear() { lock (Updates) Updates.Clear(); }
         public void EnableNotificationQueue(bool enable) { QueueEnabled = enable; }
     }
