@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
+using Windows.ApplicationModel.DataTransfer;
 using Windows.Devices.Sensors;
 using Windows.Media.SpeechRecognition;
 using Windows.Networking.Connectivity;
@@ -25,6 +26,7 @@ using Windows.UI.StartScreen;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
+using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Media;
 
 namespace Phone
@@ -106,12 +108,12 @@ namespace Phone
         }
 
         /// <summary>What the phone's speech recognition makes of a spoken command: the app's voice command whose
-        /// name the words start with, and its navigation target.</summary>
+        /// name the words start with, the longest (播放记录 before 播放), and its navigation target.</summary>
         static VoiceCommandActivatedEventArgs Voice(string words)
         {
             XDocument vcd = XDocument.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "VoiceCommandDefinition_8.1.xml"));
             XElement command = vcd.Descendants().Where(e => e.Name.LocalName == "Command")
-                .First(e => words.StartsWith((string)e.Attribute("Name")));
+                .Where(e => words.StartsWith((string)e.Attribute("Name"))).MaxBy(e => ((string)e.Attribute("Name")).Length);
             string target = (string)command.Elements().First(e => e.Name.LocalName == "Navigate").Attribute("Target");
             return new VoiceCommandActivatedEventArgs(new SpeechRecognitionResult(words, new[] { (string)command.Attribute("Name") },
                 new Dictionary<string, IReadOnlyList<string>> { ["NavigationTarget"] = new[] { target } }));
@@ -216,18 +218,16 @@ namespace Phone
             return answer + News();
         }
 
-        static int _launched;
+        static int _launched, _shared;
         static string _toast;
 
-        /// <summary>What the phone itself showed since the last command: open dialogs and launched addresses.</summary>
+        /// <summary>What the phone itself showed since the last command: open dialogs, launched addresses and what the
+        /// share sheet was handed.</summary>
         static string News()
         {
             List<string> news = new List<string>();
-            lock (Launcher.LaunchedUris)
-            {
-                news.AddRange(Launcher.LaunchedUris.Skip(_launched).Select(u => "launched " + u));
-                _launched = Launcher.LaunchedUris.Count;
-            }
+            news.AddRange(Since(Launcher.LaunchedUris, ref _launched).Select(u => "launched " + u));
+            news.AddRange(Since(DataTransferManager.Shared, ref _shared));
             news.AddRange(MessageDialog.OpenDialogs.Select(d => "dialog " + d));
             // The app's toast sits in the frame's template, beside the page.
             TextBlock toast = Window.Current.Content == null ? null
@@ -239,8 +239,19 @@ namespace Phone
             return string.Join("\n", news);
         }
 
+        /// <summary>The entries of a list the stand-in keeps for the host added since the last look.</summary>
+        static List<T> Since<T>(List<T> list, ref int seen)
+        {
+            lock (list)
+            {
+                List<T> added = list.Skip(seen).ToList();
+                seen = list.Count;
+                return added;
+            }
+        }
+
         #region the screen
-        /// <summary>The current page's tree: names, texts, button contents, list items, player state, dialogs.</summary>
+        /// <summary>The current page's tree: names, texts, button contents, list items and group keys, player state, open flyouts, dialogs.</summary>
         public static string Screen()
         {
             List<string> lines = new List<string>();
@@ -251,15 +262,18 @@ namespace Phone
                 Walk((DependencyObject)page, 1, lines);
             foreach (Popup popup in Popup.OpenPopups)
                 Walk(popup, 1, lines);
-            foreach (MenuFlyout flyout in FlyoutBase.OpenFlyouts.OfType<MenuFlyout>())
-            {
-                foreach (MenuFlyoutItem item in flyout.Items)
-                    Walk(item, 1, lines);
-            }
+            foreach (DependencyObject shown in FlyoutElements())
+                Walk(shown, 1, lines);
             string news = News();
             if (news != "")
                 lines.Add(news);
             return string.Join("\n", lines);
+        }
+
+        /// <summary>What the open flyouts show: a menu's items, a flyout's content.</summary>
+        static IEnumerable<DependencyObject> FlyoutElements()
+        {
+            return FlyoutBase.OpenFlyouts.SelectMany(f => f is MenuFlyout ? ((MenuFlyout)f).Items.Cast<DependencyObject>() : new[] { (DependencyObject)((Flyout)f).Content });
         }
 
         /// <summary>Children as the phone shows them (a page's app bar and its buttons among them).</summary>
@@ -274,6 +288,9 @@ namespace Phone
             UIElement ui = element as UIElement;
             if (ui != null && ui.Visibility == Visibility.Collapsed)
                 return;
+            string key = GroupKey(element);
+            if (key != null)
+                lines.Add(new string(' ', depth * 2) + "group \"" + key + "\"");
             string text = Describe(element);
             if (text != null)
             {
@@ -282,6 +299,20 @@ namespace Phone
             }
             foreach (DependencyObject child in Children(element))
                 Walk(child, depth, lines);
+        }
+
+        /// <summary>The key of the group whose first item this container shows, in a list of a grouped source, else null.</summary>
+        static string GroupKey(DependencyObject container)
+        {
+            DependencyObject list = VisualTreeHelper.GetParent(container);
+            while (list != null && !(list is ItemsControl))
+                list = VisualTreeHelper.GetParent(list);
+            CollectionViewSource view = list == null ? null : ((ItemsControl)list).ItemsSource as CollectionViewSource;
+            if (view == null || !view.IsSourceGrouped || ((ItemsControl)list).IndexFromContainer(container) < 0)
+                return null;
+            object item = ((ItemsControl)list).ItemFromContainer(container);
+            object group = ((IEnumerable)view.Source).Cast<object>().FirstOrDefault(g => ((IEnumerable)g).Cast<object>().FirstOrDefault() == item);
+            return group == null ? null : "" + group.GetType().GetProperty("Key").GetValue(group);
         }
 
         static string Text(object element)
@@ -335,7 +366,7 @@ namespace Phone
             Frame frame = Window.Current.Content as Frame;
             DependencyObject root = (frame != null ? frame.Content : Window.Current.Content) as DependencyObject;
             // An open flyout or popup is on top of the page.
-            List<DependencyObject> all = FlyoutBase.OpenFlyouts.OfType<MenuFlyout>().SelectMany(f => f.Items).Cast<DependencyObject>()
+            List<DependencyObject> all = FlyoutElements().SelectMany(Descendants)
                 .Concat(Popup.OpenPopups.SelectMany(p => Descendants(p))).Concat(Descendants(root))
                 .Where(d => !(d is UIElement) || Shown((UIElement)d)).ToList();
             return all.FirstOrDefault(d => d is FrameworkElement && ((FrameworkElement)d).Name == nameOrText)

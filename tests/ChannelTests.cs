@@ -112,6 +112,15 @@ namespace Tests
             }
         }
 
+        /// <summary>Opens the hot feed and waits for its first page of items.</summary>
+        private static ListBox OpenHotFeed(out HotPageViewModel vm)
+        {
+            Do(() => Frame.Navigate(typeof(HotPage)));
+            HotPageViewModel feed = vm = Ui(() => (HotPageViewModel)Application.Current.Resources["HotPageViewModelDataSource"]);
+            Until(() => feed.HotPointVideo.Count == 10);
+            return Ui(() => (ListBox)((Page)Frame.Content).FindName("hotList"));
+        }
+
         /// <summary>The user scrolls the list to its end (rows are taller than the stand-in's layout counts).</summary>
         private static void ScrollToEnd(ItemsControl list)
         {
@@ -236,10 +245,7 @@ namespace Tests
         [Fact]
         public void HotFeedPlaysAnItemTakesAVoteAndShares()
         {
-            Do(() => Frame.Navigate(typeof(HotPage)));
-            HotPageViewModel vm = Ui(() => (HotPageViewModel)Application.Current.Resources["HotPageViewModelDataSource"]);
-            Until(() => vm.HotPointVideo.Count == 10);
-            ListBox list = Ui(() => (ListBox)((Page)Frame.Content).FindName("hotList"));
+            ListBox list = OpenHotFeed(out HotPageViewModel vm);
             Phone.Program.Command("select hotList 0");
             Grid item = Ui(() => Tree(list.ContainerFromIndex(0)).OfType<Grid>().First());
             Do(() => Tree(item).OfType<SymbolIcon>().First().RaiseTapped());
@@ -282,6 +288,16 @@ namespace Tests
             Assert.Equal("1", App.VvData.PlayLog_From_Type);
             Do(() => Frame.GoBack());
             Assert.Equal(id, Ui(() => ((NavigateData)Frame.ForwardStack.Last().Parameter).AlbumId));
+        }
+
+        [Fact]
+        public void AVoteCountsOnTheRowWhoseVoteWasTapped()
+        {
+            ListBox list = OpenHotFeed(out HotPageViewModel vm);
+            long up = Ui(() => vm.HotPointVideo[1].UpCount);
+            StackPanel bar = Ui(() => (StackPanel)Tree(list.ContainerFromIndex(1)).OfType<Grid>().First().Children[2]);
+            Do(() => ((UIElement)bar.Children[0]).RaiseTapped());
+            Assert.Equal(up + 1, Ui(() => vm.HotPointVideo[1].UpCount));
         }
     }
 }

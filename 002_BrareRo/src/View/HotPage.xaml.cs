@@ -203,8 +203,8 @@ namespace BrareRo.View
         #region 视频相关：是否暂停模式，分享，点赞，踩
         private void FenXiang_Tapped(object sender, TappedRoutedEventArgs e)
         {
-            // Share, like and dislike act on the list's selected item, not on the item whose row
-            // was tapped; with no selection, SelectedIndex is -1 and nothing happens.
+            // Share, like and dislike act on the list's selected item: the row the tap has just
+            // selected.
             int index = hotList.SelectedIndex;
             if (index > -1)
             {

@@ -698,7 +698,13 @@ namespace Windows.UI.Xaml.Controls
         public string Text { get; set; }
         public event RoutedEventHandler Click;
         public void RaiseClick() { if (IsEnabled) Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this }); }
-        protected override void OnTapped(TappedRoutedEventArgs e) { RaiseClick(); }
+        /// <summary>The item takes the tap (its flyout's owner does not get it) and closes its menu.</summary>
+        protected override void OnTapped(TappedRoutedEventArgs e)
+        {
+            e.Handled = true;
+            foreach (var menu in FlyoutBase.OpenFlyouts.OfType<MenuFlyout>().Where(f => f.Items.Contains(this)).ToList()) menu.Hide();
+            RaiseClick();
+        }
     }
 
     public sealed partial class MenuFlyoutSeparator : Control { }

@@ -173,7 +173,9 @@ namespace Windows.UI.Xaml.Controls
         public int IndexFromContainer(DependencyObject container) { return _panel.Children.IndexOf(container as UIElement); }
         public object ItemFromContainer(DependencyObject container) { int i = IndexFromContainer(container); return i >= 0 ? Items[i] : null; }
 
-        /// <summary>What tapping an item container does (select, ItemClick).</summary>
+        /// <summary>What pressing an item container does (select).</summary>
+        internal virtual void OnContainerPressed(SelectorItem container) { }
+        /// <summary>What tapping an item container does (ItemClick).</summary>
         internal virtual void OnContainerTapped(SelectorItem container) { }
 
         /// <summary>The part that holds the items panel (a ScrollViewer for the list controls).</summary>
@@ -347,7 +349,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public event SelectionChangedEventHandler SelectionChanged;
 
         internal virtual bool CanSelect { get { return true; } }
-        internal override void OnContainerTapped(SelectorItem container)
+        internal override void OnContainerPressed(SelectorItem container)
         {
             if (CanSelect) SelectedIndex = IndexFromContainer(container);
         }
@@ -358,6 +360,16 @@ namespace Windows.UI.Xaml.Controls.Primitives
         internal ItemsControl Owner;
         public bool IsSelected { get; set; }
         protected override void OnTapped(TappedRoutedEventArgs e) { if (Owner != null) Owner.OnContainerTapped(this); }
+
+        /// <summary>The press of a tap on this element selects the item it is in, unless a button takes it.</summary>
+        internal static void Press(UIElement touched)
+        {
+            for (var u = touched; u != null && !(u is ButtonBase); u = (u as FrameworkElement)?.Parent as UIElement)
+            {
+                var item = u as SelectorItem;
+                if (item != null) { if (item.Owner != null) item.Owner.OnContainerPressed(item); return; }
+            }
+        }
     }
 
     public partial class ButtonBase : ContentControl
@@ -368,7 +380,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public object CommandParameter { get; set; }
         public bool IsPressed { get; private set; }
 
-        /// <summary>The host presses the button (Tapped then Click, as a tap does).</summary>
+        /// <summary>The host presses the button (a tap does this, then raises Tapped).</summary>
         public void RaiseClick() { if (IsEnabled) OnClick(); }
         protected override void OnTapped(TappedRoutedEventArgs e)
         {

@@ -129,8 +129,10 @@ namespace Windows.UI.Xaml
         protected internal void OnPropertyChanged(string name) { var h = PropertyChanged; if (h != null) h(this, name); }
 
         #region host input (the user's finger)
-        // Input events bubble from the element up its logical parents until a handler sets Handled.
-        public void RaiseTapped(TappedRoutedEventArgs e = null) { e = e ?? new TappedRoutedEventArgs(); Route(e, u => { u.Tapped?.Invoke(u, e); if (!e.Handled) u.OnTapped(e); }, () => e.Handled); }
+        // Input events bubble from the element up its logical parents until a handler sets Handled. As on the
+        // phone, the finger's press selects the list item under it and a button clicks (on release) before the
+        // Tapped handlers run.
+        public void RaiseTapped(TappedRoutedEventArgs e = null) { e = e ?? new TappedRoutedEventArgs(); Controls.Primitives.SelectorItem.Press(this); Route(e, u => { u.OnTapped(e); u.Tapped?.Invoke(u, e); }, () => e.Handled); }
         public void RaiseDoubleTapped(DoubleTappedRoutedEventArgs e = null) { e = e ?? new DoubleTappedRoutedEventArgs(); Route(e, u => u.DoubleTapped?.Invoke(u, e), () => e.Handled); }
         public void RaiseHolding(HoldingRoutedEventArgs e = null) { e = e ?? new HoldingRoutedEventArgs(); Route(e, u => u.Holding?.Invoke(u, e), () => e.Handled); }
         public void RaiseRightTapped(RightTappedRoutedEventArgs e = null) { e = e ?? new RightTappedRoutedEventArgs(); Route(e, u => u.RightTapped?.Invoke(u, e), () => e.Handled); }
