@@ -32,7 +32,7 @@ namespace Phone
     public static class Program
     {
         const string Help = "commands: show | tap NAME|TEXT [N] | hold NAME|TEXT [N] | type NAME TEXT | select NAME N | back | "
-            + "scroll NAME | dialog N | shake | net wifi|cellular|none | pick FILE | tiles | wait | quit";
+            + "scroll NAME | dialog N | shake | rotate | net wifi|cellular|none | pick FILE | tiles | wait | quit";
 
         public static int Main(string[] args)
         {
@@ -188,6 +188,9 @@ namespace Phone
                         break;
                     case "shake":
                         UIThread.Invoke(() => Accelerometer.Shake());
+                        break;
+                    case "rotate":
+                        UIThread.Invoke(() => Windows.Graphics.Display.DisplayInformation.Turn());
                         break;
                     case "net":
                         UIThread.Invoke(() => NetworkInformation.SetConnection(parts[1]));

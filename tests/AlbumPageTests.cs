@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AtTheEndOfAnEpisodeTheNextOneOfTheDramaPlays()
+        public void AtTheEndOfAnEpisodeTheNextOneOfTheDramaPlaysTwiceInARow()
         {
             foreach (string tv in new[] { "1007001", "1007002", "1007003" })
             {
@@ -115,10 +115,15 @@ namespace Tests
             MediaElement player = Get<MediaElement>(page, "syleVoPlayer");
             AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
             Until(() => player.CurrentState == MediaElementState.Playing);
-            UIThread.Invoke(() => player.Position = player.NaturalDuration.TimeSpan - TimeSpan.FromSeconds(1));
-            Until(() => vm.Model != null && vm.Model.CurrentTv.TvId == "1007002" && player.CurrentState == MediaElementState.Playing);
-            Assert.True(UIThread.Invoke(() => vm.Model.CurrentTv.TvId == "1007002" && player.CurrentState == MediaElementState.Playing),
-                UIThread.Invoke(() => vm.Model.CurrentTv.TvId + " " + player.CurrentState));
+            // The segmented stream lasts its episode's length; each next episode is a new request to the local server.
+            foreach (string next in new[] { "1007002", "1007003" })
+            {
+                Assert.Equal(vm.Model.CurrentTv.Length, (int)UIThread.Invoke(() => player.NaturalDuration.TimeSpan.TotalSeconds));
+                UIThread.Invoke(() => player.Position = player.NaturalDuration.TimeSpan - TimeSpan.FromSeconds(1));
+                Until(() => vm.Model != null && vm.Model.CurrentTv.TvId == next && player.CurrentState == MediaElementState.Playing);
+                Assert.True(UIThread.Invoke(() => vm.Model.CurrentTv.TvId == next && player.CurrentState == MediaElementState.Playing),
+                    UIThread.Invoke(() => vm.Model.CurrentTv.TvId + " " + player.CurrentState));
+            }
             Close(page);
         }
 
@@ -303,6 +308,76 @@ namespace Tests
                 Call(page, "RePlayVideo");
                 Assert.Equal(0, list.SelectedIndex);
             });
+        }
+
+        static void SignIn(string uid)
+        {
+            var md5 = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("qencry:" + uid));
+            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, string.Concat(md5.Select(b => b.ToString("x2"))));
+        }
+
+        [Fact]
+        public void PaidAlbumPlaysOnlyForAUserWhoseVipHasNotEnded()
+        {
+            IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            try
+            {
+                // Not signed in, then the user whose VIP has ended: refused, no play address asked.
+                foreach (string uid in new[] { null, "10004" })
+                {
+                    if (uid != null)
+                    {
+                        SignIn(uid);
+                    }
+                    AlbumPage refused = Open(new NavigateData { AlbumId = "1028" });
+                    Until(() => Windows.UI.Popups.MessageDialog.OpenDialogs.Count > 0);
+                    Assert.Equal("该视频暂时不能播放", Windows.UI.Popups.MessageDialog.OpenDialogs.Single().Content);
+                    Assert.Null(UIThread.Invoke(() => Get<MediaElement>(refused, "syleVoPlayer").Source));
+                    AppDriver.Ui(() => { Windows.UI.Popups.MessageDialog.OpenDialogs.Single().Choose(0); });
+                    AppDriver.BackToFirstPage();
+                }
+                SignIn("10001");
+                AlbumPage page = Open(new NavigateData { AlbumId = "1028" });
+                MediaElement player = Get<MediaElement>(page, "syleVoPlayer");
+                Until(() => player.CurrentState == MediaElementState.Playing);
+                Assert.Equal(MediaElementState.Playing, UIThread.Invoke(() => player.CurrentState));
+                Assert.Empty(Windows.UI.Popups.MessageDialog.OpenDialogs);
+                Close(page);
+            }
+            finally
+            {
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            }
+        }
+
+        [Fact]
+        public void ACommentTypedBeforeSigningInIsPostedAfterItAndTheEpisodeResumes()
+        {
+            IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            AlbumPage page = Open(new NavigateData { AlbumId = "1002" });
+            MediaElement player = Get<MediaElement>(page, "syleVoPlayer");
+            AlbumPageViewModel vm = Get<AlbumPageViewModel>(page, "_viewModel");
+            Until(() => player.CurrentState == MediaElementState.Playing);
+            try
+            {
+                AppDriver.Ui(() => Call(page, "ButtonPublishComment", page, null));
+                Phone.Program.Command("type commentBox 登录后发表");
+                Phone.Program.Command("tap 发表");
+                Phone.Program.Command("dialog 0");
+                Assert.IsType<Account>(AppDriver.Root.Content);
+                Phone.Program.Command("type txtUserName demo@example.com");
+                Phone.Program.Command("type txtPassWord demo123");
+                Phone.Program.Command("tap LoginButton");
+                Until(() => vm.Comments.Count > 0 && vm.Comments[0].Content == "登录后发表");
+                Assert.Same(page, AppDriver.Root.Content);
+                Assert.Equal("登录后发表", UIThread.Invoke(() => vm.Comments[0].Content));
+                Assert.Equal(MediaElementState.Playing, UIThread.Invoke(() => player.CurrentState));
+            }
+            finally
+            {
+                IsolatedSettingsHelper.RemoveKey(IsolatedSettingsHelper.cookie_qencry);
+            }
+            Close(page);
         }
     }
 }

@@ -85,6 +85,14 @@ namespace VideoServer
                 return cookie == "" ? null : _users.FirstOrDefault(u => (string)u["x_cookie"] == cookie);
         }
 
+        /// <summary>Whether the user's VIP deadline has not passed (paid albums play only for such a user).</summary>
+        static bool Vip(JObject user)
+        {
+            JObject vip = user == null ? null : user["vip"] as JObject;
+            DateTime deadline;
+            return vip != null && DateTime.TryParse((string)vip["deadline"], out deadline) && deadline >= DateTime.Today;
+        }
+
         static Task Text(HttpContext ctx, string body, string type = "text/plain; charset=utf-8")
         {
             ctx.Response.ContentType = type;

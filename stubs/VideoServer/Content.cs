@@ -150,6 +150,12 @@ namespace VideoServer
             long seconds;
             if (Tv(name[0], out seconds) == null)
                 return NotFound(ctx);
+            // A paid album's episode is resolved only for a user whose VIP has not ended (the cookie its address carries).
+            if ((string)_tvs[name[0]].Item1["_vt"] != "0" && !Vip(UserOf(ctx)))
+            {
+                ctx.Response.StatusCode = 403;
+                return Task.CompletedTask;
+            }
             return Json(ctx, new JObject { ["l"] = ContentHost + "media/" + name[0] + "_" + (name.Length > 1 ? name[1] : "8") + ".mp4" });
         }
 
@@ -195,7 +201,7 @@ namespace VideoServer
                     })),
                 };
             }));
-            return Json(ctx, new JObject { ["st"] = 200, ["bt"] = 0, ["et"] = 0, ["t"] = 1, ["dd"] = SegmentHost, ["tkl"] = new JArray(new JObject { ["vs"] = vs }) });
+            return Json(ctx, new JObject { ["st"] = 200, ["bt"] = Num(ep, "s_t"), ["et"] = Num(ep, "e_t"), ["t"] = 1, ["dd"] = SegmentHost, ["tkl"] = new JArray(new JObject { ["vs"] = vs }) });
         }
 
         /// <summary>pdata.video-service.example: F4 /k = {t: server unix time, k, m, u: opaque key values}; D5

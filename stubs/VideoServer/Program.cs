@@ -310,25 +310,41 @@ namespace VideoServer
         /// <summary>The stream labels the player page switches by: 128 极速, 4 流畅, 8 高清, 16 超清.</summary>
         static readonly Dictionary<string, string> Qualities = new Dictionary<string, string> { ["128"] = "极速", ["4"] = "流畅", ["8"] = "高清", ["16"] = "超清" };
 
-        JObject Episode(JObject album, JObject ep)
+        /// <summary>The episode as the API sends it; auth (paid albums only) "1" gives addresses that carry the
+        /// user's cookie, "0" no address at all.</summary>
+        JObject Episode(JObject album, JObject ep, string auth, string cookie)
         {
             string tv = (string)ep["_id"];
             JObject o = (JObject)ep.DeepClone();
+            bool plain = o.Remove("x_mp4");
+            string key = auth == "1" ? "?authcookie=" + cookie : "";
             o["albumid"] = album["_id"];
             // url/_durl are address resolvers ({"l": media url}); res[].f4v_url is the segmented stream (D4).
-            o["url"] = ContentHost + "download/" + tv + "_8.mp4";
-            o["_durl"] = ContentHost + "download/" + tv + ".mp4";
+            o["url"] = ContentHost + "download/" + tv + "_8.mp4" + key;
+            o["_durl"] = ContentHost + "download/" + tv + ".mp4" + key;
             o["_dlen"] = (Num(ep, "len") * BytesPerSecond).ToString();
             o["web_url"] = "http://www.videoservice.example/v/" + tv + ".html";
             o["res"] = new JArray(Qualities.Select(q => new JObject
             {
                 ["t"] = q.Key,
                 ["_v"] = q.Value,
-                ["url"] = ContentHost + "download/" + tv + "_" + q.Key + ".mp4",
+                ["url"] = ContentHost + "download/" + tv + "_" + q.Key + ".mp4" + key,
                 ["f4v_url"] = F4vHost + "vp/" + tv + "/" + ep["vid"] + "_" + q.Key,
                 ["len"] = ep["len"],
                 ["vid"] = ep["vid"] + "_" + q.Key,
             }));
+            // An episode marked x_mp4 has only the plain .mp4 addresses.
+            if (plain)
+                foreach (JObject r in (JArray)o["res"])
+                    r.Remove("f4v_url");
+            if (auth != null)
+                o["auth"] = auth;
+            if (auth == "0")
+            {
+                o.Remove("url");
+                o.Remove("_durl");
+                o.Remove("res");
+            }
             return o;
         }
 
@@ -347,9 +363,11 @@ namespace VideoServer
             int blockIndex = blocks.IndexOf(block);
             if (blockIndex < 0)
                 blockIndex = cur / 20;
-            JObject tv = new JObject { ["0"] = Episode(album, (JObject)eps[cur]) };
+            // A paid album (_vt other than "0") plays only for the user of the request's cookie whose VIP has not ended.
+            string auth = (string)album["_vt"] == "0" ? null : Vip(UserOf(ctx, "cookie")) ? "1" : "0";
+            JObject tv = new JObject { ["0"] = Episode(album, (JObject)eps[cur], auth, Q(ctx, "cookie")) };
             if (cur + 1 < eps.Count)
-                tv["1"] = Episode(album, (JObject)eps[cur + 1]);
+                tv["1"] = Episode(album, (JObject)eps[cur + 1], auth, Q(ctx, "cookie"));
             tv["other"] = new JArray(eps.Skip(blockIndex * 20).Take(20).Select(e => (string)e["_id"] + "~" + (string)e["_n"] + "~" + (string)e["len"] + "~" + (string)e["vid"]));
             tv["block"] = new JArray(blocks);
             tv["block_now"] = blocks[blockIndex];

@@ -612,7 +612,7 @@ namespace BrareRo.Service
 
 
         /// <summary>
-        /// (获取文件的PfvMeta的Size大小)更新tempBytes
+        /// (获取文件的PfvMeta的Size大小)传头部与PfvMeta数据
         /// </summary>
         /// <param name="socket"></param>
         /// <param name="dw"></param>
@@ -623,16 +623,16 @@ namespace BrareRo.Service
             {
                 return false;
             }
-            // Header bytes must be sent before tempBytes is reused below to hold the PfvMeta.
+            // tempBytes keeps the header for every request; the PfvMeta goes through a buffer of its own.
             await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);//先传头部数据
             var response = await VelveNixDataService.Instance.GetVideoUrlAsync(MP4.PfvMetaUrl).ConfigureAwait(false);
             if (response.Error == null)
             {
                 string pfvMetaUrl = response.Result;
-                this.tempBytes = await this.GetVideoBytesAsync(pfvMetaUrl, 0L, MP4.PfvMetaSize).ConfigureAwait(false);
-                if (this.tempBytes != null)
+                var metaBytes = await this.GetVideoBytesAsync(pfvMetaUrl, 0L, MP4.PfvMetaSize).ConfigureAwait(false);
+                if (metaBytes != null)
                 {
-                    await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);//传pfv的meta头部数据
+                    await this.StoreDataAsync(socket, dw, metaBytes).ConfigureAwait(false);//传pfv的meta头部数据
                     return true;
                 }
             }
@@ -663,15 +663,16 @@ namespace BrareRo.Service
                         {
                             break;
                         }
+                        byte[] bytes;
                         long readLength = MP4.SegmentList[index].TotalSize - startPosition;
                         if (readLength > 1049600L)
                         {
                             // The HTTP Range end is inclusive, so this requests 1048577 bytes, and
                             // the next start moves forward by the same amount.
-                            tempBytes = await this.GetVideoBytesAsync(index, startPosition, startPosition + 1048576L);
-                            if (tempBytes != null)
+                            bytes = await this.GetVideoBytesAsync(index, startPosition, startPosition + 1048576L);
+                            if (bytes != null)
                             {
-                                await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);
+                                await this.StoreDataAsync(socket, dw, bytes).ConfigureAwait(false);
                                 startPosition += 1048577L;
                             }
                             // A failed fetch leaves startPosition unchanged, so the same range is
@@ -682,13 +683,13 @@ namespace BrareRo.Service
                         {
                             // The inclusive end here asks for one byte past the segment, which the
                             // server clamps to the last byte.
-                            tempBytes = await this.GetVideoBytesAsync(index, startPosition, startPosition + readLength);
+                            bytes = await this.GetVideoBytesAsync(index, startPosition, startPosition + readLength);
                             
-                            if (tempBytes == null)
+                            if (bytes == null)
                             {
                                 continue;
                             }
-                            await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);
+                            await this.StoreDataAsync(socket, dw, bytes).ConfigureAwait(false);
                         }
                         break;
                     }

@@ -52,6 +52,8 @@ namespace BrareRo.View
         public AlbumPage()
         {
             this.InitializeComponent();
+            // 与频道页、热点页一样缓存页面：登录后返回时评论与播放仍在
+            this.NavigationCacheMode = NavigationCacheMode.Enabled;
             this.InitViewModel();
             #region Metro官方推荐的事件处理方法
             this.navigationHelper = new Common.NavigationHelper(this);

@@ -268,6 +268,13 @@ namespace BrareRo.View
 				return;
 			}
 
+			//在线播放前：无网络提示，移动网络按提醒设置询问
+			NetworkHelper.GetNetWorkTypeNumber();
+			if (!await IsShowNotNetWork())
+			{
+				return;
+			}
+
 			_isSettedSource = false;
 
 			bool isTvod = false;

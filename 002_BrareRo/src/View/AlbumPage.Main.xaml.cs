@@ -117,16 +117,19 @@ namespace BrareRo.View
         }
 
         /// <summary>
-        /// 返回离开专辑页：记录播放历史，停止播放器、计时器与本地服务，清空页面数据
+        /// 返回离开专辑页：记录播放历史，停止播放器、计时器与本地服务，清空页面数据，不再缓存页面
         /// </summary>
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
             base.OnNavigatedFrom(e);
+            // 缓存的页面只在显示时处理后退键（Loaded 时重新注册）
+            HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
             if (e.NavigationMode != NavigationMode.Back)
             {
                 return;
             }
-            HardwareButtons.BackPressed -= HardwareButtons_BackPressed;
+            // 返回离开后不再缓存，下次进入重新创建页面
+            this.NavigationCacheMode = NavigationCacheMode.Disabled;
             var task = History.SaveHistory(_playedTimeSpan, false, true);
             syleVoPlayer.Stop();
             foreach (DispatcherTimer timer in new[] { HideTimer, ReSetPlay, ProgressTimer, RefreshTimeline, RTimeCounter })

@@ -1,4 +1,4 @@
-// Stand-in for the Windows Phone 8.1 runtime (Windows.Devices.*): an accelerometer the host can shake.
+// Stand-in for the Windows Phone 8.1 runtime (Windows.Devices.*): an accelerometer the host can shake or turn.
 using Windows.Foundation;
 
 namespace Windows.Devices.Sensors
@@ -34,6 +34,12 @@ namespace Windows.Devices.Sensors
         {
             _default.Raise(0, 0, -1);
             _default.Raise(2.5, 2.5, 1.5);
+        }
+
+        /// <summary>Host hook: the phone held upright or on its side (gravity along Y or X).</summary>
+        public static void Hold(bool landscape)
+        {
+            _default.Raise(landscape ? -1 : 0, landscape ? 0 : -1, 0);
         }
 
         private void Raise(double x, double y, double z) =>

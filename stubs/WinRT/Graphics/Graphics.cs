@@ -1,4 +1,5 @@
-// Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation, and the image transcoder (sizes read from PNG/JPEG headers).
+// Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation (turned by the app's preferences
+// and by the host's turning of the phone), and the image transcoder (sizes read from PNG/JPEG headers).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -17,16 +18,43 @@ namespace Windows.Graphics.Display
 
         public static DisplayInformation GetForCurrentView() => _view;
 
-        /// <summary>The orientations the app allows (the host can read what the app asked).</summary>
-        public static DisplayOrientations AutoRotationPreferences { get; set; }
+        /// <summary>The orientations the app allows; as on the phone, the display turns when it is in none of them.</summary>
+        public static DisplayOrientations AutoRotationPreferences
+        {
+            get { return _preferences; }
+            set { _preferences = value; _view.Follow(); }
+        }
 
+        private static DisplayOrientations _preferences;
         private DisplayOrientations _orientation = DisplayOrientations.Portrait;
+        /// <summary>How the phone is held.</summary>
+        private DisplayOrientations _held = DisplayOrientations.Portrait;
 
-        /// <summary>Portrait unless the host turns the phone, which raises OrientationChanged.</summary>
+        /// <summary>Portrait until the app's preferences or the host's turning of the phone turn it (OrientationChanged).</summary>
         public DisplayOrientations CurrentOrientation
         {
             get { return _orientation; }
             set { _orientation = value; OrientationChanged?.Invoke(this, null); }
+        }
+
+        /// <summary>Host hook: turns the phone between portrait and landscape; the accelerometer feels it and the
+        /// display follows where the preferences allow.</summary>
+        public static void Turn()
+        {
+            _view._held = _view._held == DisplayOrientations.Portrait ? DisplayOrientations.Landscape : DisplayOrientations.Portrait;
+            Windows.Devices.Sensors.Accelerometer.Hold(_view._held == DisplayOrientations.Landscape);
+            _view.Follow();
+        }
+
+        /// <summary>The way the phone is held if allowed (no preference allows all), else the current orientation if
+        /// allowed, else the first allowed one.</summary>
+        private void Follow()
+        {
+            DisplayOrientations allowed = _preferences;
+            DisplayOrientations next = allowed == DisplayOrientations.None || (allowed & _held) != 0 ? _held
+                : (allowed & _orientation) != 0 ? _orientation : (DisplayOrientations)((int)allowed & -(int)allowed);
+            if (next != _orientation)
+                CurrentOrientation = next;
         }
 
         public event Windows.Foundation.TypedEventHandler<DisplayInformation, object> OrientationChanged;

@@ -19,8 +19,9 @@ namespace Windows.UI.Xaml.Controls
 {
     public sealed partial class MediaElement : FrameworkElement
     {
-        /// <summary>Bytes per second of media assumed when the server sends no duration header (1 Mbit/s).</summary>
-        public static double BytesPerSecond = 125000;
+        /// <summary>Bytes per second of media assumed when the server sends no duration header (the video service's
+        /// media rate, 2048 bytes a second, so that a stream without the header lasts its length).</summary>
+        public static double BytesPerSecond = 2048;
         /// <summary>How much faster than real time Position moves (the host may speed playback up).</summary>
         public static double TimeScale = 1;
         private static readonly HttpClient Http = new HttpClient();
@@ -91,11 +92,12 @@ namespace Windows.UI.Xaml.Controls
             }
             set
             {
+                var from = Position;
                 _basePosition = value < TimeSpan.Zero ? TimeSpan.Zero : value;
                 _playStart = DateTime.UtcNow;
                 if (_state == MediaElementState.Closed || _state == MediaElementState.Opening) return;
-                // a seek reopens the stream at the matching byte (HTTP Range)
-                if (_source != null && _seekable && NaturalDuration.HasTimeSpan && NaturalDuration.TimeSpan.TotalSeconds > 0)
+                // a seek reopens the stream at the matching byte (HTTP Range); a seek to where it already is reads on
+                if (_basePosition != from && _source != null && _seekable && NaturalDuration.HasTimeSpan && NaturalDuration.TimeSpan.TotalSeconds > 0)
                     Open((long)(_length * Math.Min(1, _basePosition.TotalSeconds / NaturalDuration.TimeSpan.TotalSeconds)), true);
                 Post(() => SeekCompleted?.Invoke(this, new RoutedEventArgs { OriginalSource = this }));
             }
