@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading;
 using BrareRo.Helper;
 using BrareRo.View;
+using BrareRo.ViewModel;
 using Windows.Storage;
 using Windows.UI.Core;
 using Windows.UI.Notifications;
@@ -143,6 +144,29 @@ namespace Tests
             Do("net wifi");
             Phone.Program.Quit();
             Assert.True(File.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, "_sessionState.xml")));
+        }
+
+        [Fact]
+        public void SecondStepBringsTheOtherChannelsAfterTheFirst()
+        {
+            Home();
+            var channels = Ui(() => ((MainPageViewModel)((MainPage)Page).DataContext).MainPageChannels.ToList());
+            // step 1: the first channel, its albums in area 1; step 2: the rest, areas from 2
+            Assert.Equal(1, channels[0].Id);
+            Assert.Equal(2, channels[1].AlbumList[0].Area);
+        }
+
+        [Fact]
+        public void DisplayPingbackIsReceivedAfterLoadAndAfterScroll()
+        {
+            const string shown = "/pingback.php?type=showlizard20130613";
+            Launch();
+            int before = _server.Count(shown);
+            Do("tap 继续");
+            Until(() => _server.Count(shown) > before, "display pingback after the home page loads");
+            int loaded = _server.Count(shown);
+            Do("scroll MainPageHub");
+            Until(() => _server.Count(shown) > loaded, "display pingback after a scroll");
         }
     }
 }

@@ -240,9 +240,12 @@ namespace VideoServer
             return Json(ctx, new JObject { ["response"] = answer });
         }
 
-        /// <summary>U4 pingback.php, U5 exit.php, D1 startup.php: accepted and counted.</summary>
+        /// <summary>U4 pingback.php, U5 exit.php, D1 startup.php: accepted and counted, a pingback also by its type
+        /// ("/pingback.php?type=showlizard20130613" for the home page's display statistics).</summary>
         Task Accept(HttpContext ctx)
         {
+            if (Q(ctx, "type") != "")
+                Counted(ctx.Request.Path + "?type=" + Q(ctx, "type"));
             return Json(ctx, new JObject { ["code"] = "A00000" });
         }
 

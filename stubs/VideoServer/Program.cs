@@ -116,18 +116,24 @@ namespace VideoServer
                 key = _prefixRoutes.Keys.FirstOrDefault(p => path.StartsWith(p, StringComparison.OrdinalIgnoreCase));
                 route = key == null ? null : _prefixRoutes[key];
             }
-            lock (_counts)
-            {
-                int n;
-                _counts.TryGetValue(key ?? path, out n);
-                _counts[key ?? path] = n + 1;
-            }
+            Counted(key ?? path);
             if (route != null)
             {
                 await route(ctx);
                 return;
             }
             ctx.Response.StatusCode = 404;
+        }
+
+        /// <summary>One more request under this key in GET /_stats.</summary>
+        void Counted(string key)
+        {
+            lock (_counts)
+            {
+                int n;
+                _counts.TryGetValue(key, out n);
+                _counts[key] = n + 1;
+            }
         }
 
         #region helpers
@@ -204,24 +210,27 @@ namespace VideoServer
         {
             if (Q(ctx, "api") == "1.0")
                 return AlbumList(ctx);
-            // Home page: focus group "0" and one row per channel (or only the asked channel).
+            // Home page: focus group "0" and one personalised row per channel that many_id names, in its order (all
+            // channels when it names none; only the asked channel with a category_id).
             int ps = QInt(ctx, "ps", 12);
             string cid = Q(ctx, "category_id", "0");
+            string manyId = Q(ctx, "many_id");
             JObject array = new JObject();
             JObject channel = new JObject();
-            foreach (JObject ch in _channels)
+            IEnumerable<string> ids = manyId == "" ? _channels.Select(ch => (string)ch["id"]) : manyId.Split(',');
+            foreach (string id in ids)
             {
-                string id = (string)ch["id"];
                 if (cid != "0" && cid != id)
                     continue;
                 List<JObject> row = ByChannel(id).OrderByDescending(a => Num(a, "vv")).Take(ps).ToList();
-                row.ForEach(a => array[(string)a["_id"]] = Public(a));
+                // rec_cid: the row the album is recommended in
+                row.ForEach(a => { JObject o = Public(a); o["rec_cid"] = id; array[(string)a["_id"]] = o; });
                 channel[id] = new JObject
                 {
                     ["totalidnum"] = row.Count.ToString(),
                     ["idlist"] = new JArray(row.Select(a => (string)a["_id"])),
                     ["_event"] = "event_id=home_" + id,
-                    ["from_rec"] = "0",
+                    ["from_rec"] = "1",
                 };
             }
             JObject idList = new JObject { ["channel"] = channel };
@@ -230,7 +239,12 @@ namespace VideoServer
                 // The focus row holds the wrapped entries of the most played albums; wrapped ids replace bare ones.
                 List<JObject> focus = (cid == "0" ? _albums : ByChannel(cid)).OrderByDescending(a => Num(a, "_pc")).Take(5).ToList();
                 for (int i = 0; i < focus.Count; i++)
+                {
+                    JObject inRow = array[(string)focus[i]["_id"]] as JObject;
                     array[(string)focus[i]["_id"]] = Wrapped(focus[i], i + 1);
+                    if (inRow != null)
+                        array[(string)focus[i]["_id"]]["_a"] = inRow;
+                }
                 idList["focus"] = new JObject
                 {
                     ["0"] = new JObject

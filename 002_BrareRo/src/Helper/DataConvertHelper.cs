@@ -14,11 +14,11 @@ namespace BrareRo.Helper
     public static class DataConvertHelper
     {
         /// <summary>
-        /// many_id of the home page requests: all channels, then the first and the second part.
+        /// many_id of the home page requests: all channels, then the first channel (with the focus) and the rest.
         /// </summary>
         public static string MANY_ID = "";
-        public static string MANY_ID_Step1 = "1,2,7,4";
-        public static string MANY_ID_Step2 = "22,25,6,10,5,3,9,16,13,21,17,20,15,12,24,26,8,11";
+        public static string MANY_ID_Step1 = "1";
+        public static string MANY_ID_Step2 = "2,7,4,22,25,6,10,5,3,9,16,13,21,17,20,15,12,24,26,8,11";
 
         /// <summary>
         /// Stream types asked for with an album (the y argument of GetAlbumAsync).

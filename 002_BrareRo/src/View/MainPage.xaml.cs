@@ -520,6 +520,25 @@ namespace BrareRo.View
             }
         }
 
+        /// <summary>
+        /// The home list's scroll viewer and its scroll bar get the statistics handlers once; the heights come from the
+        /// layout: the first channel's title button, its first album button (with its bottom margin) and the window.
+        /// </summary>
+        private void InitScrollChannel()
+        {
+            if (scrollChannel == null)
+            {
+                scrollChannel = FindChildOfType<ScrollViewer>(MainPageHub);
+                scrollChannel.ViewChanged += ScrollChannel_ViewChanged;
+                _scrollBar = FindVisualChildren<ScrollBar>(scrollChannel, new List<ScrollBar>()).First();
+                _scrollBar.ValueChanged += _scrollBar_ValueChanged;
+            }
+            List<Button> buttons = FindVisualChildren<Button>(scrollChannel, new List<Button>());
+            channelTitleHeight = (int)buttons[0].ActualHeight;
+            perBlockHeight = (int)(buttons[1].ActualHeight + buttons[1].Margin.Bottom);
+            _viewPortHeight = (int)Window.Current.Bounds.Height;
+        }
+
         private void InitStartHeight()
         {
             for (int i = 0; i < _mainVM.MainPageChannels.Count; i++)
@@ -1109,6 +1128,7 @@ namespace BrareRo.View
                 // The second page of channels is loaded after the focus list is shown. StartHeight
                 // and the first display statistics are computed only once both pages are present.
                 await _mainVM.GetMainPageData(2);
+                InitScrollChannel();
                 InitStartHeight();
                 // Offset 0 reports the albums visible before any scroll.
                 SendPingBack(GetAlbums4PingBack(0));

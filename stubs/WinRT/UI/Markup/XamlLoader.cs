@@ -143,7 +143,7 @@ namespace Windows.UI.Xaml.Markup
             object obj;
             Type type = ResolveType(e.Name);
             if (type == null) throw new XamlParseException("Unknown XAML type " + e.Name);
-            if (type == typeof(DataTemplate) || type == typeof(Controls.ControlTemplate))
+            if (type == typeof(DataTemplate) || type == typeof(Controls.ControlTemplate) || type == typeof(Controls.ItemsPanelTemplate))
             {
                 var template = (FrameworkTemplate)Activator.CreateInstance(type);
                 template.Xaml = e.Elements().FirstOrDefault(c => !c.Name.LocalName.Contains('.'));

@@ -539,13 +539,15 @@ namespace Windows.UI.Xaml.Controls
         public double VerticalOffset { get; private set; }
         public double HorizontalOffset { get; private set; }
         public float ZoomFactor { get; private set; } = 1;
-        /// <summary>No layout here: unless set, a panel's content counts 100 pixels a child against the window's height.</summary>
+        /// <summary>No layout here: unless set, the content's height as its XAML declares it (Extent) against the window's
+        /// height; a panel whose children declare no height counts 100 pixels a child.</summary>
         public double ScrollableHeight
         {
             get
             {
                 var panel = Content as Panel;
-                double h = _scrollableHeight ?? (panel != null ? Math.Max(0, panel.Children.Count * 100 - Window.Current.Bounds.Height) : 0);
+                double extent = Extent(Content as DependencyObject);
+                double h = _scrollableHeight ?? Math.Max(0, (extent > 0 ? extent : panel != null ? panel.Children.Count * 100 : 0) - Window.Current.Bounds.Height);
                 _bar.Maximum = h;
                 return h;
             }
@@ -577,6 +579,28 @@ namespace Windows.UI.Xaml.Controls
             group.GoTo(group.States[0]);
             ViewChanged?.Invoke(this, new ScrollViewerViewChangedEventArgs { IsIntermediate = false });
             return true;
+        }
+
+        /// <summary>An element's declared Height and vertical Margin; without a Height, its children's: stacked in a
+        /// vertical StackPanel, in rows of MaximumRowsOrColumns in an items control whose panel is an ItemsWrapGrid,
+        /// else the tallest.</summary>
+        private static double Extent(DependencyObject d)
+        {
+            var fe = d as FrameworkElement;
+            var items = d as ItemsControl;
+            var stack = d as StackPanel;
+            var wrap = items != null && items.ItemsPanel != null ? items.ItemsPanel.Build() as ItemsWrapGrid : null;
+            double h;
+            if (fe != null && !double.IsNaN(fe.Height))
+                h = fe.Height;
+            else if (wrap != null)
+                h = items.ItemsPanelRoot.Children.Select((c, i) => new { c, i }).GroupBy(x => x.i / Math.Max(1, wrap.MaximumRowsOrColumns)).Sum(r => r.Max(x => Extent(x.c)));
+            else
+            {
+                var hs = d == null ? new List<double>() : d.GetLogicalChildren().Select(Extent).ToList();
+                h = stack != null && stack.Orientation == Orientation.Vertical ? hs.Sum() : hs.DefaultIfEmpty(0).Max();
+            }
+            return h + (fe != null ? fe.Margin.Top + fe.Margin.Bottom : 0);
         }
 
         public void ScrollToVerticalOffset(double offset) { ChangeView(null, offset, null); }
