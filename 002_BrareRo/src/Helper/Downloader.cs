@@ -31,8 +31,6 @@ namespace BrareRo.Helper
 
         public static BrareRo.ViewModel.OfflineDownloadViewModel OfflineDownloadVM = null;
 
-        private static System.Net.Http.HttpClient httpClient;
-
         /// <summary>
         ///对下载管理器和临时文件夹进行初始化,创建临时文件
         /// </summary>
@@ -84,22 +82,25 @@ namespace BrareRo.Helper
 
         /// <summary>
         /// Each chunk re-resolves the real address through GetDownloadUrl, so every 1 MB costs two
-        /// requests. The Range header is set on the shared client's defaults and is overwritten on
-        /// every call.
+        /// requests. The chunk request is kept in the static request, which the pause and the
+        /// mobile-data stop abort, so only one chunk request can be in flight at a time.
         /// </summary>
         private static async Task<byte[]> GetBytesAsync(string url,long srartPosition, long endPosition)
         {
             try
             {
                 string DownloadUrl = await GetDownloadUrl(url);
-                if (httpClient == null)
+                request = (HttpWebRequest)WebRequest.Create(DownloadUrl);
+                // The whole chunk is read within the request, so an abort also stops a chunk
+                // whose body is still coming.
+                request.AllowReadStreamBuffering = true;
+                request.AddRange(srartPosition, endPosition);
+                using (WebResponse response = await request.GetResponseAsync())
+                using (MemoryStream chunk = new MemoryStream())
                 {
-                    httpClient = new HttpClient();
+                    await response.GetResponseStream().CopyToAsync(chunk);
+                    return chunk.ToArray();
                 }
-                // DefaultRequestHeaders are shared by the single static client, so only one chunk
-                // request can be in flight at a time.
-                httpClient.DefaultRequestHeaders.Range = new RangeHeaderValue(srartPosition, endPosition);
-                return await httpClient.GetByteArrayAsync(DownloadUrl).ConfigureAwait(false);
             }
             catch
             {

@@ -132,8 +132,12 @@ namespace System
     /// <summary>await / AsTask / AsAsync* for the stand-in async shapes.</summary>
     public static class WindowsRuntimeSystemExtensions
     {
-        public static TaskAwaiter GetAwaiter(this IAsyncAction source) => source.Task.GetAwaiter();
-        public static TaskAwaiter<TResult> GetAwaiter<TResult>(this IAsyncOperation<TResult> source) => source.Task.GetAwaiter();
+        /// <summary>As on the phone, where the work runs elsewhere, an awaited operation completes after the awaiting
+        /// code has run on: the continuation never runs inline, even when the stand-in finished the work at once.</summary>
+        public static TaskAwaiter GetAwaiter(this IAsyncAction source) => Later(source.Task).GetAwaiter();
+        public static TaskAwaiter<TResult> GetAwaiter<TResult>(this IAsyncOperation<TResult> source) => Later(source.Task).GetAwaiter();
+        static async Task Later(Task task) { await Task.Yield(); await task; }
+        static async Task<TResult> Later<TResult>(Task<TResult> task) { await Task.Yield(); return await task; }
         public static Task AsTask(this IAsyncAction source) => source.Task;
         public static Task<TResult> AsTask<TResult>(this IAsyncOperation<TResult> source) => source.Task;
         public static IAsyncAction AsAsyncAction(this Task source) => new AsyncAction(source);

@@ -212,10 +212,11 @@ namespace System.IO
 {
     public static class WindowsRuntimeStorageExtensions
     {
-        private static Task<Stream> Run(Func<Stream> open)
+        /// <summary>Opens after the calling code has run on, as the phone's file broker answers.</summary>
+        private static async Task<Stream> Run(Func<Stream> open)
         {
-            try { return Task.FromResult(open()); }
-            catch (Exception e) { return Task.FromException<Stream>(e); }
+            await Task.Yield();
+            return open();
         }
 
         public static Task<Stream> OpenStreamForReadAsync(this IStorageFile windowsRuntimeFile) =>
