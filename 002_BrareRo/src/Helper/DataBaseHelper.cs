@@ -149,6 +149,8 @@ namespace BrareRo.Helper
             history.Order = Utility.ToInt32((string)item["videoOrder"]);
             history.TvYear = (string)item["tvYear"];
             history.SoureName = (string)item["sourceName"];
+            // As for a local record: a position of 0 is what a record watched to the end uploads.
+            history.Desc = History.GetDesc(history.VideoName, TimeSpan.FromSeconds(history.VideoPlayTime), history.VideoPlayTime == 0);
         }
         #endregion
 

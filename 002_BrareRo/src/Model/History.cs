@@ -89,23 +89,7 @@ namespace BrareRo.Model
             history.VideoPlayTime = isEnd ? 0 : Math.Floor(playedTime.TotalSeconds);
             history.Addtime = ((long)(DateTime.Now - VvLogHelper.StandardTime).TotalSeconds).ToString();
             string local = history.Desc != null && history.Desc.StartsWith("[本地]") ? "[本地]" : "";
-            if (isEnd)
-            {
-                history.Desc = string.Format(PromtMessage.MsgHistoryDesc, history.VideoName);
-            }
-            else if (playedTime.TotalMinutes < 1)
-            {
-                history.Desc = string.Format(PromtMessage.MsgLessOneMinuters, history.VideoName);
-            }
-            else if (playedTime.TotalHours < 1)
-            {
-                history.Desc = string.Format(PromtMessage.MsgNormalTime, history.VideoName, playedTime.Minutes);
-            }
-            else
-            {
-                history.Desc = string.Format(PromtMessage.MsgHourTime, history.VideoName, (int)playedTime.TotalHours, playedTime.Minutes);
-            }
-            history.Desc = local + history.Desc;
+            history.Desc = local + GetDesc(history.VideoName, playedTime, isEnd);
             DataBaseHelper.HistoryAdd(history);
             if (post)
             {
@@ -116,6 +100,26 @@ namespace BrareRo.Model
                 VvLogHelper.PostKdbLogAsync();
                 await VvLogHelper.PostHistoryAsync(onlySave);
             }
+        }
+
+        /// <summary>
+        /// How far the video was watched, as the records page shows it.
+        /// </summary>
+        public static string GetDesc(string videoName, TimeSpan playedTime, bool isEnd)
+        {
+            if (isEnd)
+            {
+                return string.Format(PromtMessage.MsgHistoryDesc, videoName);
+            }
+            else if (playedTime.TotalMinutes < 1)
+            {
+                return string.Format(PromtMessage.MsgLessOneMinuters, videoName);
+            }
+            else if (playedTime.TotalHours < 1)
+            {
+                return string.Format(PromtMessage.MsgNormalTime, videoName, playedTime.Minutes);
+            }
+            return string.Format(PromtMessage.MsgHourTime, videoName, (int)playedTime.TotalHours, playedTime.Minutes);
         }
     }
 }
