@@ -26,6 +26,7 @@ namespace BrareRo.View
         public FocusListPage()
         {
             this.InitializeComponent();
+            this.NavigationCacheMode = NavigationCacheMode.Enabled;
 
             this.Loaded += IndexSecondPage_Loaded;
 
@@ -96,12 +97,13 @@ namespace BrareRo.View
         {
             base.OnNavigatedFrom(e);
           
-            // The view model is emptied and the binding dropped only when NeedClearData is set;
-            // otherwise the data stays for the next visit.
+            // The view model is emptied, the binding dropped and caching turned off only when
+            // NeedClearData is set; otherwise the kept page and its data serve the next visit.
             if (NeedClearData)
             {
                 _viewModel.ResetData();
                 DataContext = null;
+                this.NavigationCacheMode = NavigationCacheMode.Disabled;
             }
         }
 
