@@ -62,14 +62,15 @@ namespace Tests
         public void SearchingATitleWordListsItsAlbumsPagesAndOpensOne()
         {
             Page search = Open(typeof(Search));
-            Ui(() => { El<TextBox>(search, "SearchTextBox").Text = "季"; El<ButtonBase>(search, "SearchButton").RaiseClick(); });
-            Until(() => Root.Content is SearchResult && AlbumCount == 10, "first page of 22");
+            Ui(() => { El<TextBox>(search, "SearchTextBox").Text = "乐"; El<ButtonBase>(search, "SearchButton").RaiseClick(); });
+            Until(() => Root.Content is SearchResult && AlbumCount == 16, "first pages of 音乐 (20) and 娱乐 (6)");
+            Assert.Contains("娱乐", Ui(Phone.Program.Screen));
             Phone.Program.Command("scroll AlbumList");
-            Until(() => AlbumCount == 20, "second page at the list's end");
-            Assert.Contains("第1季", Ui(Phone.Program.Screen));
-            Ui(() => ((ButtonBase)Phone.Program.Find("第1季")).RaiseClick());
+            Until(() => AlbumCount == 26, "音乐's second page at the list's end");
+            Assert.Contains("乐章一", Ui(Phone.Program.Screen));
+            Ui(() => ((ButtonBase)Phone.Program.Find("乐章一")).RaiseClick());
             Until(() => Root.Content is AlbumPage, "album page opened");
-            Assert.Equal("季", Ui(() => SearchResultPageViewModel.GetSearchHistory()[0]));
+            Assert.Equal("乐", Ui(() => SearchResultPageViewModel.GetSearchHistory()[0]));
         }
 
         [Theory]
@@ -86,15 +87,15 @@ namespace Tests
         public void PagingStopsWhenEveryResultIsLoaded()
         {
             SearchResultPageViewModel vm = Vm;
-            Ui(() => { vm.ResetData(); vm.SearchModel = new SearchModel { SearchKey = "季" }; BrareRo.App.ChannelID = "0"; });
+            Ui(() => { vm.ResetData(); vm.SearchModel = new SearchModel { SearchKey = "音乐" }; BrareRo.App.ChannelID = "5"; });
             int before = Searches();
             for (int i = 0; i < 4; i++)
             {
                 Ui(() => { vm.GetSearchResult(); });
                 Until(() => vm.IsRequestCompleted, "request done");
             }
-            Assert.Equal(22, AlbumCount);
-            Assert.Equal(3, Searches() - before);
+            Assert.Equal(20, AlbumCount);
+            Assert.Equal(2, Searches() - before);
         }
 
         [Fact]

@@ -427,8 +427,9 @@ namespace VideoServer
             return Json(ctx, new JObject { ["response"] = new JObject { ["code"] = user == null ? "P00001" : "A00000", ["total"] = list.Count, ["data"] = new JArray(list) } });
         }
 
-        /// <summary>U16 search.php: albums whose title or channel name holds the keyword, in one block per asked
-        /// category (0 = all), paged; code "0", "121" banned word, "122" no result.</summary>
+        /// <summary>U16 search.php: albums whose title or channel name holds the keyword, paged: for category 0 one
+        /// block per channel with hits (its first page), else one block of the asked category; code "0", "121"
+        /// banned word, "122" no result.</summary>
         Task Search(HttpContext ctx)
         {
             string keyword = Q(ctx, "keyword").Trim();
@@ -442,17 +443,22 @@ namespace VideoServer
                 return Json(ctx, new JObject { ["code"] = "122" });
             int pn = Math.Max(1, QInt(ctx, "page_number", 1));
             int ps = Math.Max(1, QInt(ctx, "page_size", 10));
-            JObject channel = _channels.FirstOrDefault(c => (string)c["id"] == cid);
+            IEnumerable<JObject> channels = cid == "0" ? _channels.Where(c => hits.Any(a => (string)a["_cid"] == (string)c["id"]))
+                : new[] { _channels.FirstOrDefault(c => (string)c["id"] == cid) };
             return Json(ctx, new JObject
             {
                 ["code"] = "0",
-                ["result"] = new JArray(new JObject
+                ["result"] = new JArray(channels.Select(channel =>
                 {
-                    ["category_id"] = cid,
-                    ["name"] = channel == null ? "全部" : channel["name"],
-                    ["total"] = hits.Count,
-                    ["albums"] = new JArray(hits.Skip((pn - 1) * ps).Take(ps).Select(Public)),
-                }),
+                    List<JObject> own = channel == null ? hits : hits.Where(a => (string)a["_cid"] == (string)channel["id"]).ToList();
+                    return new JObject
+                    {
+                        ["category_id"] = channel == null ? cid : channel["id"],
+                        ["name"] = channel == null ? "全部" : channel["name"],
+                        ["total"] = own.Count,
+                        ["albums"] = new JArray(own.Skip((pn - 1) * ps).Take(ps).Select(Public)),
+                    };
+                })),
             });
         }
 
