@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using BrareRo;
@@ -133,6 +135,38 @@ namespace Tests
         static HistoryDataBase HistoryRow(string tvId, string albumId, DateTime added)
         {
             return new HistoryDataBase { TvId = tvId, AlbumId = albumId, VideoName = "影片" + tvId, CategoryId = "1", Addtime = ((long)(added - new DateTime(1970, 1, 1)).TotalSeconds).ToString() };
+        }
+
+        /// <summary>A proxy in front of the server that passes its answers on at about 1 MB/s, as a phone's network
+        /// does, so that a download is still running when the test acts on it.</summary>
+        IWebProxy SlowProxy()
+        {
+            TcpListener relay = new TcpListener(IPAddress.Loopback, 0);
+            relay.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    TcpClient client = await relay.AcceptTcpClientAsync(), server = new TcpClient();
+                    await server.ConnectAsync(IPAddress.Loopback, _server.Port);
+                    _ = client.GetStream().CopyToAsync(server.GetStream());
+                    _ = Task.Run(async () =>
+                    {
+                        byte[] buffer = new byte[16384];
+                        for (int n; (n = await server.GetStream().ReadAsync(buffer)) > 0; await Task.Delay(15))
+                            await client.GetStream().WriteAsync(buffer, 0, n);
+                        client.Close();
+                    });
+                }
+            });
+            return new WebProxy("http://127.0.0.1:" + ((IPEndPoint)relay.LocalEndpoint).Port, true);
+        }
+
+        /// <summary>The episode's media bytes as the server sends them.</summary>
+        byte[] Media(string tvId)
+        {
+            using (var http = new System.Net.Http.HttpClient())
+                return http.GetByteArrayAsync("http://127.0.0.1:" + _server.Port + "/media/" + tvId + "_8.mp4").Result;
         }
 
         static JArray CloudHistory(string cookie)
@@ -409,6 +443,84 @@ namespace Tests
                 string cookie = Ui(() => IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry));
                 using (var http = new System.Net.Http.HttpClient())
                     Until(() => http.GetStringAsync("http://127.0.0.1:" + _server.Port + "/favorite.php?action=list&authcookie=" + cookie).Result.Contains("\"1006\""), "the favourite on the server");
+            }
+            finally
+            {
+                SignOut();
+            }
+        }
+        #endregion
+
+        #region J40, J53 resuming
+        [Fact]
+        public void PausingTheRunningDownloadLeavesTheNextEpisodesFileWhole()
+        {
+            OfflineDataBase first = OfflineRow("1007", "1007007"), next = OfflineRow("1007", "1007008");
+            Ui(() => { DataBaseHelper.AddOffline(first); DataBaseHelper.AddOffline(next); return 0; });
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = SlowProxy();
+            try
+            {
+                Page page = Open(typeof(OfflineDownloadPage));
+                ListBox downloading = Named<ListBox>(page, "lbDownloads2");
+                Ui(() => Downloader.DownloadOneVideo(first.TvId)).Wait();
+                Until(() => downloading.Items.Cast<DownloadingVideoModel>().Any(v => v.TvID == first.TvId && v.DownloadStatus == "离线中"), "the first episode running");
+
+                int index = Ui(() => downloading.Items.Cast<DownloadingVideoModel>().ToList().FindIndex(v => v.TvID == first.TvId));
+                Ui(() => { downloading.SelectedIndex = index; Item<Grid>(downloading, index).RaiseTapped(); return 0; });
+                Until(() => DataBaseHelper.GetOfflineByTvId("1", next.TvId) != null, "the next episode downloaded");
+
+                Assert.Equal(Media(next.TvId), File.ReadAllBytes(LocalFile(Downloader.DownloadDir, next.TvId)));
+                byte[] paused = File.ReadAllBytes(LocalFile(Downloader.TempDownloadDir, first.TvId));
+                Assert.Equal(Media(first.TvId).Take(paused.Length), paused);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = proxy;
+                Ui(() => { DataBaseHelper.DeleteOffline("0", first.TvId); DataBaseHelper.DeleteOffline("1", next.TvId); return 0; });
+            }
+        }
+
+        [Fact]
+        public void ADownloadCutByTheEndOfTheAppResumesOnTheNextStart()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = SlowProxy();
+            try
+            {
+                Ui(() => ((Frame)Window.Current.Content).Navigate(typeof(AlbumPage), new NavigateData { AlbumId = "1007" }));
+                Until(() => Phone.Program.Screen().Contains("第9集"), "the episodes listed");
+                Phone.Program.Command("tap downloadButton");
+                Phone.Program.Command("tap 第9集");
+                Until(() => File.Exists(LocalFile(Downloader.TempDownloadDir, "1007009")) && new FileInfo(LocalFile(Downloader.TempDownloadDir, "1007009")).Length > 0, "the download running");
+                // the end of the app cuts the chunk in flight
+                Ui(() => { Downloader.request.Abort(); return 0; });
+
+                Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+                Until(() => DataBaseHelper.GetOfflineByTvId("1", "1007009") != null, "the download resumed and done");
+                Assert.Equal(Media("1007009"), File.ReadAllBytes(LocalFile(Downloader.DownloadDir, "1007009")));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = proxy;
+                Ui(() => { DataBaseHelper.DeleteOffline("1", "1007009"); return 0; });
+            }
+        }
+
+        [Fact]
+        public void ASignedInRecordResumesAtItsCloudPosition()
+        {
+            SignIn();
+            try
+            {
+                History played = new History { AlbumId = "1002", TvId = "1002001", VideoName = "远山雪国" };
+                Ui(() => { App.history = played; return History.SaveHistory(TimeSpan.FromSeconds(120), false, true); }).Wait();
+                Page page = Open(typeof(PlayRecordsPage));
+                ListView list = Named<ListView>(page, "lbRecords");
+                Until(() => list.Items.Cast<AlbumModel>().Any(r => r.First_Tv_ID == "1002001"), "the cloud record");
+                Ui(() => { Item<Button>(list, list.Items.Cast<AlbumModel>().ToList().FindIndex(r => r.First_Tv_ID == "1002001")).RaiseClick(); return 0; });
+
+                Until(() => ((Frame)Window.Current.Content).Content is AlbumPage && App.history != played && App.history.VideoPlayTime == 120, "the album page at 120 s");
             }
             finally
             {
