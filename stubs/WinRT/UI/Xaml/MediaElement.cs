@@ -24,7 +24,8 @@ namespace Windows.UI.Xaml.Controls
         public static double BytesPerSecond = 2048;
         /// <summary>How much faster than real time Position moves (the host may speed playback up).</summary>
         public static double TimeScale = 1;
-        private static readonly HttpClient Http = new HttpClient();
+        /// <summary>Each opening reads over a connection of its own, as a player does (no connection is used twice).</summary>
+        private static readonly HttpClient Http = new HttpClient(new SocketsHttpHandler { PooledConnectionLifetime = TimeSpan.Zero });
 
         private Uri _source;
         private Stream _setStream;
@@ -176,8 +177,6 @@ namespace Windows.UI.Xaml.Controls
                 {
                     var req = new HttpRequestMessage(HttpMethod.Get, uri);
                     req.Headers.Range = new global::System.Net.Http.Headers.RangeHeaderValue(offset, null);
-                    // each opening reads over a connection of its own, as a player does
-                    req.Headers.ConnectionClose = true;
                     response = await Http.SendAsync(req, HttpCompletionOption.ResponseHeadersRead);
                     if (!response.IsSuccessStatusCode) throw new IOException("HTTP " + (int)response.StatusCode + " " + response.ReasonPhrase);
                     var range = response.Content.Headers.ContentRange;
