@@ -57,12 +57,19 @@ namespace VideoServer
         #region helpers
         static string Aes(string plain)
         {
-            using (Aes aes = System.Security.Cryptography.Aes.Create())
+            using (Aes aes = Cipher())
             {
-                aes.Key = aes.IV = Encoding.UTF8.GetBytes(AesKey);
                 byte[] data = Encoding.UTF8.GetBytes(plain ?? "");
                 return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length));
             }
+        }
+
+        /// <summary>The app's AESHelper cipher: the key serves as key and IV.</summary>
+        static Aes Cipher()
+        {
+            Aes aes = System.Security.Cryptography.Aes.Create();
+            aes.Key = aes.IV = Encoding.UTF8.GetBytes(AesKey);
+            return aes;
         }
 
         /// <summary>The text the app encrypted with its AESHelper, "" for what is not such a value.</summary>
@@ -70,9 +77,8 @@ namespace VideoServer
         {
             try
             {
-                using (Aes aes = System.Security.Cryptography.Aes.Create())
+                using (Aes aes = Cipher())
                 {
-                    aes.Key = aes.IV = Encoding.UTF8.GetBytes(AesKey);
                     byte[] data = Convert.FromBase64String(encrypted);
                     return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
                 }
