@@ -516,8 +516,8 @@ namespace Tests
                 Phone.Program.Command("tap downloadButton");
                 Phone.Program.Command("tap 第9集");
                 Until(() => File.Exists(LocalFile(Downloader.TempDownloadDir, "1007009")) && new FileInfo(LocalFile(Downloader.TempDownloadDir, "1007009")).Length > 0, "the download running");
-                // the end of the app cuts the chunk in flight
-                Ui(() => { Downloader.request.Abort(); return 0; });
+                // the end of the app cuts the chunk in flight (and any the loop asks for next)
+                Until(() => { Downloader.request.Abort(); return Downloader.downloadStatus.ProgressStatus == ProgressStatus.Error; }, "the download cut");
 
                 Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
                 Until(() => DataBaseHelper.GetOfflineByTvId("1", "1007009") != null, "the download resumed and done");
