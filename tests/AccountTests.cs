@@ -148,6 +148,9 @@ namespace Tests
         [Fact]
         public void ProfileEditsTheNicknameAndLogsOut()
         {
+            // the logout goes back: not to a share page left by another test, which signs in again by itself
+            Open(typeof(SettingPage));
+            Ui(() => Root.BackStack.Clear());
             Account login = Login("13800000000", "pass456");
             Until(() => Root.Content != login, "signed in");
             UserPage page = (UserPage)Open(typeof(UserPage));
