@@ -1,6 +1,5 @@
 // Stand-in for the Windows Phone 8.1 runtime (Windows.Graphics.*): display orientation (turned by the app's preferences
-// and by the host's turning of the phone), and the image transcoder (sizes read from PNG/JPEG headers, the pixel work
-// done by SkiaSharp).
+// and by the host's turning of the phone), and the image transcoder (sizes, format and pixel work by SkiaSharp).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -82,35 +81,27 @@ namespace Windows.Graphics.Imaging
     public sealed class BitmapDecoder
     {
         internal byte[] Bytes;
+        internal SKEncodedImageFormat Format;
         private BitmapDecoder() { }
 
         public uint PixelWidth { get; private set; }
         public uint PixelHeight { get; private set; }
 
+        /// <summary>Reads the image's size and format from its header; other data is not an image.</summary>
         public static IAsyncOperation<BitmapDecoder> CreateAsync(IRandomAccessStream stream) => AsyncResult.Of(() =>
         {
             var ms = new MemoryStream();
             stream.AsStream().CopyTo(ms);
             var d = new BitmapDecoder { Bytes = ms.ToArray() };
-            (d.PixelWidth, d.PixelHeight) = SizeOf(d.Bytes);
+            using (var codec = SKCodec.Create(new MemoryStream(d.Bytes)))
+            {
+                if (codec == null) throw new Exception("The component cannot be found. (not an image)");
+                d.PixelWidth = (uint)codec.Info.Width;
+                d.PixelHeight = (uint)codec.Info.Height;
+                d.Format = codec.EncodedFormat;
+            }
             return d;
         });
-
-        /// <summary>Width and height from a PNG IHDR or a JPEG SOFn header; other data is not an image.</summary>
-        private static (uint, uint) SizeOf(byte[] b)
-        {
-            if (b.Length > 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
-                return ((uint)(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19]), (uint)(b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]));
-            for (int i = 2; b.Length > 3 && b[0] == 0xFF && b[1] == 0xD8 && i + 9 < b.Length;)
-            {
-                if (b[i] != 0xFF) break;
-                byte m = b[i + 1];
-                if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
-                    return ((uint)(b[i + 7] << 8 | b[i + 8]), (uint)(b[i + 5] << 8 | b[i + 6]));
-                i += 2 + (b[i + 2] << 8 | b[i + 3]);
-            }
-            throw new Exception("The component cannot be found. (not a PNG or JPEG image)");
-        }
     }
 
     /// <summary>Transcoding writes the source image, cut to BitmapTransform.Bounds when they are set, to the target stream in the source's format.</summary>
@@ -128,10 +119,9 @@ namespace Windows.Graphics.Imaging
         public IAsyncAction FlushAsync() => AsyncResult.Of(() =>
         {
             BitmapBounds b = BitmapTransform.Bounds;
-            using (var codec = SKCodec.Create(new MemoryStream(_source.Bytes)))
             using (var image = SKImage.FromEncodedData(_source.Bytes))
             using (var cut = b.Width > 0 && b.Height > 0 ? image.Subset(SKRectI.Create((int)b.X, (int)b.Y, (int)b.Width, (int)b.Height)) : image)
-            using (var data = cut.Encode(codec.EncodedFormat, 75))
+            using (var data = cut.Encode(_source.Format, 75))
             {
                 var s = _target.AsStream();
                 s.SetLength(0);

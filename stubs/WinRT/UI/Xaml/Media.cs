@@ -146,35 +146,23 @@ namespace Windows.UI.Xaml.Media.Imaging
         public int PixelWidth { get; protected set; }
         public int PixelHeight { get; protected set; }
 
-        /// <summary>Reads the image's size from a PNG/JPEG header in the stream.</summary>
+        /// <summary>Reads the image's size from its header (SkiaSharp's codec); other data leaves it 0.</summary>
         public void SetSource(IRandomAccessStream streamSource)
         {
             try
             {
                 var s = streamSource.AsStreamForRead();
                 s.Position = 0;
-                var head = new byte[Math.Min(64 * 1024, (int)Math.Max(0, s.Length))];
-                int n = s.Read(head, 0, head.Length);
-                ReadSize(head, n);
+                var ms = new MemoryStream();
+                s.CopyTo(ms);
+                ms.Position = 0;
+                using (var codec = SkiaSharp.SKCodec.Create(ms))
+                {
+                    PixelWidth = codec.Info.Width;
+                    PixelHeight = codec.Info.Height;
+                }
             }
             catch (Exception) { }
-        }
-
-        private void ReadSize(byte[] b, int n)
-        {
-            if (n > 24 && b[0] == 0x89 && b[1] == (byte)'P')
-            {
-                PixelWidth = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
-                PixelHeight = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
-                return;
-            }
-            for (int i = 2; i + 9 < n; )
-            {
-                if (b[i] != 0xFF) { i++; continue; }
-                byte m = b[i + 1];
-                if (m >= 0xC0 && m <= 0xC3) { PixelHeight = (b[i + 5] << 8) | b[i + 6]; PixelWidth = (b[i + 7] << 8) | b[i + 8]; return; }
-                i += 2 + ((b[i + 2] << 8) | b[i + 3]);
-            }
         }
     }
 
