@@ -226,8 +226,7 @@ namespace Tests
             Assert.Equal(read.Count, vm.Comments.Count);
 
             await CommonDataService.GetJsonData(UrlHelper.MakeAccountUrl("d", "demo@example.com", "demo123"));
-            var md5 = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("qencry:10001"));
-            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, string.Concat(md5.Select(b => b.ToString("x2"))));
+            SignIn("10001");
             try
             {
                 await vm.PublishComment(UrlHelper.MakePublishCommentsUrl("1001001", "1", "好看"), "好看");
