@@ -121,17 +121,6 @@ namespace Tests
             return Ui(() => (ListBox)((Page)Frame.Content).FindName("hotList"));
         }
 
-        /// <summary>The user scrolls the list to its end (rows are taller than the stand-in's layout counts).</summary>
-        private static void ScrollToEnd(ItemsControl list)
-        {
-            Do(() =>
-            {
-                ScrollViewer viewer = (ScrollViewer)UIUtil.FindVisualChild(list, "ScrollViewer");
-                viewer.ScrollableHeight = list.Items.Count * 100;
-                viewer.ChangeView(null, viewer.ScrollableHeight, null);
-            });
-        }
-
         private static void Click(string text)
         {
             Do(() => ((ButtonBase)Phone.Program.Find(text)).RaiseClick());
@@ -141,14 +130,18 @@ namespace Tests
         [Fact]
         public void ChannelShowsItsFirstPageAndTheNextAtTheListEnd()
         {
-            ChannelPage page = OpenChannel(2, 6);
+            OpenChannel(2, 6);
             // TV: the newest six, three to a row
             Until(() => Vm.AlbumCollectionNew.Count == 2);
             Assert.Equal("南方星河第3季", Ui(() => Vm.AlbumCollectionNew[0].Left.Title));
+            Leave();
 
-            ScrollToEnd(Ui(() => (ItemsControl)page.FindName("New")));
-            Until(() => Vm.AlbumCollectionNew.Count == 4);
-            Assert.Equal(10, Ui(() => Albums(Vm.AlbumCollectionNew).Select(a => a.AlbumId).Distinct().Count()));
+            // 音乐: 20 albums, 18 a page two to a row; the user scrolls the list to its end
+            OpenChannel(5);
+            Until(() => Vm.AlbumCollectionNew.Count == 9);
+            Phone.Program.Command("scroll New");
+            Until(() => Vm.AlbumCollectionNew.Count == 10);
+            Assert.Equal(20, Ui(() => Albums(Vm.AlbumCollectionNew).Select(a => a.AlbumId).Distinct().Count()));
         }
 
         [Fact]
@@ -288,6 +281,8 @@ namespace Tests
             Assert.Equal("1", App.VvData.PlayLog_From_Type);
             Do(() => Frame.GoBack());
             Assert.Equal(id, Ui(() => ((NavigateData)Frame.ForwardStack.Last().Parameter).AlbumId));
+            // the list page is still kept under the album page
+            Assert.Equal(5, Ui(() => ((ListBox)((Page)Frame.Content).FindName("listbox1")).Items.Count));
         }
 
         [Fact]

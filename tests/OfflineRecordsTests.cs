@@ -453,24 +453,47 @@ namespace Tests
         #endregion
 
         #region J18 old offline videos
-        [Fact]
-        public void AStartMovesTheOldVersionsOfflineVideoIntoTheDownloadFolderAndListsIt()
+        /// <summary>A new data folder holding the old version's index file (in LocalFolder) and its episode's file
+        /// in PPSDownLoad's video folder; the app starts on it.</summary>
+        void StartOnOldOfflineData(string indexFile, string videoDir)
         {
             ApplicationData.SetDataRoot(Path.Combine(Path.GetTempPath(), "brarero-app-" + Guid.NewGuid().ToString("N")));
             string local = ApplicationData.Current.LocalFolder.Path;
             Func<string, string, XElement> leaves = (name, names) => new XElement(name, names.Split(' ').Select(n => new XElement(n, n == "tv_id" ? "1003001" : "1003")));
             XElement album = leaves("album", "album_id title img TvSets category_id score voters duration tag year TvYear SoureName episode_count directors mainactors actors createtime desc ip_limit downloadstatus filelen");
             album.Add(new XElement("episodes", leaves("episode", "tv_id tv_name order vid start_time end_time tv_duration tv_file_len url played_time")));
-            File.WriteAllText(Path.Combine(local, "offlineDataNew1.dat"), new XElement("qiyidownload", album).ToString());
-            Directory.CreateDirectory(Path.Combine(local, "PPSDownLoad", "Video"));
-            File.WriteAllBytes(Path.Combine(local, "PPSDownLoad", "Video", "1003001.mp4"), new byte[10]);
-
+            File.WriteAllText(Path.Combine(local, indexFile), new XElement("qiyidownload", album).ToString());
+            Directory.CreateDirectory(Path.Combine(local, "PPSDownLoad", videoDir));
+            File.WriteAllBytes(Path.Combine(local, "PPSDownLoad", videoDir, "1003001.mp4"), new byte[10]);
+            // a start is a new process on the phone: the download engine reports to the new app's view model
+            Downloader.OfflineDownloadVM = null;
             Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+        }
+
+        [Fact]
+        public void AStartMovesTheOldVersionsOfflineVideoIntoTheDownloadFolderAndListsIt()
+        {
+            StartOnOldOfflineData("offlineDataNew1.dat", "Video");
             AnswerOk();
             Until(() => File.Exists(LocalFile(Downloader.DownloadDir, "1003001")), "the old video moved");
             ListBox downloaded = Named<ListBox>(Open(typeof(OfflineDownloadPage)), "lbDownloads");
             Assert.Contains(Ui(() => downloaded.Items.Cast<AlbumModel>().ToList()), a => a.First_Tv_ID == "1003001");
             Ui(() => { DataBaseHelper.DeleteOffline("1", "1003001"); return 0; });
+        }
+
+        [Fact]
+        public void AnOldUnfinishedDownloadMovesOnOkAndCancelLeavesNoOldData()
+        {
+            StartOnOldOfflineData("downloadingOfflineNew1.dat", "Temp");
+            AnswerOk();
+            Until(() => File.Exists(LocalFile(Downloader.TempDownloadDir, "1003001")), "the old part file moved");
+            Ui(() => { DataBaseHelper.DeleteOffline("0", "1003001"); return 0; });
+
+            StartOnOldOfflineData("downloadingOfflineNew1.dat", "Temp");
+            Until(() => MessageDialog.OpenDialogs.Count > 0, "a dialog");
+            MessageDialog.OpenDialogs[0].Choose(1).Wait();
+            string local = ApplicationData.Current.LocalFolder.Path;
+            Until(() => !Directory.Exists(Path.Combine(local, "PPSDownLoad")) && !File.Exists(Path.Combine(local, "downloadingOfflineNew1.dat")), "the old data removed");
         }
         #endregion
 

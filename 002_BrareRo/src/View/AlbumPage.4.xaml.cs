@@ -52,8 +52,8 @@ namespace BrareRo.View
         public AlbumPage()
         {
             this.InitializeComponent();
-            // 与频道页、热点页一样缓存页面：登录后返回时评论与播放仍在
-            this.NavigationCacheMode = NavigationCacheMode.Enabled;
+            // 始终缓存页面（不占框架的CacheSize，其下的频道页、收藏页等仍被缓存）：登录后返回时评论与播放仍在
+            this.NavigationCacheMode = NavigationCacheMode.Required;
             this.InitViewModel();
             #region Metro官方推荐的事件处理方法
             this.navigationHelper = new Common.NavigationHelper(this);

@@ -1728,9 +1728,10 @@ namespace BrareRo.View
         {
             try
             {
-                await FileHelper.DeleteFile(oldVideoDir);
-                await FileHelper.DeleteFile(oldDir);
-                await FileHelper.DeleteFile(oldTempVideoDir);
+                // 旧索引文件就在LocalFolder下；旧视频目录Video、Temp都在PPSDownLoad中，按完整路径整个删除（FileHelper只认LocalFolder下一级目录名）
+                await FileHelper.DeleteFile(oldDownloadedFile, oldDir);
+                await FileHelper.DeleteFile(oldDownloadingFile, oldDir);
+                await (await StorageFolder.GetFolderFromPathAsync(ppsDownloadDir)).DeleteAsync(StorageDeleteOption.PermanentDelete);
                 return true;
             }
             catch (Exception ex)
@@ -1810,7 +1811,8 @@ namespace BrareRo.View
                                 //添加数据库——
                                 string fileName = item.TvId + ".mp4";
 
-                                StorageFile sourcefromile = await FileHelper.GetFile(fileName, oldTempVideoDir);
+                                // FileHelper只认LocalFolder下一级目录名，旧临时视频目录是完整路径
+                                StorageFile sourcefromile = (await (await StorageFolder.GetFolderFromPathAsync(oldTempVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
                                 if (sourcefromile != null)
                                 {
 

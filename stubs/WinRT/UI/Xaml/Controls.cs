@@ -592,7 +592,7 @@ namespace Windows.UI.Xaml.Controls
 
         /// <summary>An element's declared Height and vertical Margin; without a Height, its children's: stacked in a
         /// vertical StackPanel, in rows of MaximumRowsOrColumns in an items control whose panel is an ItemsWrapGrid,
-        /// else the tallest.</summary>
+        /// else the tallest; a list's row in which nothing declares a height counts 100 pixels.</summary>
         private static double Extent(DependencyObject d)
         {
             var fe = d as FrameworkElement;
@@ -609,7 +609,13 @@ namespace Windows.UI.Xaml.Controls
                 var hs = d == null ? new List<double>() : d.GetLogicalChildren().Select(Extent).ToList();
                 h = stack != null && stack.Orientation == Orientation.Vertical ? hs.Sum() : hs.DefaultIfEmpty(0).Max();
             }
+            if (d is SelectorItem && !DeclaresHeight(d)) h = 100;
             return h + (fe != null ? fe.Margin.Top + fe.Margin.Bottom : 0);
+        }
+
+        private static bool DeclaresHeight(DependencyObject d)
+        {
+            return d is FrameworkElement fe && !double.IsNaN(fe.Height) || d.GetLogicalChildren().Any(DeclaresHeight);
         }
 
         public void ScrollToVerticalOffset(double offset) { ChangeView(null, offset, null); }

@@ -186,7 +186,9 @@ namespace Windows.UI.Xaml.Controls
             _parameter = parameter;
             if (page.NavigationCacheMode != NavigationCacheMode.Disabled)
             {
-                if (_cache.Count >= Math.Max(1, CacheSize) && !_cache.ContainsKey(type)) _cache.Remove(_cache.Keys.First());
+                // as on the phone, a Required page is kept whatever the CacheSize: only Enabled pages count against it
+                var enabled = _cache.Where(p => p.Value.NavigationCacheMode == NavigationCacheMode.Enabled).Select(p => p.Key).ToList();
+                if (page.NavigationCacheMode == NavigationCacheMode.Enabled && enabled.Count >= Math.Max(1, CacheSize) && !_cache.ContainsKey(type)) _cache.Remove(enabled[0]);
                 _cache[type] = page;
             }
             Content = page;
