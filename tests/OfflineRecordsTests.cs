@@ -163,6 +163,14 @@ namespace Tests
             return new WebProxy("http://127.0.0.1:" + ((IPEndPoint)relay.LocalEndpoint).Port, true);
         }
 
+        /// <summary>Starts the app again. On the phone that is a new process, so the download engine reports to the new
+        /// app's view model, not the one it kept from the last start.</summary>
+        void Restart()
+        {
+            Downloader.OfflineDownloadVM = null;
+            Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+        }
+
         /// <summary>The episode's media bytes as the server sends them.</summary>
         byte[] Media(string tvId)
         {
@@ -465,9 +473,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(local, indexFile), new XElement("qiyidownload", album).ToString());
             Directory.CreateDirectory(Path.Combine(local, "PPSDownLoad", videoDir));
             File.WriteAllBytes(Path.Combine(local, "PPSDownLoad", videoDir, "1003001.mp4"), new byte[10]);
-            // a start is a new process on the phone: the download engine reports to the new app's view model
-            Downloader.OfflineDownloadVM = null;
-            Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+            Restart();
         }
 
         [Fact]
@@ -542,7 +548,7 @@ namespace Tests
                 // the end of the app cuts the chunk in flight (and any the loop asks for next)
                 Until(() => { Downloader.request.Abort(); return Downloader.downloadStatus.ProgressStatus == ProgressStatus.Error; }, "the download cut");
 
-                Phone.Program.Start("http://127.0.0.1:" + _server.Port, "");
+                Restart();
                 Until(() => DataBaseHelper.GetOfflineByTvId("1", "1007009") != null, "the download resumed and done");
                 Assert.Equal(Media("1007009"), File.ReadAllBytes(LocalFile(Downloader.DownloadDir, "1007009")));
             }
