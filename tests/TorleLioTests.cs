@@ -1,4 +1,7 @@
+using System.Globalization;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using TorleLio;
 using Xunit;
@@ -100,6 +103,76 @@ namespace Tests
         public async Task FailedRequestGivesNull()
         {
             Assert.Null(await DorlaNor.GetAlbumAsync("http://127.0.0.1:1/?", Key, Ver, Platform, "1007", 0, X_PARAM.ENORMAL_PLAY, "", ""));
+        }
+
+        /// <summary>A server on a free loopback port that gives every request the same body.</summary>
+        static HttpListener Answering(string body, out string url)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add(url);
+            server.Start();
+            _ = Task.Run(async () =>
+            {
+                while (server.IsListening)
+                {
+                    HttpListenerContext c = await server.GetContextAsync();
+                    c.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes(body));
+                    c.Response.Close();
+                }
+            });
+            url += "?";
+            return server;
+        }
+
+        [Fact]
+        public async Task AnswerOfZeroGivesNullInsteadOfHanging()
+        {
+            string url;
+            using (Answering("0", out url))
+            {
+                var home = DorlaNor.GetPersonalityMainPageData(url, Key, Ver, Platform, "");
+                var list = DorlaNor.GetAlbumListByCategoryAsync(url, Key, Ver, Platform, "2", SORT_TYPE.ENEW, 1, 4);
+                var album = DorlaNor.GetAlbumAsync(url, Key, Ver, Platform, "1007", 0, X_PARAM.ENORMAL_PLAY, "", "");
+                var rec = DorlaNor.GetRecommendListAsync(url, Key, Ver, Platform, "1007", "", "m_bee");
+                var tags = DorlaNor.GetCategoryTagsAndKeyWordsAsync(url, Key, Ver, Platform);
+                Task all = Task.WhenAll(home, list, album, rec, tags);
+                Assert.Same(all, await Task.WhenAny(all, Task.Delay(10000)));
+                Assert.Null(home.Result);
+                Assert.Null(list.Result);
+                Assert.Null(album.Result);
+                Assert.Null(rec.Result);
+                Assert.Null(tags.Result);
+            }
+        }
+
+        [Fact]
+        public async Task RankingSkipsAnIdWithoutItsAlbum()
+        {
+            string url;
+            using (Answering("{\"albumIdList\":[{\"show_type\":\"2\",\"idlist\":[\"1\",\"2\"]}],\"albumArray\":{\"2\":{\"_id\":\"2\",\"_t\":\"B\"}}}", out url))
+            {
+                var list = await DorlaNor.GetAlbumListByCategoryAsync(url, Key, Ver, Platform, "2", SORT_TYPE.ERANK_WEEK, 1, 4);
+                Assert.Equal("2", list.Single().AlbumId);
+            }
+        }
+
+        [Fact]
+        public async Task RequestsAreSignedUnderACommaDecimalCulture()
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.NotNull(await DorlaNor.GetCategoryTagsAndKeyWordsAsync(_server.BaseUrl, Key, Ver, Platform));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
+            }
         }
     }
 }

@@ -316,8 +316,9 @@ namespace TorleLio
                     list = new List<AlbumInfo>();
                     foreach (string str in item.idlist)
                     {
-                        // No ContainsKey check here, so an id missing from albumArray throws
-                        // KeyNotFoundException.
+                        // An id missing from albumArray is skipped, as in the page model above.
+                        if (!ao.albumArray.ContainsKey(str))
+                            continue;
                         AlbumInfo temp = JsonConvert.DeserializeObject<AlbumInfo>(ao.albumArray[str].ToString());
                         if (temp == null || string.IsNullOrEmpty(temp.Title))
                         {

@@ -109,6 +109,9 @@ namespace TorleLio.API
                                 tcs.SetResult(returnObject);
                             }
                         }
+                        // An empty body, "0" or a null object completes the task with null, which the facade
+                        // hands on as a failed request.
+                        tcs.TrySetResult(null);
                     }
                 }
                 catch (Exception ex)

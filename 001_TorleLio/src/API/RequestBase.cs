@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Linq;
+using System.Globalization;
 
 namespace TorleLio.API
 {
@@ -13,9 +14,9 @@ namespace TorleLio.API
 
         protected void CreateHttpHead(string key, string version, string platform, out string t, out string sign)
         {
-            // Whole seconds since 1970-01-01 from DateTime.Now, with the fraction cut at the first
-            // ".". For example 1000.75 gives 1000.
-            long timeStamp = Convert.ToInt64((DateTime.Now - _standardTime).TotalSeconds.ToString().Split('.').ElementAt(0));
+            // Whole seconds since 1970-01-01 from DateTime.Now, written with the invariant "." and
+            // the fraction cut there. For example 1000.75 gives 1000.
+            long timeStamp = Convert.ToInt64((DateTime.Now - _standardTime).TotalSeconds.ToString(CultureInfo.InvariantCulture).Split('.').ElementAt(0));
 
             // Exactly "windowsphone" picks the phone XOR constant and salt. Any other platform
             // uses the other pair.
