@@ -228,10 +228,10 @@ namespace BrareRo
         private void InitApp()
         {
             // This local is never used; layout is chosen from ActualWidth, which starts at 0.0 and
-            // is set here only in landscape.
+            // is set here in portrait, where the width is the screen's short side.
             double width = Window.Current.Bounds.Width;
-            if (DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.Landscape ||
-             DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.LandscapeFlipped)
+            if (DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.Portrait ||
+             DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.PortraitFlipped)
                 ActualWidth = Math.Ceiling(CoreWindow.GetForCurrentThread().Bounds.Width);
             
             // ActualWidth.ToString() gives strings such as "416" or "0"; a width of 0 or any

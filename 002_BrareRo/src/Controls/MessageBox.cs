@@ -7,8 +7,8 @@ namespace BrareRo.Controls
     public class MessageBox
     {
         /// <summary>
-        /// One dialog instance is shared by every call, and each Init resets its content, title and
-        /// commands.
+        /// One dialog instance is shared by every call, and each Init resets its content, title,
+        /// commands and result.
         /// </summary>
         static MessageDialog _msg;
         static MessageBoxResult _result;
@@ -25,6 +25,7 @@ namespace BrareRo.Controls
             _msg.Title = string.Empty;
             // Clearing removes buttons left from an earlier call.
             _msg.Commands.Clear();
+            _result = MessageBoxResult.None;
         }
         static void InitMessageBox(string messageBoxText, string caption, MessageBoxButton button)
         {
@@ -35,6 +36,8 @@ namespace BrareRo.Controls
             _msg.Content = messageBoxText;
             _msg.Title = caption;
             _msg.Commands.Clear();
+            // A dialog left without a command (e.g. by the back key) answers None.
+            _result = MessageBoxResult.None;
             // Only OKCancel and OfflineExit add buttons; any other value leaves the command list
             // empty.
             if (button == MessageBoxButton.OKCancel)

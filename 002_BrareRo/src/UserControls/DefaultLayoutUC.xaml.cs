@@ -48,6 +48,7 @@ namespace BrareRo.UserControls
             ddLayoutUc.channelNomalPanel.Visibility = Visibility.Collapsed;
             ddLayoutUc.varietyPanel.Visibility = Visibility.Collapsed;
             ddLayoutUc.FocusPanel.Visibility = Visibility.Collapsed;
+            ddLayoutUc.Visibility = Visibility.Visible;
            
             switch (ddLayoutUc.LayoutType)
             {
@@ -85,9 +86,8 @@ namespace BrareRo.UserControls
                     break;
                 default:
                     {
-                        // Unknown types and ENoType hide the whole control. No case sets the
-                        // control's own Visibility back, so it stays hidden after a later valid
-                        // type.
+                        // Unknown types and ENoType hide the whole control until a later valid
+                        // type shows it again.
                         ddLayoutUc.Visibility = Visibility.Collapsed;
                     }
                     break;

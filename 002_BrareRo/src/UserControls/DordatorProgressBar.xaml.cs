@@ -82,9 +82,8 @@ namespace BrareRo.UserControls
         /// </summary>
         protected virtual void OnIsShowTextChanged(DependencyPropertyChangedEventArgs e)
         {
-            // This applies even while not loading, so setting IsShowText to Visible while
-            // IsOnProgress is false shows the caption next to an idle bar.
-            this.txtProgressBarText.Visibility = IsShowText;
+            // While not loading the caption stays hidden, as OnIsOnProgressChanged keeps it.
+            this.txtProgressBarText.Visibility = IsOnProgress ? IsShowText : Visibility.Collapsed;
         }
 
         /// <summary>

@@ -271,6 +271,8 @@ namespace BrareRo.View
                     };
                     //进行转码，将截取的结果写入到写入流中
                     await bitmapEncoder.FlushAsync();
+                    // The flush leaves the stream at its end: the preview reads it from the start.
+                    WriteStream.Seek(0);
 
                     BitmapImage bitmap2 = new BitmapImage();
                     bitmap2.SetSource(WriteStream);

@@ -112,17 +112,16 @@ namespace BrareRo.ViewModel
                         str.Append("&feedback_type=");
                         str.Append(feedBack.FeedType.ToString());
                     }
-                    // Only the message passes through Utility.ToUTF8; the e-mail and phone are
-                    // appended as typed.
+                    // The e-mail and phone pass through Utility.ToUTF8 as the message does.
                     if (!string.IsNullOrEmpty(feedBack.Email))
                     {
                         str.Append("&email=");
-                        str.Append(feedBack.Email);
+                        str.Append(Utility.ToUTF8(feedBack.Email));
                     }
                     if (!string.IsNullOrEmpty(feedBack.CellPhone))
                     {
                         str.Append("&phone=");
-                        str.Append(feedBack.CellPhone);
+                        str.Append(Utility.ToUTF8(feedBack.CellPhone));
                     }
 
                     bool isSuccess = await CommonDataService.SendRequst(UrlHelper.MakeSendFeedBackInfoUrl(str.ToString(), App.Did));

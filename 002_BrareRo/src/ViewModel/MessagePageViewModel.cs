@@ -53,9 +53,9 @@ namespace BrareRo.ViewModel
                     try
                     {
                         JObject olderMessages = JObject.Parse(results);
-                        // The loop runs to "total", not the length of "data"; if data holds fewer
-                        // items, indexing throws and the catch below clears the list.
-                        int messageCount = (int)olderMessages["response"]["total"];
+                        // "total" counts every message, "data" holds one page of them: the loop
+                        // runs to the smaller of the two.
+                        int messageCount = Math.Min((int)olderMessages["response"]["total"], ((JArray)olderMessages["response"]["data"]).Count);
                         if (messageCount > 0)
                         {
                             for (int i = 0; i < messageCount; i++)

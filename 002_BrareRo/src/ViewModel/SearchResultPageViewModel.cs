@@ -211,9 +211,9 @@ namespace BrareRo.ViewModel
             List<AlbumModel> albumList = new List<AlbumModel>();
             StringBuilder strb = new StringBuilder();
             strb.Append("keyword=");
-            strb.Append(searchKey);
+            strb.Append(Utility.ToUTF8(searchKey));
             strb.Append("&category_id=");
-            // Always searches category 0, page 1, with the key passed through unencoded.
+            // Always searches category 0, page 1, with the key encoded as in GetSearchResult.
             strb.Append("0");
             strb.Append("&page_number=");
             strb.Append("1");
