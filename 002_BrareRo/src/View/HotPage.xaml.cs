@@ -247,6 +247,11 @@ namespace BrareRo.View
         /// <param name="e"></param>
         private void PauseOrPlay_Tapped(object sender, TappedRoutedEventArgs e)
         {
+            // With no row selected there is nothing to play or pause (currentIndex keeps its row).
+            if (hotList.SelectedIndex < 0)
+            {
+                return;
+            }
             currentIndex = hotList.SelectedIndex;
             if (hotPageVM.HotPointVideo.Count > currentIndex)
             {
@@ -368,8 +373,8 @@ namespace BrareRo.View
                     hotPageVM.HotPointVideo[currentIndex].IsProgress = true;
                     tempTime = DateTime.Now;
                     // Album details are requested only when the item has no TV data or no URL. On
-                    // failure the play icon comes back, but the code below still runs and reads
-                    // CurrentTv.Url.
+                    // failure, or with no TV data to play, the play icon comes back and nothing is
+                    // loaded.
                     if (hotPageVM.HotPointVideo[currentIndex].CurrentTv == null || String.IsNullOrEmpty(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url))
                     {
                         var albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", hotPageVM.HotPointVideo[currentIndex].AlbumId, App.Res_Type, TorleLio.X_PARAM.ENORMAL_PLAY, "", "", "8,4,128", "", "", "");
@@ -379,17 +384,19 @@ namespace BrareRo.View
                             {
                                 var tv = hotPageVM.HotPointVideo[currentIndex].CurrentTv;
                                 DataConvertHelper.Convert2TvModel(albumInfo.Episodes.current, ref tv);
+                                hotPageVM.HotPointVideo[currentIndex].CurrentTv = tv;
                             }
                             if (!string.IsNullOrEmpty(albumInfo.PlayStatus))
                             {
                                 hotPageVM.HotPointVideo[currentIndex].Publish_sets = albumInfo.PlayStatus;
                             }
                         }
-                        else
+                        if (albumInfo == null || hotPageVM.HotPointVideo[currentIndex].CurrentTv == null)
                         {
                             hotPageVM.HotPointVideo[currentIndex].IsPlayIconVisible = Visibility.Visible;
                             hotPageVM.HotPointVideo[currentIndex].IsProgressVisible = Visibility.Collapsed;
                             hotPageVM.HotPointVideo[currentIndex].IsProgress = false;
+                            return;
                         }
                     }
                     // API load time is the milliseconds from tempTime to now; for example, 350.5

@@ -28,16 +28,28 @@ namespace BrareRo.ViewModel
         /// </summary>
         public bool IsDataEnd;
         /// <summary>
+        /// 正在请求的页（0 为没有）
+        /// </summary>
+        private int loadingPage;
+        /// <summary>
         /// 获取数据
         /// </summary>
         public async void GetData()
         {
             // Page index is derived from the loaded count with a fixed 10, not PageSize; 20 loaded
             // items gives page 3. Changing PageSize without this keeps requesting the wrong pages.
+            // While a page is on its way the count has not grown yet, so a call for that same page
+            // is dropped.
             var pageindex = HotPointVideo.Count / 10 + 1;
+            if (pageindex == loadingPage)
+            {
+                return;
+            }
             if (!IsDataEnd)
             {
+                loadingPage = pageindex;
                 List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", "", "", "rec_s", pageindex, PageSize);
+                loadingPage = 0;
                 if (list != null)
                 {
                     // Any page with other than 10 items is treated as the last one, so a short
