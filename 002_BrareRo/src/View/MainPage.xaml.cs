@@ -355,8 +355,10 @@ namespace BrareRo.View
                     }
 
                     // This counts how many rows of the following channel already show at the
-                    // bottom of the viewport. It reads indexCanPlay + 1, which must exist in
-                    // MainPageChannels.
+                    // bottom of the viewport. It reads indexCanPlay + 1; past the last channel
+                    // there is none.
+                    if (indexCanPlay + 1 >= _mainVM.MainPageChannels.Count)
+                        break;
                     int preload = (int)(_viewPortHeight - (_mainVM.MainPageChannels[indexCanPlay + 1].StartHeight - value)) / perBlockHeight;
                     if (preload * 2 > _mainVM.MainPageChannels[indexCanPlay + 1].AlbumList.Count)
                         break;
@@ -693,14 +695,20 @@ namespace BrareRo.View
                     string jsonData = await CommonDataService.GetJsonData(UrlHelper.MakeGetUserInfoUrl(uid));
                     if (null!=jsonData)
                     {
-                        // This parse is not inside a try block. A response missing albumIdList or
-                        // albumArray throws out of the async lambda.
-                        var credits = JObject.Parse(jsonData);
-                        if ((string)credits["code"] == "1")
+                        // A response missing albumIdList or albumArray, or no JSON at all, keeps
+                        // the stored credits.
+                        try
                         {
-                            var albumid = (string)credits["albumIdList"][0]["idlist"][0];
-                            var usercredit = (string)credits["albumArray"][albumid]["creditRest"];
-                            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usercredit,usercredit);
+                            var credits = JObject.Parse(jsonData);
+                            if ((string)credits["code"] == "1")
+                            {
+                                var albumid = (string)credits["albumIdList"][0]["idlist"][0];
+                                var usercredit = (string)credits["albumArray"][albumid]["creditRest"];
+                                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usercredit,usercredit);
+                            }
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
 
