@@ -85,6 +85,10 @@ namespace BrareRo.View
                         }
                        
                     }
+                    else if (this.pivotSortTypes.SelectedIndex == 2)
+                        sortType = TorleLio.SORT_TYPE.EFAVOR;
+                    else if (this.pivotSortTypes.SelectedIndex == 3)
+                        sortType = TorleLio.SORT_TYPE.ERANK_TOTAL;
                     await _albumCollectionVM.RequestChannelList(sortType);
                     // The first selection change is skipped only while _isFirstTime is true.
                     // Clearing it here lets every later tab switch load its own list.

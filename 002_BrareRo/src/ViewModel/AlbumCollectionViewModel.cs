@@ -183,12 +183,12 @@ namespace BrareRo.ViewModel
                             //获取下一页url的频道id和当前频道进行对比发现不同，重新请求
                             var previousCategoryIndex = _curRequestNextUrl.IndexOf("category_id=");
                             //下一页url的频道id
-                            String url_channel_Id = _curRequestNextUrl.Substring(previousCategoryIndex + 12, _category_id.Length);
+                            String url_channel_Id = _curRequestNextUrl.Substring(previousCategoryIndex + 12).Split('&')[0];
                             //当前频道id
                             String crrent_channel_Id = _category_id;
-                            // Only as many characters as the current id has are compared, taken
-                            // right after "category_id=". A different channel in the stored next
-                            // URL marks the data invalid and forces the first-page path.
+                            // The whole value after "category_id=" (up to the next '&') is
+                            // compared. A different channel in the stored next URL marks the data
+                            // invalid and forces the first-page path.
                             if (url_channel_Id != crrent_channel_Id)
                             {
                                 IsDataInvalid = true;
@@ -384,9 +384,9 @@ namespace BrareRo.ViewModel
 
         /// <summary>
         /// The switch reads the backing fields, not the properties. After ResetData the fields stay
-        /// null until a property getter recreates them, and until then _operatedCollection is null
-        /// and RequestChannelList sends no request. An unlisted sort leaves the previous selection
-        /// and URL in place.
+        /// null until a property getter recreates them (the bound lists read them again), and until
+        /// then _operatedCollection is null and RequestChannelList sends no request. An unlisted
+        /// sort leaves the previous selection and URL in place.
         /// </summary>
         private void SetOperatedCollection(SORT_TYPE sort)
         {
@@ -502,7 +502,8 @@ namespace BrareRo.ViewModel
 
         /// <summary>
         /// This drops the collection instances and every next URL. IsDataInvalid forces the next
-        /// request onto the first-page path.
+        /// request onto the first-page path. The properties tell the bound lists, whose getters
+        /// then create the new collections.
         /// </summary>
         public override void ResetData()
         {
@@ -511,16 +512,16 @@ namespace BrareRo.ViewModel
             #region clear data
             if (albumCollectionFavor != null)
                 albumCollectionFavor.Clear();
-            albumCollectionFavor = null;
+            AlbumCollectionFavor = null;
             if (albumCollectionHot != null)
                 albumCollectionHot.Clear();
-            albumCollectionHot = null;
+            AlbumCollectionHot = null;
             if (albumCollectionNew != null)
                 albumCollectionNew.Clear();
-            albumCollectionNew = null;
+            AlbumCollectionNew = null;
             if (albumCollectionRank != null)
                 albumCollectionRank.Clear();
-            albumCollectionRank = null;
+            AlbumCollectionRank = null;
 
             _nextUrl_favor = null;
             _nextUrl_hot = null;
