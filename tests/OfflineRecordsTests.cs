@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -349,15 +350,18 @@ namespace Tests
         public void SaveHistoryWritesTheLocalRowAndUploadsIt()
         {
             string cookie = SignIn();
+            CultureInfo culture = Ui(() => CultureInfo.CurrentCulture);
             try
             {
-                Ui(() => { App.history = new History { AlbumId = "1007", TvId = "1007004", VideoName = "第4集" }; return History.SaveHistory(TimeSpan.FromMinutes(5), false, true); }).Wait();
+                // a phone whose locale writes decimals with a comma
+                Ui(() => { CultureInfo.CurrentCulture = new CultureInfo("de-DE"); App.history = new History { AlbumId = "1007", TvId = "1007004", VideoName = "第4集" }; return History.SaveHistory(TimeSpan.FromMinutes(5), false, true); }).Wait();
 
                 Assert.Equal(300.0, Ui(() => DataBaseHelper.GetHistoryByTvID("1007004")).VideoPlayTime);
-                Assert.Contains(CloudHistory(cookie), h => (string)h["tvId"] == "1007004" && (string)h["videoPlayTime"] == "300");
+                Assert.Contains(CloudHistory(cookie), h => (string)h["tvId"] == "1007004" && (string)h["videoPlayTime"] == "300" && ((string)h["addtime"]).All(char.IsDigit));
             }
             finally
             {
+                Ui(() => { CultureInfo.CurrentCulture = culture; return 0; });
                 SignOut();
             }
         }
@@ -396,6 +400,59 @@ namespace Tests
                 for (int i = 0; i < 100 && CloudHistory(cookie).Any(h => (string)h["tvId"] == "1001001"); i++)
                     Thread.Sleep(50);
                 Assert.DoesNotContain(CloudHistory(cookie), h => (string)h["tvId"] == "1001001");
+            }
+            finally
+            {
+                SignOut();
+            }
+        }
+
+        [Fact]
+        public void DeletingEveryCheckedCloudRecordDeletesThemAllOnTheServer()
+        {
+            string cookie = SignIn();
+            try
+            {
+                Ui(async () =>
+                {
+                    await CommonDataService.GetJsonData(UrlHelper.MakeCloudHistoryUrl(cookie, "0", "1", "", null));
+                    foreach (string tv in new[] { "1003001", "1004001" })
+                    {
+                        App.history = new History { AlbumId = tv.Substring(0, 4), TvId = tv, VideoName = tv };
+                        await History.SaveHistory(TimeSpan.FromMinutes(1), false, true);
+                    }
+                    return 0;
+                }).Wait();
+
+                Page page = Open(typeof(PlayRecordsPage));
+                var vm = Ui(() => (PlayRecordPageVM)page.DataContext);
+                Until(() => vm.PlayRecords != null && vm.PlayRecords.Count == 2, "the two cloud records");
+                Click(Named<AppBarButton>(page, "EditButton"));
+                ListView list = Named<ListView>(page, "lbRecords");
+                Click(Item<Button>(list, 0));
+                Click(Item<Button>(list, 1));
+                Click(Named<AppBarButton>(page, "DeleteButton"));
+                AnswerOk();
+
+                for (int i = 0; i < 100 && CloudHistory(cookie).Count > 0; i++)
+                    Thread.Sleep(50);
+                Assert.Empty(CloudHistory(cookie));
+            }
+            finally
+            {
+                SignOut();
+            }
+        }
+
+        [Fact]
+        public void AnErrorAnswerToTheCloudRecordsEndsTheLoading()
+        {
+            // a sign-in the server no longer knows
+            Ui(() => { IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, "stale"); return 0; });
+            try
+            {
+                Page page = Open(typeof(PlayRecordsPage));
+                Until(() => Named<UIElement>(page, "moreProgressBar").Visibility == Visibility.Collapsed, "the loading ended");
             }
             finally
             {
@@ -530,6 +587,43 @@ namespace Tests
             {
                 WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = proxy;
                 Ui(() => { DataBaseHelper.DeleteOffline("0", first.TvId); DataBaseHelper.DeleteOffline("1", next.TvId); return 0; });
+            }
+        }
+
+        [Fact]
+        public void TappingAWaitingThenAPausedVideoWhileOneDownloadsLeavesItRunning()
+        {
+            OfflineDataBase running = OfflineRow("1007", "1007014"), waiting = OfflineRow("1007", "1007015"), paused = OfflineRow("1007", "1007016");
+            paused.DownloadStatus = "暂停";
+            Ui(() => { DataBaseHelper.AddOffline(running); DataBaseHelper.AddOffline(waiting); DataBaseHelper.AddOffline(paused); return 0; });
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = SlowProxy();
+            try
+            {
+                ListBox downloading = Named<ListBox>(Open(typeof(OfflineDownloadPage)), "lbDownloads2");
+                Ui(() => Downloader.DownloadOneVideo(running.TvId)).Wait();
+                Until(() => downloading.Items.Cast<DownloadingVideoModel>().Any(v => v.TvID == running.TvId && v.DownloadStatus == "离线中"), "the first episode running");
+
+                // the waiting one is paused, the paused one queued; the running one goes on
+                Func<string, Grid> row = tv => Item<Grid>(downloading, Ui(() => downloading.Items.Cast<DownloadingVideoModel>().ToList().FindIndex(v => v.TvID == tv)));
+                Grid waitingRow = row(waiting.TvId), pausedRow = row(paused.TvId);
+                Ui(() => { waitingRow.RaiseTapped(); pausedRow.RaiseTapped(); return 0; });
+                Until(() => DataBaseHelper.GetOfflineByTvId("1", running.TvId) != null, "the running episode downloaded");
+                Until(() => DataBaseHelper.GetOfflineByTvId("1", paused.TvId) != null, "the queued episode downloaded");
+                Assert.Equal("暂停", Ui(() => DataBaseHelper.GetOfflineByTvId("0", waiting.TvId).DownloadStatus));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = proxy;
+                Ui(() =>
+                {
+                    foreach (string tv in new[] { running.TvId, waiting.TvId, paused.TvId })
+                    {
+                        DataBaseHelper.DeleteOffline("0", tv);
+                        DataBaseHelper.DeleteOffline("1", tv);
+                    }
+                    return 0;
+                });
             }
         }
 

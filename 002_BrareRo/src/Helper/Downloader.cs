@@ -120,8 +120,9 @@ namespace BrareRo.Helper
                 downloadStatus.ProgressStatus = ProgressStatus.Running;
                 MarshalLog(downloadStatus.ProgressStatus);
                 showMessage = true;
-                // The inner catch only disposes the stream. The finally block below disposes it
-                // again, so the stream may be disposed twice.
+                // The inner catch disposes the stream and passes the error on to the outer catch,
+                // which marks the download Error and frees DownLoadCount. The finally block below
+                // disposes the stream again, so it may be disposed twice.
                 try
                 {
                     // When there is not enough space, DownLoadCount is set back to 0 so that a
@@ -180,6 +181,10 @@ namespace BrareRo.Helper
                                     // holds the finished one, because the search starts just after
                                     // the current TvId in the list.
                                     var DownloaderTvId = GetNextDownloadVideo(downloadStatus.TvId);
+                                    // The write stream is closed before the move, since a file
+                                    // with an open write handle may not be moved.
+                                    writeStream.Dispose();
+                                    writeStream = null;
                                     var DownLoadedFile = await FileHelper.GetFile(downloadStatus.DownloadFileName, Downloader.TempDownloadDir);
                                     if (DownLoadedFile != null)
                                     {
@@ -194,8 +199,6 @@ namespace BrareRo.Helper
                                         oneData.OfflineStatus = "1";
                                         DataBaseHelper.AddOffline(oneData);
                                     }
-                                    writeStream.Dispose();
-                                    writeStream = null;
                                     file = null;
 
                                     // This lambda runs after the await returns and after the loop
@@ -255,6 +258,7 @@ namespace BrareRo.Helper
                 catch (Exception)
                 {
                     if (writeStream != null) writeStream.Dispose();
+                    throw;
                 }
             }
             catch

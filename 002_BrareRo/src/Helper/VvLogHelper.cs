@@ -278,8 +278,9 @@ namespace BrareRo.Helper
             {
                 string url = null;
                 // Whole seconds since 1970-01-01 on the local clock, with the decimal part cut
-                // off. For example, 1400000000.75 becomes "1400000000".
-                App.history.Addtime = (DateTime.Now - StandardTime).TotalSeconds.ToString().Split('.').ElementAt(0);
+                // off. For example, 1400000000.75 becomes "1400000000". The number is written with
+                // a '.' whatever the phone's locale, so the split finds it.
+                App.history.Addtime = (DateTime.Now - StandardTime).TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.').ElementAt(0);
                 string VideoData = GetImportString(App.history.TvId, App.history.VideoPlayTime.ToString(), App.history.Addtime);
                 string action = "[" + VideoData + "]";
                 url = UrlHelper.MakeCloudHistoryUrl(Cookie_qencry, "0", "0", null, action);

@@ -41,6 +41,8 @@ namespace BrareRo.View
         }
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
+            // The mode is read before InitPage clears the bar: Edit in it means normal mode.
+            bool normalMode = commandBar.PrimaryCommands.Contains(EditButton);
             InitPage();
             App.CurrentPage = "OfflineDownloadPage";
             // Replaces any earlier handler, so only this page gets the completion callback while
@@ -48,7 +50,7 @@ namespace BrareRo.View
             Downloader.ProgressStatusHandler = new EventHandler<ProgressStatus>(ProgressStatusHandler);
             // On a back navigation the list is refreshed only when the page is in normal mode, so
             // checkbox state in edit mode is kept; a new navigation always refreshes.
-            if (e.NavigationMode == NavigationMode.New || commandBar.PrimaryCommands.Contains(EditButton))
+            if (e.NavigationMode == NavigationMode.New || normalMode)
                 UpdateUI();
             // If the page returns while in edit mode on the first tab, the checkboxes are shown
             // again.
@@ -261,10 +263,9 @@ namespace BrareRo.View
                             ChangeStatusMark.Visibility = Visibility.Visible;
                             if (commandBar.PrimaryCommands.Contains(EditButton))
                                 EditButton.IsEnabled = false;
-                            // The row index comes from the ListBox selection, not from the tapped
-                            // item's model. If nothing is selected it is -1, the indexer throws,
-                            // and the catch below hides the overlay again.
-                            int CurrentIndex = lbDownloads2.SelectedIndex;
+                            // The row index is that of the tapped item's model, whichever row the
+                            // ListBox selection is on.
+                            int CurrentIndex = OfflineDownloadVM.DownloadingVideo.IndexOf(model);
                             // Each branch keys off the displayed status text, so these strings
                             // must match the ones written by SetCurrentToPause,
                             // SetCurrentToWaiting and the database updates.
@@ -286,11 +287,11 @@ namespace BrareRo.View
                             else if (OfflineDownloadVM.DownloadingVideo[CurrentIndex].DownloadStatus == "等待中")
                             {
                                 // If another download is running, a waiting item that is tapped is
-                                // paused in place instead of being started.
+                                // paused in place instead of being started; the running download
+                                // keeps its status.
                                 if (Downloader.downloadStatus != null && Downloader.downloadStatus.ProgressStatus == ProgressStatus.Running)
                                 {
                                     SetCurrentToPause(CurrentIndex);
-                                    Downloader.downloadStatus.ProgressStatus = ProgressStatus.PausedByApplication;
                                     DataBaseHelper.UpdateOfflineStatus(OfflineDownloadVM.DownloadingVideo[CurrentIndex].TvID, "暂停");
                                 }
                                 else
@@ -302,11 +303,11 @@ namespace BrareRo.View
                             else
                             {
                                 // Any other status, such as paused, is queued as waiting while
-                                // something else is running, and is started at once otherwise.
+                                // something else is running (which keeps its status), and is
+                                // started at once otherwise.
                                 if (Downloader.downloadStatus != null && Downloader.downloadStatus.ProgressStatus == ProgressStatus.Running)
                                 {
                                     SetCurrentToWaiting(CurrentIndex);
-                                    Downloader.downloadStatus.ProgressStatus = ProgressStatus.Waiting;
                                     DataBaseHelper.UpdateOfflineStatus(OfflineDownloadVM.DownloadingVideo[CurrentIndex].TvID, "等待中");
                                 }
                                 else
@@ -540,12 +541,9 @@ namespace BrareRo.View
             {
                 if (model != null && model.IsChecked)
                 {
-                    // Only the file of the item currently being downloaded is deleted from storage
-                    // here; the other checked items only lose their database record.
-                    if (Downloader.downloadStatus != null && model.TvID == Downloader.downloadStatus.TvId)
-                    {
-                        await FileHelper.DeleteVideo(FileHelper.FileType.DownloadingFile, model.TvID);
-                    }
+                    // Each checked item loses its partial file and its database record; the one
+                    // being downloaded was stopped above before its file goes.
+                    await FileHelper.DeleteVideo(FileHelper.FileType.DownloadingFile, model.TvID);
                     DataBaseHelper.DeleteOffline("0", model.TvID);
                     DeleteLists.Add(model);
                 }

@@ -180,8 +180,9 @@ namespace BrareRo.View
                         if (_viewModel.PlayRecords.Count == 1)  //清空
                         {
                             // Cloud ids are sent as the tv id plus "_1", comma-joined. For
-                            // example, checked ids 101 and 205 give "101_1,205_1".
-                            cleanid = record.First_Tv_ID + "_1";
+                            // example, checked ids 101 and 205 give "101_1,205_1". The last
+                            // record's id joins those of the records removed before it.
+                            cleanid = (cleanid == null ? "" : cleanid + ",") + record.First_Tv_ID + "_1";
                             //从历史表中删除
                             DataBaseHelper.HistoryClear();
 
@@ -368,7 +369,8 @@ namespace BrareRo.View
         {
             string Url = UrlHelper.MakeCloudHistoryUrl(cookie, "1", "0", null, null);
             string result = await CommonDataService.GetJsonData(Url);
-            if (!string.IsNullOrEmpty(result))
+            // An error body has no download section and counts as a failed sync.
+            if (!string.IsNullOrEmpty(result) && result.Contains("download_result"))
             {
                 JObject json = JObject.Parse(result);
                 //加载下载记录
@@ -456,8 +458,8 @@ namespace BrareRo.View
             }
             else
             {
-                // An empty or failed response leaves the current list as it was and just reports
-                // the failure.
+                // An empty, failed or error response leaves the current list as it was and just
+                // reports the failure.
                 Toast.ShowMessage("同步失败，点击刷新重试~", 3f);
                 CloseLoading();
                 UpdateUI();

@@ -264,7 +264,7 @@ namespace BrareRo.ViewModel
                 model.OrderKey = "d";
             }
 
-            if (model.CategoryId == 3)
+            if (model.CategoryId == 3 && model.Title != null)
             {
                 // Category 3 adds the episode number to the title. Category 6 shows the source
                 // name and issue number in its place.

@@ -22,9 +22,8 @@ namespace VelveNix.View.Behavior
             else
             {
                 int xu =  count / 1024;
-                // Counts under 1024 bytes give xu 0 and fall to the MB branch, e.g. 500 bytes
-                // shows as "0.00" plus later digits cut to "0.00MB".
-                if (xu > 0 && xu < 1024)
+                // Counts under 1024 bytes give xu 0 and show as "0KB".
+                if (xu < 1024)
                 {
                     transferReceived = xu.ToString() + "KB";
                 }

@@ -22,8 +22,8 @@ namespace VelveNix.View.Behavior
             else
             {
                 int xu =  count / 1024;
-                // Sizes under 1024 bytes fall to the MB branch, since xu is then 0.
-                if (xu > 0 && xu < 1024)
+                // Sizes under 1024 bytes give xu 0 and show as "0KB".
+                if (xu < 1024)
                 {
                     totalToReceive = xu.ToString() + "KB";
                 }
