@@ -101,6 +101,68 @@ namespace Tests
                 Assert.Equal(MediaElementState.Playing, player.CurrentState);
                 Assert.Equal("星河晨光", Get<TextBlock>(page, "VideoTitle").Text);
             });
+
+            // Asked directly, as a player does (the page's player let go of the stream first): each request
+            // from byte 0 starts with the MP4 head; a range answer's headers agree with its body; a client
+            // that leaves while sending its request does not stop the server; a connection still sending its
+            // request gives way to a newer one.
+            UIThread.Invoke(() => player.Source = null);
+            string local = "http://127.0.0.1:" + App.Port;
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.DefaultRequestHeaders.ConnectionClose = true;
+                Func<long?, long?, System.Net.Http.HttpResponseMessage> get = (from, to) =>
+                {
+                    var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, local);
+                    if (from != null)
+                    {
+                        request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, to);
+                    }
+                    return http.SendAsync(request, System.Net.Http.HttpCompletionOption.ResponseHeadersRead).Result;
+                };
+                Func<System.Net.Http.HttpResponseMessage, string> head = r =>
+                {
+                    var bytes = new byte[8];
+                    r.Content.ReadAsStream().ReadExactly(bytes);
+                    return System.Text.Encoding.ASCII.GetString(bytes, 4, 4);
+                };
+                for (int i = 0; i < 2; i++)
+                {
+                    using (var response = get(null, null))
+                    {
+                        Assert.Equal("ftyp", head(response));
+                    }
+                }
+                using (var response = get(100, 199))
+                {
+                    var range = response.Content.Headers.ContentRange;
+                    Assert.Equal(response.Content.Headers.ContentLength, range.To - range.From + 1);
+                }
+                new System.Net.Sockets.TcpClient("127.0.0.1", int.Parse(App.Port)).Dispose();
+                System.Threading.Thread.Sleep(500);
+                using (var older = new System.Net.Sockets.TcpClient("127.0.0.1", int.Parse(App.Port)))
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    using (var response = get(null, null))
+                    {
+                        Assert.Equal("ftyp", head(response));
+                    }
+                    older.ReceiveTimeout = 20000;
+                    var stream = older.GetStream();
+                    int read;
+                    try
+                    {
+                        stream.Write(System.Text.Encoding.ASCII.GetBytes("GET / HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n"));
+                        read = stream.Read(new byte[64], 0, 64);
+                    }
+                    catch (System.IO.IOException e)
+                    {
+                        var socketError = e.InnerException as System.Net.Sockets.SocketException;
+                        read = socketError != null && socketError.SocketErrorCode == System.Net.Sockets.SocketError.TimedOut ? -1 : 0;
+                    }
+                    Assert.Equal(0, read);
+                }
+            }
             Close(page);
         }
 
@@ -279,6 +341,10 @@ namespace Tests
             App.history.VideoPlayTime = 5;
             App.history.StartTime = 60;
             Assert.Equal(60d, (double)Call(page, "GetStartTime"));
+
+            // Whole minutes played (e.g. before a retry) are resumed from, not the history.
+            Set(page, "_playedTimeSpan", TimeSpan.FromMinutes(2));
+            Assert.Equal(120d, (double)Call(page, "GetStartTime"));
 
             Set(page, "changeVidPlayedTime", 33d);
             Assert.Equal(33d, (double)Call(page, "GetStartTime"));

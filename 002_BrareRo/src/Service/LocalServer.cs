@@ -45,6 +45,7 @@ namespace BrareRo.Service
         private StreamSocket streamSocket;
         private StreamSocketListener listener;
         private CancellationTokenSource cancelSource;
+        private readonly SemaphoreSlim connectionGate = new SemaphoreSlim(1);
        
         /// <summary>
         /// 获取配置文件和头文件信息(在线地址)
@@ -189,9 +190,11 @@ namespace BrareRo.Service
 
         private async void listener_ConnectionReceived(StreamSocketListener sender, StreamSocketListenerConnectionReceivedEventArgs args)
         {
-            // A new connection stops the transfer in progress first, by cancelling, closing its
-            // socket and waiting for its handler, because only one stream is served at a time.
-            if (this.isSendData)
+            // Connections are taken one at a time. A new one stops the request in progress first,
+            // whether it is still reading its headers or already sending, by cancelling, closing
+            // its socket and waiting for its handler, because only one stream is served at a time.
+            await this.connectionGate.WaitAsync().ConfigureAwait(false);
+            if (this.handleRequestTask != null && !this.handleRequestTask.IsCompleted)
             {
                 this.isSendData = false;
                 if (this.cancelSource != null)
@@ -214,6 +217,7 @@ namespace BrareRo.Service
             // The task is not awaited here. It is stored so the next connection or InitF4vs can
             // wait for it to finish.
             this.handleRequestTask = this.HandleRequest(args.Socket);
+            this.connectionGate.Release();
         }
 
         private async Task HandleRequest(StreamSocket socket)
@@ -262,7 +266,9 @@ namespace BrareRo.Service
                 }
             }
             catch {
-                this.Dispose();
+                // Only this connection is dropped; the server goes on serving the next one.
+                socket.Dispose();
+                return;
             }
             DataWriter dw;
             try
@@ -287,11 +293,11 @@ namespace BrareRo.Service
                     {
                         sb.AppendLine("HTTP/1.1 206 Partial Content");
                         sb.AppendLine("Content-Type: video/mp4");
-                        // The body always runs to the end of the stream, so Content-Length uses
-                        // totalLength minus startPosition and not the requested end.
+                        // The body always runs to the end of the stream, so Content-Length and
+                        // Content-Range use the last byte and not the requested end.
                         sb.AppendLine(string.Format("Content-Length: {0}", totalLength - startPosition));
                         sb.AppendLine("Connection: Keep-Alive");
-                        sb.AppendLine(string.Format("Content-Range: bytes {0}-{1}/{2}", startPosition, endPosition, totalLength));
+                        sb.AppendLine(string.Format("Content-Range: bytes {0}-{1}/{2}", startPosition, totalLength - 1, totalLength));
                         sb.AppendLine(string.Empty);
 
                         await this.StoreDataAsync(socket, dw, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);

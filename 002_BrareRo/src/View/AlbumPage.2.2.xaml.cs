@@ -134,7 +134,15 @@ namespace BrareRo.View
                         bt = null;
                     }
                 }
-                catch (Exception ex) { }
+                catch (Exception ex)
+                {
+                    // 写入失败的空文件不留作缓存
+                    if (cacheFile != null)
+                    {
+                        try { await cacheFile.DeleteAsync(); } catch (Exception) { }
+                        cacheFile = null;
+                    }
+                }
                 #endregion
             }
             if (cacheFile != null && !string.IsNullOrEmpty(cacheFile.Path))

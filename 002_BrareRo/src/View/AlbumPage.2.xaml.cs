@@ -377,7 +377,7 @@ namespace BrareRo.View
                     {
                         syleVoPlayer.Pause();
                         PlayOrPause.Source = new BitmapImage(new Uri("ms-appx:///icons/play.png", UriKind.Absolute));
-                        _playState = "play";
+                        return;
                     }
                     PlayOrPause.Source = new BitmapImage(new Uri("ms-appx:///icons/pause.png", UriKind.Absolute));
                     CloseBufferingLoading();

@@ -468,8 +468,9 @@ namespace BrareRo.View
                 if (_viewModel != null && _viewModel.Model != null && _viewModel.Model.CurrentTv != null)
                 {
                     DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
-                    // The handler is attached before ShowShareUI, so it is in place when the
-                    // system asks for data.
+                    // The handler is attached once, before ShowShareUI, so it is in place when
+                    // the system asks for data.
+                    dataTransferManager.DataRequested -= OnDataRequested;
                     dataTransferManager.DataRequested += OnDataRequested;
                     DataTransferManager.ShowShareUI();
                 }

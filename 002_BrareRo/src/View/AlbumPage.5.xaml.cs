@@ -44,7 +44,8 @@ namespace BrareRo.View
             }
            
             dataTransferManager = DataTransferManager.GetForCurrentView();
-            // Each arrival adds one more handler to the share request.
+            // The page's handler is attached once, however often the page is arrived at.
+            dataTransferManager.DataRequested -= this.OnDataRequested;
             dataTransferManager.DataRequested += new TypedEventHandler<DataTransferManager, DataRequestedEventArgs>(this.OnDataRequested);
             base.OnNavigatedTo(e);
             App.CurrentPage = "AlbumPage";

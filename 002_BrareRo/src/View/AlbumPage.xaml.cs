@@ -436,8 +436,9 @@ namespace BrareRo.View
                     if (_viewModel.Model.CurrentTv.Block_now == _viewModel.EpisodeBlockList[index].Block)
                     {
                         // A block with no loaded episode list highlights by order alone: each
-                        // block holds 100 episodes, so order 137 gives index 36 in its block.
-                        var item = _viewModel.Model.CurrentTv.Order % 100 - 1;
+                        // block holds 100 episodes, so order 137 gives index 36 and order 100
+                        // index 99 in its block.
+                        var item = (_viewModel.Model.CurrentTv.Order - 1) % 100;
                         _viewModel.EpisodeBlockList[index].CurSelectIndex = item;
                     }
                     continue;
@@ -623,9 +624,9 @@ namespace BrareRo.View
                     App.history.VideoPlayTime = item.VideoPlayTime;
                 }
             }
-            // When the stored played span has a zero seconds component, the resume position comes
-            // from history or the page argument instead of the span.
-            if (_playedTimeSpan.Seconds == 0)
+            // When less than a second has been played, the resume position comes from history or
+            // the page argument instead of the span.
+            if (_playedTimeSpan.TotalSeconds < 1)
             {
                 if (!string.IsNullOrEmpty(_viewModel.PlayTime) && Helper.Utility.ToDouble(_viewModel.PlayTime) > 0)
                 {
@@ -755,12 +756,14 @@ namespace BrareRo.View
         /// <returns></returns>
         private string SubVideoUrl(string VideoUrl)
         {
-            // This expects the text to contain "http" with a double quote somewhere after it.
-            // IndexOf returns -1 otherwise, and Substring then throws.
+            // This expects the text to contain "http" with a double quote somewhere after it, and
+            // gives null otherwise.
             int length = VideoUrl.IndexOf("http");
+            if (length < 0)
+                return null;
             string newurl = VideoUrl.Substring(length, VideoUrl.Length - length);
             int length2 = newurl.IndexOf("\"");
-            return newurl.Substring(0, length2);
+            return length2 < 0 ? null : newurl.Substring(0, length2);
         }
         #endregion
     }
