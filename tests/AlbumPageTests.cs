@@ -138,6 +138,7 @@ namespace Tests
                     var range = response.Content.Headers.ContentRange;
                     Assert.Equal(response.Content.Headers.ContentLength, range.To - range.From + 1);
                 }
+                // A client that connects and leaves at once, then one that has not sent its request yet.
                 new System.Net.Sockets.TcpClient("127.0.0.1", int.Parse(App.Port)).Dispose();
                 System.Threading.Thread.Sleep(500);
                 using (var older = new System.Net.Sockets.TcpClient("127.0.0.1", int.Parse(App.Port)))
@@ -147,6 +148,7 @@ namespace Tests
                     {
                         Assert.Equal("ftyp", head(response));
                     }
+                    // The older connection was closed for the newer one: its late request gets no answer.
                     older.ReceiveTimeout = 20000;
                     var stream = older.GetStream();
                     int read;
