@@ -113,6 +113,8 @@ namespace Tests
             Home();
             Do("tap 少年回声第1季");
             Until(() => Page is AlbumPage, "album page");
+            // The layout width is read in portrait, so the comment box spans the screen.
+            Until(() => ((FrameworkElement)((FrameworkElement)Page).FindName("commentBox")).Width == 480, "comment box as wide as the screen");
             // Back home: the album page lets its player and local server go.
             Do("back");
             Until(() => Page is MainPage, "home again");
