@@ -366,21 +366,27 @@ namespace Tests
             }
         }
 
+        /// <summary>Saves a minute of each episode as the signed-in user's record, local and in the cloud.</summary>
+        static void SaveCloudRecords(params string[] tvs)
+        {
+            Ui(async () =>
+            {
+                foreach (string tv in tvs)
+                {
+                    App.history = new History { AlbumId = tv.Substring(0, 4), TvId = tv, VideoName = tv };
+                    await History.SaveHistory(TimeSpan.FromMinutes(1), false, true);
+                }
+                return 0;
+            }).Wait();
+        }
+
         [Fact]
         public void SignedInRecordsComeFromTheCloudWithUpdateRemindersAndDeleteReachesTheServer()
         {
             string cookie = SignIn();
             try
             {
-                Ui(async () =>
-                {
-                    foreach (string tv in new[] { "1007005", "1001001" })
-                    {
-                        App.history = new History { AlbumId = tv.Substring(0, 4), TvId = tv, VideoName = tv };
-                        await History.SaveHistory(TimeSpan.FromMinutes(1), false, true);
-                    }
-                    return 0;
-                }).Wait();
+                SaveCloudRecords("1007005", "1001001");
 
                 Page page = Open(typeof(PlayRecordsPage));
                 var vm = Ui(() => (PlayRecordPageVM)page.DataContext);
@@ -413,16 +419,8 @@ namespace Tests
             string cookie = SignIn();
             try
             {
-                Ui(async () =>
-                {
-                    await CommonDataService.GetJsonData(UrlHelper.MakeCloudHistoryUrl(cookie, "0", "1", "", null));
-                    foreach (string tv in new[] { "1003001", "1004001" })
-                    {
-                        App.history = new History { AlbumId = tv.Substring(0, 4), TvId = tv, VideoName = tv };
-                        await History.SaveHistory(TimeSpan.FromMinutes(1), false, true);
-                    }
-                    return 0;
-                }).Wait();
+                Ui(() => CommonDataService.GetJsonData(UrlHelper.MakeCloudHistoryUrl(cookie, "0", "1", "", null))).Wait();
+                SaveCloudRecords("1003001", "1004001");
 
                 Page page = Open(typeof(PlayRecordsPage));
                 var vm = Ui(() => (PlayRecordPageVM)page.DataContext);
