@@ -19,11 +19,18 @@ namespace Tests
 
         public ServerFixture()
         {
+            Port = FreePort();
+            App = VideoServer.Server.Start(Port);
+        }
+
+        /// <summary>A loopback port that nothing listens on.</summary>
+        public static int FreePort()
+        {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            App = VideoServer.Server.Start(Port);
+            return port;
         }
 
         /// <summary>The API base as the library wants it: the script name goes before "?".</summary>

@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using TorleLio;
 using Xunit;
@@ -108,10 +107,7 @@ namespace Tests
         /// <summary>A server on a free loopback port that gives every request the same body.</summary>
         static HttpListener Answering(string body, out string url)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            url = "http://127.0.0.1:" + ServerFixture.FreePort() + "/";
             HttpListener server = new HttpListener();
             server.Prefixes.Add(url);
             server.Start();
