@@ -51,14 +51,13 @@ namespace TorleLio
             {
                 // Passes "0" as the fourth positional string and fixed trailing arguments 12 and
                 // 0; only manyId and noFocus vary per call.
-                JsonObject p = await _getMainPageDataRequest.RequestMainPageDataAsync(BaseUrl, key, version, platform, "0", manyId, noFocus, "", "", 12, 0);
+                JsonObject mainPageData = await _getMainPageDataRequest.RequestMainPageDataAsync(BaseUrl, key, version, platform, "0", manyId, noFocus, "", "", 12, 0);
 
                 // A null response is mapped to null rather than an empty model, matching the
                 // failure contract.
-                if (p != null)
+                if (mainPageData != null)
                 {
-                    var resPage = Entity2ModelHelper.Conver2MainPageModel(p);
-                    return resPage;
+                    return Entity2ModelHelper.Conver2MainPageModel(mainPageData);
                 }
                 return null;
             }
@@ -81,10 +80,10 @@ namespace TorleLio
             {
                 // The response is converted like the home page: focus albums and one prefecture per
                 // channel row.
-                JsonObject re = await _getMainPageDataRequest.RequestMainPageDataAsync(baseUrl, 
+                JsonObject recommendedData = await _getMainPageDataRequest.RequestMainPageDataAsync(baseUrl, 
                 key, version, platform, "", "", 0, "", "", pageSize, compat);
 
-                return Entity2ModelHelper.ConvertToPrefectureListModel(re);
+                return Entity2ModelHelper.ConvertToPrefectureListModel(recommendedData);
             }
             catch
             {
@@ -109,14 +108,12 @@ namespace TorleLio
 
             try
             {
-                var clm = await _getAlbumListRequest.RequestAlbumListAsync
+                var albumListPage = await _getAlbumListRequest.RequestAlbumListAsync
                     (baseUrl, key, version, platform, category_id, sort, pageNum, pageSize, "", "", "");
 
                 // TotalAlbumCount is written through the out parameter and is shared static state,
                 // so concurrent list calls overwrite each other's count.
-                AlbumListPageModel res = Entity2ModelHelper.ConvertToAlbumListPageModel(clm, out TotalAlbumCount);
-
-                return res;
+                return Entity2ModelHelper.ConvertToAlbumListPageModel(albumListPage, out TotalAlbumCount);
             }
             catch (Exception ex)
             {
@@ -139,13 +136,11 @@ namespace TorleLio
             {
                 // Only nextPath drives this request; base URL, category, sort (ENONE) and paging
                 // are passed empty or zero.
-                var clm = await _getAlbumListRequest.RequestAlbumListAsync("", key, version, platform, "", 
+                var albumListPage = await _getAlbumListRequest.RequestAlbumListAsync("", key, version, platform, "", 
                     SORT_TYPE.ENONE, 0, 0, "", "", nextPath);
 
                 // Updates TotalAlbumCount exactly as the category overload does.
-                AlbumListPageModel res = Entity2ModelHelper.ConvertToAlbumListPageModel(clm, out TotalAlbumCount);
-
-                return res;
+                return Entity2ModelHelper.ConvertToAlbumListPageModel(albumListPage, out TotalAlbumCount);
             }
             catch (Exception ex)
             {
@@ -168,13 +163,11 @@ namespace TorleLio
             try
             {
                 // Does not update TotalAlbumCount; only the page-model overloads record the total.
-                var clm = await _getAlbumListRequest.RequestAlbumListAsync
+                var albumListPage = await _getAlbumListRequest.RequestAlbumListAsync
                     (baseUrl, key, version, platform, category_id, sort, pageNum, pageSize, "", "", "");
 
                 // 获取全部 AlbumInfo视频列表
-                List<AlbumInfo> list = Entity2ModelHelper.ConvertToAlbumList(clm, sort);
-
-                return list;
+                return Entity2ModelHelper.ConvertToAlbumList(albumListPage, sort);
             }
             catch (Exception ex)
             {
@@ -200,10 +193,8 @@ namespace TorleLio
             try
             {
                 // The enum x is sent as its integer value.
-                AlbumInfo cv = await _getAlbumRequest.
+                return await _getAlbumRequest.
                     RequestAlbumAsync(baseUrl, key, version, platform, many_id, res_type, tvType, (int)x, y, z, block, uid, cookie);
-
-                return cv;
             }
             catch
             {
@@ -231,12 +222,10 @@ namespace TorleLio
             try
             {
                 // Defaults request page 1 with 9 items and self = 1, i.e. related to the album id.
-                var re = await _getRecommendAlbumsRequest.RequestRecommendAlbumsAsync(baseUrl, key, version, platform, 
+                var recommendData = await _getRecommendAlbumsRequest.RequestRecommendAlbumsAsync(baseUrl, key, version, platform, 
                     albumId, categoryId, area, pageSize, pageNum, self, "", "");
 
-                var degree = Entity2ModelHelper.ConvertToRecommendList(re);
-
-                return degree;
+                return Entity2ModelHelper.ConvertToRecommendList(recommendData);
             }
             catch (Exception)
             {
@@ -254,9 +243,7 @@ namespace TorleLio
 
             try
             {
-                var list = await _getCategoryKeywordsRequest.RequestCategoryKeywordsAsync(baseUrl, key, version, platform);
-
-                return list;
+                return await _getCategoryKeywordsRequest.RequestCategoryKeywordsAsync(baseUrl, key, version, platform);
             }
             catch
             {

@@ -20,18 +20,12 @@ namespace TorleLio
         /// </summary>
         private static AlbumInfo ConvertJsonObject2AlbumInfo(string jsonData)
         {
-            AlbumInfo album = JsonConvert.DeserializeObject<AlbumInfo>(jsonData);
-            if (album != null)
-                return album;
-            return null;
+            return JsonConvert.DeserializeObject<AlbumInfo>(jsonData);
         }
 
         private static AlbumResponse ConvertJsonObject2AlbumResponse(string jsonData)
         {
-            AlbumResponse response = JsonConvert.DeserializeObject<AlbumResponse>(jsonData);
-            if (response != null)
-                return response;
-            return null;
+            return JsonConvert.DeserializeObject<AlbumResponse>(jsonData);
         }
         #endregion private method
 
@@ -62,15 +56,15 @@ namespace TorleLio
                             item.EventId = pair.Value._event;
                             item.From_rec = pair.Value.from_rec;
                             item.AlbumList = new List<AlbumResponse>();
-                            foreach (string food in pair.Value.idlist)
+                            foreach (string albumId in pair.Value.idlist)
                             {
                                 // Ids containing "-" are skipped here and in the selection and
                                 // channel loops, as are ids with no entry in albumArray.
-                                if(food != null && !food.Contains("-"))
+                                if(albumId != null && !albumId.Contains("-"))
                                 {
-                                    if (jo.albumArray.ContainsKey(food) && jo.albumArray[food] != null)
+                                    if (jo.albumArray.ContainsKey(albumId) && jo.albumArray[albumId] != null)
                                     {
-                                        string jsonAlbum = jo.albumArray[food].ToString();
+                                        string jsonAlbum = jo.albumArray[albumId].ToString();
                                         // Focus entries are kept only in the wrapped "_a" form;
                                         // bare albums are dropped because FocusModel stores
                                         // AlbumResponse.
@@ -96,13 +90,13 @@ namespace TorleLio
                 if (jo.albumIdList.selection != null && jo.albumIdList.selection.idlist != null  && jo.albumIdList.selection.idlist.Count > 0 && jo.albumIdList.selection.idlist[0] != null)
                 {
                     model.PrefectureList = new List<AlbumInfo>();
-                    foreach (var food in jo.albumIdList.selection.idlist)
+                    foreach (var albumId in jo.albumIdList.selection.idlist)
                     {
-                        if (food != null && !food.Contains("-"))
+                        if (albumId != null && !albumId.Contains("-"))
                         {
-                            if (jo.albumArray.ContainsKey(food) && jo.albumArray[food] != null)
+                            if (jo.albumArray.ContainsKey(albumId) && jo.albumArray[albumId] != null)
                             {
-                                string jsonAlbum = jo.albumArray[food].ToString();
+                                string jsonAlbum = jo.albumArray[albumId].ToString();
                                 if (jsonAlbum != null)
                                 {
                                     // Wrapped entries are unwrapped to their Album so the list
@@ -144,13 +138,13 @@ namespace TorleLio
                             item.EventId = pair.Value._event;
                             item.From_rec = pair.Value.from_rec;
                             item.AlbumList = new List<AlbumInfo>();
-                            foreach (var food in pair.Value.idlist)
+                            foreach (var albumId in pair.Value.idlist)
                             {
-                                if (food != null && !food.Contains("-"))
+                                if (albumId != null && !albumId.Contains("-"))
                                 {
-                                    if (jo.albumArray.ContainsKey(food) && jo.albumArray[food] != null)
+                                    if (jo.albumArray.ContainsKey(albumId) && jo.albumArray[albumId] != null)
                                     {
-                                        string jsonAlbum = jo.albumArray[food].ToString();
+                                        string jsonAlbum = jo.albumArray[albumId].ToString();
                                         if (jsonAlbum != null)
                                         {
                                             if (jsonAlbum.Contains("\"_a\":"))
