@@ -20,7 +20,7 @@ namespace TorleLio.API
 
             // Exactly "windowsphone" picks the phone XOR constant and salt. Any other platform
             // uses the other pair.
-            if (platform.CompareTo("windowsphone") == 0)
+            if (platform.CompareTo(ConstValue.Platform_Phone) == 0)
             {
                 // t is the timestamp XORed with a fixed constant. The plain timestamp goes only
                 // into the hashed sign.
