@@ -175,7 +175,7 @@ namespace BrareRo.View
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
-        private async void accelerometer_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
+        private async void ShakeSensor_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
         {
             // Sensor events arrive off the UI thread. The handler hops to the dispatcher because
             // UpdateUI touches player state.
@@ -197,7 +197,7 @@ namespace BrareRo.View
                 // last reading exceeds 2, the player is not paused, and playback is past 10
                 // seconds. For example, an X jump from 0.1 to 1.6 plus a Y jump from -0.9 to 0.2
                 // gives 1.5 + 1.1 = 2.6, which triggers.
-                if (AbsoluteValue(accelerometerReading.AccelerationX - a) + AbsoluteValue(accelerometerReading.AccelerationY - b) + AbsoluteValue(accelerometerReading.AccelerationZ - c) > 2 && syleVoPlayer.CurrentState != MediaElementState.Paused && syleVoPlayer.Position.TotalSeconds > 10)
+                if (AbsoluteValue(accelerometerReading.AccelerationX - _lastAccelX) + AbsoluteValue(accelerometerReading.AccelerationY - _lastAccelY) + AbsoluteValue(accelerometerReading.AccelerationZ - _lastAccelZ) > 2 && syleVoPlayer.CurrentState != MediaElementState.Paused && syleVoPlayer.Position.TotalSeconds > 10)
                 {
                     // Shakes alternate. The first one plays the next video, and the following one
                     // only clears the flag and re-arms the sensor, so a single physical shake read
@@ -226,9 +226,9 @@ namespace BrareRo.View
             // The baseline is saved after the comparison, so each reading is measured against the
             // one before it. The first reading only sets the baseline.
             IsFirstGetData = false;
-            a = accelerometerReading.AccelerationX;
-            b = accelerometerReading.AccelerationY;
-            c = accelerometerReading.AccelerationZ;
+            _lastAccelX = accelerometerReading.AccelerationX;
+            _lastAccelY = accelerometerReading.AccelerationY;
+            _lastAccelZ = accelerometerReading.AccelerationZ;
         }
         #endregion
 

@@ -40,11 +40,11 @@ namespace BrareRo.View
         /// <summary>
         /// 横竖屏感应
         /// </summary>
-        private Accelerometer _accelerometer;
+        private Accelerometer _orientationSensor;
         /// <summary>
         /// 摇一摇
         /// </summary>
-        private Accelerometer accelerometer;
+        private Accelerometer _shakeSensor;
         private DataTransferManager dataTransferManager;
         private StorageFile imageFile_Share;
         private IRandomAccessStream stream;
@@ -57,7 +57,7 @@ namespace BrareRo.View
         private DateTime tempTime1;
         private ObservableCollection<TvModel> _tempTvList;
         private string DordatorCdn, _vipPlayUrl, _block, _searchKey, _playState;
-        private double ChangedValue, ChangedValue2, CurrentValue2, CurrentPosition, changeVidPlayedTime, _curPosPersent, a, b, c;
+        private double ChangedValue, ChangedValue2, CurrentValue2, CurrentPosition, changeVidPlayedTime, _curPosPersent, _lastAccelX, _lastAccelY, _lastAccelZ;
         /// <summary>
         /// 设置播放源后多少秒仍未播放则提示重播
         /// </summary>
@@ -305,28 +305,28 @@ namespace BrareRo.View
         #region 重力感应
         private void StartAccelerometer()
         {
-            if (accelerometer != null)
+            if (_shakeSensor != null)
             {
-                accelerometer.ReadingChanged += accelerometer_ReadingChanged;
+                _shakeSensor.ReadingChanged += ShakeSensor_ReadingChanged;
             }
         }
 
         private void StopAccelerometer()
         {
-            if (accelerometer != null)
+            if (_shakeSensor != null)
             {
-                accelerometer.ReadingChanged -= accelerometer_ReadingChanged;
+                _shakeSensor.ReadingChanged -= ShakeSensor_ReadingChanged;
             }
         }
 
         /// <summary>
         /// 竖屏时把手机横过来：请求横屏
         /// </summary>
-        private async void _accelerometer_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
+        private async void OrientationSensor_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
         {
             if (Math.Abs(args.Reading.AccelerationX) > 0.7 && !_isLockScreen)
             {
-                sender.ReadingChanged -= _accelerometer_ReadingChanged;
+                sender.ReadingChanged -= OrientationSensor_ReadingChanged;
                 await Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
                 {
                     DisplayInformation.AutoRotationPreferences = DisplayOrientations.Landscape | DisplayOrientations.LandscapeFlipped;

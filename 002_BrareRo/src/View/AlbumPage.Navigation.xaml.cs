@@ -301,12 +301,12 @@ namespace BrareRo.View
                         new Uri("ms-appx:///icons/lock.png"));
                 // The accelerometer is hooked again so turning the phone can re-enter landscape;
                 // every such press adds one more handler.
-                _accelerometer = Accelerometer.GetDefault();
-                if (_accelerometer != null)
+                _orientationSensor = Accelerometer.GetDefault();
+                if (_orientationSensor != null)
                 {
                     // Readings come every 800 ms.
-                    _accelerometer.ReportInterval = 800;
-                    _accelerometer.ReadingChanged += _accelerometer_ReadingChanged;
+                    _orientationSensor.ReportInterval = 800;
+                    _orientationSensor.ReadingChanged += OrientationSensor_ReadingChanged;
                 }
                 return;
             }

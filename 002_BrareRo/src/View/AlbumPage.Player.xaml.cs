@@ -81,7 +81,7 @@ namespace BrareRo.View
                 FullTotleTime.Text = time;
             }
             App.VvData.PlayLog_Load_Time = (DateTime.Now - tempTime1).TotalMilliseconds.ToString();
-            if (IsStartAccelerometer && accelerometer != null)
+            if (IsStartAccelerometer && _shakeSensor != null)
             {
                 IsStartAccelerometer = false;
                 StartAccelerometer();
@@ -281,11 +281,11 @@ namespace BrareRo.View
                 string IsCanShake = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.CanShakeSetting);
                 if (!string.IsNullOrEmpty(IsCanShake) && IsCanShake == "1")
                 {
-                    accelerometer = Accelerometer.GetDefault();
-                    if (accelerometer != null)
+                    _shakeSensor = Accelerometer.GetDefault();
+                    if (_shakeSensor != null)
                     {
-                        accelerometer.ReportInterval = 800;
-                        accelerometer.ReadingChanged += accelerometer_ReadingChanged;
+                        _shakeSensor.ReportInterval = 800;
+                        _shakeSensor.ReadingChanged += ShakeSensor_ReadingChanged;
                     }
                 }
             }

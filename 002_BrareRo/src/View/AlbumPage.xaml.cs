@@ -328,13 +328,13 @@ namespace BrareRo.View
             }
             else
             {
-                _accelerometer = Accelerometer.GetDefault();
-                if (_accelerometer != null)
+                _orientationSensor = Accelerometer.GetDefault();
+                if (_orientationSensor != null)
                 {
                     // Establish the report interval
-                    _accelerometer.ReportInterval = 800;
+                    _orientationSensor.ReportInterval = 800;
 
-                    _accelerometer.ReadingChanged += new TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs>(_accelerometer_ReadingChanged);
+                    _orientationSensor.ReadingChanged += new TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs>(OrientationSensor_ReadingChanged);
                 }
                 // Returning to portrait also clears the orientation lock, so the lock cannot
                 // outlive full-screen mode.
