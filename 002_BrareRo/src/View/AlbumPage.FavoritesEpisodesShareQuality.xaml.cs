@@ -276,12 +276,12 @@ namespace BrareRo.View
                     {
                         // Each block row is taken to be 65 units tall. Ascending, the row at i = 3
                         // sits at 195. Descending with 5 blocks, the same block sits at (5 - 1 -
-                        // 3) * 65 = 65. If no block matches _block, _pos keeps its previous value.
-                        _pos = (i + x) * 65;
+                        // 3) * 65 = 65. If no block matches _block, _episodeScrollOffset keeps its previous value.
+                        _episodeScrollOffset = (i + x) * 65;
                     }
                     else
                     {
-                        _pos = (_viewModel.EpisodeBlockList.Count - 1 - i + x) * 65;
+                        _episodeScrollOffset = (_viewModel.EpisodeBlockList.Count - 1 - i + x) * 65;
                     }
                     break;
                 }
@@ -289,9 +289,9 @@ namespace BrareRo.View
 
             // The offset is clamped to ScrollableHeight, and the view is scrolled at zoom factor
             // 1.
-            if (_pos <= svEpisode.ScrollableHeight)
+            if (_episodeScrollOffset <= svEpisode.ScrollableHeight)
             {
-                svEpisode.ChangeView(0, _pos, 1);
+                svEpisode.ChangeView(0, _episodeScrollOffset, 1);
 
             }
             else

@@ -247,17 +247,17 @@ namespace BrareRo.View
                 }
                 return;
             }
-            else if (ChangedValue != 0 && syleVoPlayer.CurrentState == MediaElementState.Playing && _canMouseMove && _gesturesDirection == GesturesDirection.ELandscape)
+            else if (_swipeSeekSeconds != 0 && syleVoPlayer.CurrentState == MediaElementState.Playing && _canMouseMove && _gesturesDirection == GesturesDirection.ELandscape)
             {
                 // A swipe target past the end plays the next video. Targets below 1 second clamp
                 // to 1 second. Moves of less than 1 second from the current position are ignored.
-                if (ChangedValue > syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
+                if (_swipeSeekSeconds > syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
                 {
                     await PlayNextVideo();
                 }
                 else
                 {
-                    if (ChangedValue < 1)
+                    if (_swipeSeekSeconds < 1)
                     {
                         needCountKdb = false;
                         syleVoPlayer.Position = TimeSpan.FromSeconds(1);
@@ -265,22 +265,22 @@ namespace BrareRo.View
                     }
                     else
                     {
-                        if (Math.Abs(ChangedValue - syleVoPlayer.Position.TotalSeconds) >= 1)
+                        if (Math.Abs(_swipeSeekSeconds - syleVoPlayer.Position.TotalSeconds) >= 1)
                         {
                             needCountKdb = false;
-                            syleVoPlayer.Position = TimeSpan.FromSeconds(ChangedValue);
+                            syleVoPlayer.Position = TimeSpan.FromSeconds(_swipeSeekSeconds);
                             BufferingLoading();
                         }
                     }
                 }
-                ChangedValue = 0;
+                _swipeSeekSeconds = 0;
             }
-            if (ChangedValue2 != 0 && _canMouseMove && _gesturesDirection == GesturesDirection.EPortrait)
+            if (_swipeVolumePercent != 0 && _canMouseMove && _gesturesDirection == GesturesDirection.EPortrait)
             {
                 // The vertical swipe value is saved as volume divided by 100. For example, 40
                 // becomes 0.4.
-                SaveCurrentVolunm(ChangedValue2 / 100);
-                ChangedValue2 = 0;
+                SaveCurrentVolunm(_swipeVolumePercent / 100);
+                _swipeVolumePercent = 0;
             }
 
             ChangeTimeGrid.Visibility = Visibility.Collapsed;

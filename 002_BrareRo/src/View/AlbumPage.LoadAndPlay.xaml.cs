@@ -87,7 +87,7 @@ namespace BrareRo.View
 
 				if (_viewModel.Model == null || _viewModel.Model.CurrentTv == null)
 				{
-					if (!_isShow && !LocalPaly)
+					if (!_netErrorShown && !LocalPaly)
 					{
 						var result = await MessageBox.Show("网络不给力呀，请稍后再试");
 						if (result == MessageBoxResult.Cancel)
@@ -250,7 +250,7 @@ namespace BrareRo.View
 					{
 						{
 							VideoTitle.Text = _viewModel.Model.CurrentTv.TvTitle;
-							tempTime1 = DateTime.Now;
+							_playStartTime = DateTime.Now;
 							DoPlayVideo();
 						}
 					}

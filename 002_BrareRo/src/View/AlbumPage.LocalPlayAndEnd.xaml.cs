@@ -172,7 +172,7 @@ namespace BrareRo.View
                     // The logged load time covers finding and opening the file. For example, if
                     // lookup and open take 120 ms, "120" is stored.
                     App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - handlercompletedTime).TotalMilliseconds.ToString();
-                    tempTime1 = DateTime.Now;
+                    _playStartTime = DateTime.Now;
                     if (stream != null)
                     {
                         App.VvData.PlayLog_IsVV1 = "1";

@@ -54,20 +54,20 @@ namespace BrareRo.View
         private GesturesDirection _gesturesDirection;
         private ContinuousPlay_Type _continuousPlayType;
         private TimeSpan _playedTimeSpan;
-        private DateTime tempTime1;
+        private DateTime _playStartTime;
         private ObservableCollection<TvModel> _tempTvList;
         private string DordatorCdn, _vipPlayUrl, _block, _searchKey, _playState;
-        private double ChangedValue, ChangedValue2, CurrentValue2, CurrentPosition, changeVidPlayedTime, _curPosPersent, _lastAccelX, _lastAccelY, _lastAccelZ;
+        private double _swipeSeekSeconds, _swipeVolumePercent, _swipeStartVolume, _swipeStartPosition, changeVidPlayedTime, _curPosPersent, _lastAccelX, _lastAccelY, _lastAccelZ;
         /// <summary>
         /// 设置播放源后多少秒仍未播放则提示重播
         /// </summary>
         private double _extraTime = 20;
-        private int _retryCount, _prevueIndex, _pos, rPlayTime, commentPage;
+        private int _retryCount, _prevueIndex, _episodeScrollOffset, rPlayTime, commentPage;
         private int _lastBlockIndex = -1;
         private bool _isPortrait = true, _isAsc = true, _canMouseMove = true, isSkip = true, IsFirstGetData = true;
         private bool needCountKdb, _isDisplayChangeTv, _needClearData, _showZebraTab, _isLockScreen, IsStartAccelerometer, isVideoEnded, _isSettedSource,
             isSkipTrailer, _playLock, _isZebraTapped, _isShowTip, _isShake, _isPlayFailRetry, _isFavoritOperate, NextVideoTap, isPublishComment,
-            isDragFullControlBar, _isVip, _isShow, _isOfflineOperateMode, _isChangeModeTapped, IsReminded, _isShowZebra, _isSettingLockScreen,
+            isDragFullControlBar, _isVip, _netErrorShown, _isOfflineOperateMode, _isChangeModeTapped, IsReminded, _isShowZebra, _isSettingLockScreen,
             _canSeek, _IsPintoStart, isQuality;
         #endregion
 

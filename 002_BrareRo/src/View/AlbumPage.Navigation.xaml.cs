@@ -121,7 +121,7 @@ namespace BrareRo.View
                         var task = await Controls.MessageBox.Show("网络不给力呀，请稍后再试");
                         if (task == MessageBoxResult.OK)
                         {
-                            _isShow = true;
+                            _netErrorShown = true;
                             // Opened from a start-screen tile there is no page of this app to go
                             // back to, so the app exits and the flag is reset first.
                             if (App.isFromShellTile)

@@ -80,7 +80,7 @@ namespace BrareRo.View
 
                 FullTotleTime.Text = time;
             }
-            App.VvData.PlayLog_Load_Time = (DateTime.Now - tempTime1).TotalMilliseconds.ToString();
+            App.VvData.PlayLog_Load_Time = (DateTime.Now - _playStartTime).TotalMilliseconds.ToString();
             if (IsStartAccelerometer && _shakeSensor != null)
             {
                 IsStartAccelerometer = false;
@@ -437,11 +437,11 @@ namespace BrareRo.View
                 if (_canMouseMove)
                 {
                     ChangeTimeText.Text = syleVoPlayer.Position.ToString().Split('.').First();
-                    CurrentPosition = syleVoPlayer.Position.TotalSeconds;
+                    _swipeStartPosition = syleVoPlayer.Position.TotalSeconds;
                 }
             }
-            CurrentValue2 = syleVoPlayer.Volume;
-            ChangedValue2 = syleVoPlayer.Volume;
+            _swipeStartVolume = syleVoPlayer.Volume;
+            _swipeVolumePercent = syleVoPlayer.Volume;
         }
 
         private void syleVoPlayer_ManipulationDelta(object sender, ManipulationDeltaRoutedEventArgs e)
@@ -471,16 +471,16 @@ namespace BrareRo.View
                     {
                         ChangeTimeGrid.Visibility = Visibility.Visible;
                         ChangeState(true, true);
-                        ChangedValue2 = (CurrentValue2 - (e.Cumulative.Translation.Y / height)) * 100;
-                        if (ChangedValue2 <= 0)
+                        _swipeVolumePercent = (_swipeStartVolume - (e.Cumulative.Translation.Y / height)) * 100;
+                        if (_swipeVolumePercent <= 0)
                         {
                             ChangeVolunmText.Text = "0" + "%";
                             syleVoPlayer.Volume = 0;
                         }
-                        else if (ChangedValue2 <= 100)
+                        else if (_swipeVolumePercent <= 100)
                         {
-                            ChangeVolunmText.Text = ChangedValue2.ToString().Split('.').First() + "%";
-                            syleVoPlayer.Volume = ChangedValue2 / 100;
+                            ChangeVolunmText.Text = _swipeVolumePercent.ToString().Split('.').First() + "%";
+                            syleVoPlayer.Volume = _swipeVolumePercent / 100;
                         }
                         else
                         {
@@ -498,15 +498,15 @@ namespace BrareRo.View
                     if (syleVoPlayer.CurrentState == MediaElementState.Playing && _gesturesDirection == GesturesDirection.ELandscape)
                     {
                         ChangeTimeGrid.Visibility = Visibility.Visible;
-                        ChangedValue = (e.Cumulative.Translation.X / width * 120) + CurrentPosition;
+                        _swipeSeekSeconds = (e.Cumulative.Translation.X / width * 120) + _swipeStartPosition;
                         ChangeState(false, e.Delta.Translation.X > 0 ? true : false);
-                        if (ChangedValue <= 0)
+                        if (_swipeSeekSeconds <= 0)
                         {
                             ChangeTimeText.Text = TimeSpan.FromSeconds(0).ToString().Split('.').First();
                         }
-                        else if (ChangedValue <= syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
+                        else if (_swipeSeekSeconds <= syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
                         {
-                            ChangeTimeText.Text = TimeSpan.FromSeconds(ChangedValue).ToString().Split('.').First();
+                            ChangeTimeText.Text = TimeSpan.FromSeconds(_swipeSeekSeconds).ToString().Split('.').First();
                         }
                         else
                         {
@@ -523,17 +523,17 @@ namespace BrareRo.View
             {
                 if (_gesturesDirection == GesturesDirection.EPortrait && (syleVoPlayer.CurrentState == MediaElementState.Playing || syleVoPlayer.CurrentState == MediaElementState.Paused))
                 {
-                    FullVolumeSlider.Value = ChangedValue2;
+                    FullVolumeSlider.Value = _swipeVolumePercent;
                 }
                 if (_gesturesDirection == GesturesDirection.ELandscape && syleVoPlayer.CurrentState == MediaElementState.Playing)
                 {
-                    if (ChangedValue <= 0)
+                    if (_swipeSeekSeconds <= 0)
                     {
                         syleVoPlayer.Position = TimeSpan.FromSeconds(0);
                     }
-                    else if (ChangedValue <= syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
+                    else if (_swipeSeekSeconds <= syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds)
                     {
-                        syleVoPlayer.Position = TimeSpan.FromSeconds(ChangedValue);
+                        syleVoPlayer.Position = TimeSpan.FromSeconds(_swipeSeekSeconds);
                     }
                     else
                     {
