@@ -178,14 +178,14 @@ namespace BrareRo.View
         private async void ShakeSensor_ReadingChanged(Accelerometer sender, AccelerometerReadingChangedEventArgs args)
         {
             // Sensor events arrive off the UI thread. The handler hops to the dispatcher because
-            // UpdateUI touches player state.
+            // HandleShakeReading touches player state.
             await Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
             {
-                UpdateUI(args.Reading);
+                HandleShakeReading(args.Reading);
             });
         }
 
-        private async void UpdateUI(AccelerometerReading accelerometerReading)
+        private async void HandleShakeReading(AccelerometerReading accelerometerReading)
         {
             // The sensor is stopped while a reading is handled and is restarted on every branch
             // except the one that jumps to the next video. In that case the restart waits for the

@@ -76,7 +76,7 @@ namespace BrareRo.View
 						{
 							LocalPlayHistorySaved = true;
 							History.InitHistory(offline);
-							PlayRandomVideo(App.history.TvId);
+							PlayLocalVideo(App.history.TvId);
 							LocalPaly = true;
 						}
 					}
@@ -242,7 +242,7 @@ namespace BrareRo.View
 			{ 
 				if (DataBaseHelper.IsLocalVideoExists(tvid))
 				{
-					PlayRandomVideo(tvid);
+					PlayLocalVideo(tvid);
 				}
 				else
 				{

@@ -138,10 +138,10 @@ namespace BrareRo.View
         }
 
         /// <summary>
-        /// 播放Ramdom视频
+        /// 播放本地视频
         /// </summary>
         /// <returns></returns>
-        private async void PlayRandomVideo(string tvid)
+        private async void PlayLocalVideo(string tvid)
         {
             _isDisplayChangeTv = false;
             SetTvTypeStatus(_isDisplayChangeTv);

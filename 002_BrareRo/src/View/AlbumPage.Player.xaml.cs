@@ -49,7 +49,7 @@ namespace BrareRo.View
         /// </summary>
         private async Task PlaySingleAlbum(string ChannelId)
         {
-            await InitializeRecommendList(ChannelId);
+            await PlayNextRecommended(ChannelId);
         }
         private void PausePlay()
         {
@@ -135,7 +135,7 @@ namespace BrareRo.View
         {
             if (syleVoPlayer.CanSeek)
             {
-                string time = SetProgressValue(syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds, FullProgress.Value / 100);
+                string time = GetProgressTimeText(syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds, FullProgress.Value / 100);
                 if (time.Length > 8)
                 {
                     time = time.Substring(0, 8);
@@ -145,7 +145,7 @@ namespace BrareRo.View
             }
         }
 
-        private string SetProgressValue(double totalValue, double curValue)
+        private string GetProgressTimeText(double totalValue, double curValue)
         {
             int temp = (int)(curValue * totalValue);
             TimeSpan ts = new TimeSpan(0, 0, temp);

@@ -32,7 +32,7 @@ namespace BrareRo.View
         /// not built yet, it is built first and its first entry is played. Does nothing while
         /// _playLock is set.
         /// </summary>
-        private async Task InitializeRecommendList(string ChannelId)
+        private async Task PlayNextRecommended(string ChannelId)
         {
 
             if (!_playLock)
@@ -348,7 +348,7 @@ namespace BrareRo.View
                 {
                     for (int i = 0; i < _viewModel.Model.RecommendList.Count; i++)
                     {
-                        // Matches on App.history.AlbumId, whereas InitializeRecommendList matches
+                        // Matches on App.history.AlbumId, whereas PlayNextRecommended matches
                         // on the view-model AlbumId.
                         if (i < _viewModel.Model.RecommendList.Count - 1 && _viewModel.Model.RecommendList[i].AlbumId == App.history.AlbumId)
                         {
