@@ -528,7 +528,7 @@ namespace BrareRo.View
         /// 2、播放视频
         /// </summary>
         /// <param name="VideoUrl"></param>
-         private void HandleGetMp4Url(string VideoUrl, Exception exception1)
+         private void HandleGetMp4Url(string VideoUrl, Exception exception)
         {
             // Only the first result is accepted: the handler is cleared here, and any later
             // callback finds it null and returns without touching the player.
@@ -536,7 +536,7 @@ namespace BrareRo.View
                 GetMp4UrlHandle = null;
             else
                 return;
-            if (exception1 == null && VideoUrl != null)
+            if (exception == null && VideoUrl != null)
             {
                 // Work is dispatched to the UI thread because the player's Source is a XAML
                 // property and the callback may arrive on another thread.
@@ -566,13 +566,13 @@ namespace BrareRo.View
             }
             else
             {
-                Random result = new Random();
+                Random random = new Random();
                 if (_viewModel.Progress > 60)
                 {
-                    _viewModel.Progress += result.Next(2);
+                    _viewModel.Progress += random.Next(2);
                 }
                 else
-                    _viewModel.Progress += result.Next(3);
+                    _viewModel.Progress += random.Next(3);
             }
         }
         /// <summary>
@@ -758,12 +758,12 @@ namespace BrareRo.View
         {
             // This expects the text to contain "http" with a double quote somewhere after it, and
             // gives null otherwise.
-            int length = VideoUrl.IndexOf("http");
-            if (length < 0)
+            int httpIndex = VideoUrl.IndexOf("http");
+            if (httpIndex < 0)
                 return null;
-            string newurl = VideoUrl.Substring(length, VideoUrl.Length - length);
-            int length2 = newurl.IndexOf("\"");
-            return length2 < 0 ? null : newurl.Substring(0, length2);
+            string fromHttp = VideoUrl.Substring(httpIndex, VideoUrl.Length - httpIndex);
+            int quoteIndex = fromHttp.IndexOf("\"");
+            return quoteIndex < 0 ? null : fromHttp.Substring(0, quoteIndex);
         }
         #endregion
     }
