@@ -147,8 +147,8 @@ namespace BrareRo.View
 
         private string GetProgressTimeText(double totalValue, double curValue)
         {
-            int temp = (int)(curValue * totalValue);
-            TimeSpan ts = new TimeSpan(0, 0, temp);
+            int seconds = (int)(curValue * totalValue);
+            TimeSpan ts = new TimeSpan(0, 0, seconds);
             return ts.ToString();
         }
 
@@ -293,13 +293,13 @@ namespace BrareRo.View
             {
             }
         }
-        private double AbsoluteValue(double index)
+        private double AbsoluteValue(double value)
         {
-            if (index < 0)
+            if (value < 0)
             {
-                return -index;
+                return -value;
             }
-            return index;
+            return value;
         }
         #region Controls
         private void BufferingLoading()
@@ -539,8 +539,8 @@ namespace BrareRo.View
                     {
                         syleVoPlayer.Position = TimeSpan.FromSeconds(syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds);
                     }
-                    int flag = Convert.ToInt32((syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds - syleVoPlayer.Position.TotalSeconds));
-                    if (flag == 0)
+                    int remainingSeconds = Convert.ToInt32((syleVoPlayer.NaturalDuration.TimeSpan.TotalSeconds - syleVoPlayer.Position.TotalSeconds));
+                    if (remainingSeconds == 0)
                     {
                         syleVoPlayer_MediaEnded(null, null);
                     }
