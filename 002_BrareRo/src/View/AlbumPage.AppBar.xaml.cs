@@ -126,12 +126,12 @@ namespace BrareRo.View
                     using (var client = new HttpClient())
                     {
                         // 获取文件流
-                        byte[] bt = await client.GetByteArrayAsync(uri);
+                        byte[] bytes = await client.GetByteArrayAsync(uri);
                         // 新建文件
                         cacheFile = await folder.CreateFileAsync(fileName);
                         // 异步写文件
-                        await FileIO.WriteBytesAsync(cacheFile, bt);
-                        bt = null;
+                        await FileIO.WriteBytesAsync(cacheFile, bytes);
+                        bytes = null;
                     }
                 }
                 catch (Exception ex)
@@ -157,23 +157,23 @@ namespace BrareRo.View
             OfflineDataBase offline = null;
             try
             {
-                string tvid = _viewModel.Model.CurrentTv.AlbumId + "_" + _viewModel.Model.CurrentTv.TvId;
-                string dfp = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
+                string albumKey = _viewModel.Model.CurrentTv.AlbumId + "_" + _viewModel.Model.CurrentTv.TvId;
+                string uid = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
                 string qencry = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                AlbumInfo _tvs = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", tvid, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", dfp, qencry);
+                AlbumInfo albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", uid, qencry);
                 //得到当前播放视频信息
-                if (_tvs != null)
+                if (albumInfo != null)
                 {
-                    AlbumModel _model = new AlbumModel();
-                    DataConvertHelper.Convert2AlbumModel(_tvs, ref _model);
+                    AlbumModel album = new AlbumModel();
+                    DataConvertHelper.Convert2AlbumModel(albumInfo, ref album);
                     //音质参数:数字N 表示下载哪种音质的视频
-                    if (!String.IsNullOrEmpty(_tvs.Episodes.current._durl))
+                    if (!String.IsNullOrEmpty(albumInfo.Episodes.current._durl))
                     {
-                        offline = DataBaseHelper.GetOfflineDataBase(_model, _tvs.Episodes.current._dlen);
+                        offline = DataBaseHelper.GetOfflineDataBase(album, albumInfo.Episodes.current._dlen);
                         if (Downloader.DownLoadCount == 0)
                         {
-                            DataBaseHelper.UpdateOfflineStatus(_tvs.Episodes.current.Id, "离线中");
-                            await Downloader.InitDownLoader(_tvs.Episodes.current.Name, _tvs.Episodes.current._durl, _tvs.Episodes.current.Id, Utility.ToLong(_tvs.Episodes.current._dlen));
+                            DataBaseHelper.UpdateOfflineStatus(albumInfo.Episodes.current.Id, "离线中");
+                            await Downloader.InitDownLoader(albumInfo.Episodes.current.Name, albumInfo.Episodes.current._durl, albumInfo.Episodes.current.Id, Utility.ToLong(albumInfo.Episodes.current._dlen));
                             // 一定要等待InitDownLoader操作，不然DownLoadManager未实例化也会出错
                             Downloader.Start();
                         }
