@@ -319,8 +319,8 @@ namespace BrareRo.View
                 splitChar = '~';
             }
 
-            string[] temp = block.Split(splitChar); ;
-            if (temp != null && temp.Count() > 1 && order >= Utility.ToInt32(temp[0]) && order <= Utility.ToInt32(temp[1]))
+            string[] bounds = block.Split(splitChar); ;
+            if (bounds != null && bounds.Count() > 1 && order >= Utility.ToInt32(bounds[0]) && order <= Utility.ToInt32(bounds[1]))
             {
                 result = true;
             }
@@ -352,10 +352,10 @@ namespace BrareRo.View
                             break;
                         }
 
-                        List<TvModel> tv_temp_src = block.TvList.Reverse().ToList();
+                        List<TvModel> reversedTvList = block.TvList.Reverse().ToList();
 
                         _tempTvList = new ObservableCollection<TvModel>();
-                        foreach (var tvModel in tv_temp_src)
+                        foreach (var tvModel in reversedTvList)
                         {
                             _tempTvList.Add(tvModel);
                         }
@@ -379,9 +379,9 @@ namespace BrareRo.View
                             break;
                         }
 
-                        List<TvModel> src = block.TvList.Reverse().ToList();
+                        List<TvModel> reversedTvList = block.TvList.Reverse().ToList();
                         _tempTvList = new ObservableCollection<TvModel>();
-                        foreach (var tvModel in src)
+                        foreach (var tvModel in reversedTvList)
                         {
                             _tempTvList.Add(tvModel);
                         }
@@ -637,13 +637,13 @@ namespace BrareRo.View
                 int selIndex = -1;
                 if (!string.IsNullOrEmpty(_viewModel.Model.CurrentTv.DefaultVid))
                 {
-                    var currentorderTvResources1080 = _viewModel.Model.CurrentTv.TvResources;
-                    for (int i = 0; i < currentorderTvResources1080.Count; i++)
+                    var tvResources = _viewModel.Model.CurrentTv.TvResources;
+                    for (int i = 0; i < tvResources.Count; i++)
                     {
 
                         // DefaultVid is matched against F4v_url. The index found is also used for
                         // TvTypeList and TvType, so all three lists must share the same order.
-                        if (currentorderTvResources1080[i].F4v_url == _viewModel.Model.CurrentTv.DefaultVid)
+                        if (tvResources[i].F4v_url == _viewModel.Model.CurrentTv.DefaultVid)
                         {
                             selIndex = i;
                             break;
