@@ -85,8 +85,8 @@ namespace BrareRo.View
 
         private void toolBarSlide_DragCompleted(object sender, Windows.UI.Xaml.Controls.Primitives.DragCompletedEventArgs e)
         {
-            var player = this.syleVoPlayer.CurrentState;
-            if (player == MediaElementState.Paused)
+            var state = this.syleVoPlayer.CurrentState;
+            if (state == MediaElementState.Paused)
             {
                 this.startOrPauseImg.Source = this.playIcon;
 
