@@ -56,11 +56,11 @@ namespace BrareRo.View
             }
             App.ClickVideoTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
-            string isSkip = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.IsSkip);
+            string skipSetting = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.IsSkip);
 
             // Skipping stays on unless the setting is exactly "0", so a missing or empty setting
             // means skip.
-            if (!string.IsNullOrEmpty(isSkip) && isSkip == "0")
+            if (!string.IsNullOrEmpty(skipSetting) && skipSetting == "0")
             {
                 this.isSkip = false;
             }
@@ -118,8 +118,8 @@ namespace BrareRo.View
                     // the load failed, so the user is told and the page leaves.
                     if (!App.IsFullMode && (_viewModel.Model == null || string.IsNullOrEmpty(_viewModel.Model.Title)))
                     {
-                        var task = await Controls.MessageBox.Show("网络不给力呀，请稍后再试");
-                        if (task == MessageBoxResult.OK)
+                        var result = await Controls.MessageBox.Show("网络不给力呀，请稍后再试");
+                        if (result == MessageBoxResult.OK)
                         {
                             _netErrorShown = true;
                             // Opened from a start-screen tile there is no page of this app to go
