@@ -416,9 +416,9 @@ namespace BrareRo.View
 							{
 								localServer = new LocalServer();
 							}
-							var httpResFF = await localServer.InitF4vs(DordatorCdn);
+							var httpResult = await localServer.InitF4vs(DordatorCdn);
 
-							if (httpResFF.Error == null)
+							if (httpResult.Error == null)
 							{
 								syleVoPlayer.Source = new Uri("http://127.0.0.1:" + App.Port, UriKind.Absolute);
 								_isSettedSource = true;
