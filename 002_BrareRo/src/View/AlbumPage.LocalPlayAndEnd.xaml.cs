@@ -145,7 +145,7 @@ namespace BrareRo.View
         {
             _isDisplayChangeTv = false;
             SetTvTypeStatus(_isDisplayChangeTv);
-            DateTime handlercompletedTime = DateTime.Now;
+            DateTime loadStartTime = DateTime.Now;
 
             // Files played from here are always treated as downloaded mp4s, so the title prefix
             // and log type "1" are fixed, whatever the earlier source was.
@@ -164,14 +164,14 @@ namespace BrareRo.View
             {
                 // A missing file gives null and nothing plays. Errors while opening are only
                 // written to debug output, which leaves the player showing its previous state.
-                var v = await FileHelper.GetFile(tvid + ".mp4", "downloadVideos");
-                if (v != null)
+                var mediaFile = await FileHelper.GetFile(tvid + ".mp4", "downloadVideos");
+                if (mediaFile != null)
                 {
-                    StorageFile MediaFile = v;
+                    StorageFile MediaFile = mediaFile;
                     stream = await MediaFile.OpenReadAsync();
                     // The logged load time covers finding and opening the file. For example, if
                     // lookup and open take 120 ms, "120" is stored.
-                    App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - handlercompletedTime).TotalMilliseconds.ToString();
+                    App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - loadStartTime).TotalMilliseconds.ToString();
                     _playStartTime = DateTime.Now;
                     if (stream != null)
                     {
