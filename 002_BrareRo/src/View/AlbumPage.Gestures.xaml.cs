@@ -90,8 +90,8 @@ namespace BrareRo.View
                 string currentRemindType = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.RemindType);
                 if (string.IsNullOrEmpty(currentRemindType) || currentRemindType == "0" || currentRemindType == "10")
                 {
-                    var r = await MessageBox.Show(PromtMessage.GSMCDMA, LoadString.GetString("syleVoVideo"), MessageBoxButton.OKCancel);
-                    if (r == MessageBoxResult.OK)
+                    var answer = await MessageBox.Show(PromtMessage.GSMCDMA, LoadString.GetString("syleVoVideo"), MessageBoxButton.OKCancel);
+                    if (answer == MessageBoxResult.OK)
                     {
                         if (currentRemindType == "10")
                         {
