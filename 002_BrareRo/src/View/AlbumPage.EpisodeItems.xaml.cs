@@ -112,15 +112,15 @@ namespace BrareRo.View
                     {
                         pgbState.Visibility = Visibility.Visible;
                         pgbState.IsIndeterminate = true;
-                        AlbumInfo resultTv = await this._viewModel.RequestEpisodeListByBlock(block);
-                        if (resultTv != null)
+                        AlbumInfo blockInfo = await this._viewModel.RequestEpisodeListByBlock(block);
+                        if (blockInfo != null)
                         {
-                            foreach (string result in resultTv.Episodes.other)
+                            foreach (string episodeRecord in blockInfo.Episodes.other)
                             {
                                 // Each entry is a '~'-separated record turned into an episode,
                                 // tagged with the category id from the same response.
-                                TvModel tvm = DataConvertHelper.SetEpisode(result.Split('~'), Utility.ToInt32(resultTv.ChannelId));
-                                tvm.AlbumId = resultTv.AlbumId;
+                                TvModel tvm = DataConvertHelper.SetEpisode(episodeRecord.Split('~'), Utility.ToInt32(blockInfo.ChannelId));
+                                tvm.AlbumId = blockInfo.AlbumId;
                                 this._viewModel.EpisodeBlockList[selectIndex].TvList.Add(tvm);
                             }
                             pgbState.Visibility = Visibility.Collapsed;
