@@ -438,8 +438,7 @@ namespace BrareRo.View
                         // A block with no loaded episode list highlights by order alone: each
                         // block holds 100 episodes, so order 137 gives index 36 and order 100
                         // index 99 in its block.
-                        var item = (_viewModel.Model.CurrentTv.Order - 1) % 100;
-                        _viewModel.EpisodeBlockList[index].CurSelectIndex = item;
+                        _viewModel.EpisodeBlockList[index].CurSelectIndex = (_viewModel.Model.CurrentTv.Order - 1) % 100;
                     }
                     continue;
                 }
