@@ -76,9 +76,8 @@ namespace BrareRo.View
             else
             {
                 TimeSpan ts = new TimeSpan(0, 0, Utility.ToInt32(_viewModel.Model.CurrentTv.Duration));
-                string time = ts.ToString();
 
-                FullTotleTime.Text = time;
+                FullTotleTime.Text = ts.ToString();
             }
             App.VvData.PlayLog_Load_Time = (DateTime.Now - _playStartTime).TotalMilliseconds.ToString();
             if (IsStartAccelerometer && _shakeSensor != null)
@@ -148,8 +147,7 @@ namespace BrareRo.View
         private string GetProgressTimeText(double totalValue, double curValue)
         {
             int seconds = (int)(curValue * totalValue);
-            TimeSpan ts = new TimeSpan(0, 0, seconds);
-            return ts.ToString();
+            return new TimeSpan(0, 0, seconds).ToString();
         }
 
         private void QuickBack_Tap(object sender, TappedRoutedEventArgs e)
