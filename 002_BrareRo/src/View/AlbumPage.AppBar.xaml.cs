@@ -41,14 +41,12 @@ namespace BrareRo.View
             if ((_viewModel.Model.CategoryId == 2 || _viewModel.Model.CategoryId == 4) && !_IsPintoStart)
             {
                 // 使用二级瓷砖
-                string title = _viewModel.Model.Title;
                 string tileTitle = _viewModel.Model.Title;
                 if (tileTitle.Length > 7)
                     tileTitle = tileTitle.Substring(0, 7) + "...";
                 string tileId = _viewModel.Model.AlbumId;
                 // 瓷砖显示存本地，配合system42做协议判断
-                string tileImage = _viewModel.Model.ImgUrl;
-                var tileImagePath = await GetTileImagePath(ApplicationData.Current.LocalFolder, tileImage);
+                var tileImagePath = await GetTileImagePath(ApplicationData.Current.LocalFolder, _viewModel.Model.ImgUrl);
 
                 string tileArguments = "FromDetail=AlbumPage" + tileId + "_" + _viewModel.Model.CategoryId.ToString();
 
