@@ -122,8 +122,7 @@ namespace BrareRo.View
                             if (history != null)
                             {
                                 _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
-                                string tvId = history.TvId;
-                                await this.PlayVideo(_viewModel.CurAlbumId, tvId);
+                                await this.PlayVideo(_viewModel.CurAlbumId, history.TvId);
                             }
                         }
                         else if (!String.IsNullOrEmpty(cookieValue) && BrareRo.Helper.DataBaseHelper.IsCloudHistoryExistsByAlbumID(_viewModel.CurAlbumId))
@@ -132,8 +131,7 @@ namespace BrareRo.View
                             if (history != null)
                             {
                                 _viewModel.PlayType = X_PARAM.ENORMAL_PLAY;
-                                string tvId = history.TvId;
-                                await this.PlayVideo(_viewModel.CurAlbumId, tvId);
+                                await this.PlayVideo(_viewModel.CurAlbumId, history.TvId);
                             }
                         }
                         else
