@@ -205,8 +205,7 @@ namespace BrareRo.View
 						imgFavor.Source = new BitmapImage(new Uri("ms-appx:///icons/favorit_addTo.png", UriKind.Absolute));
 						foreach (AlbumModel model in _favoritVm.LocalFavoritList)
 						{
-							string m_AlbumId = model.AlbumId;
-							if (_viewModel.Model.AlbumId == m_AlbumId)
+							if (_viewModel.Model.AlbumId == model.AlbumId)
 							{
 								_viewModel.Model.QidanKey = model.QidanKey;
 
@@ -463,8 +462,7 @@ namespace BrareRo.View
 					App.VvData.PlayLog_CodeType = "mp4";
 					App.VvData.PlayLog_ResType = "32";
 
-					var json_data = await CommonDataService.GetJsonData(DownloadUrl);
-					var dURL = json_data;
+					var dURL = await CommonDataService.GetJsonData(DownloadUrl);
 
 					if (dURL != null)
 					{
