@@ -167,8 +167,7 @@ namespace BrareRo.View
                 var mediaFile = await FileHelper.GetFile(tvid + ".mp4", "downloadVideos");
                 if (mediaFile != null)
                 {
-                    StorageFile MediaFile = mediaFile;
-                    stream = await MediaFile.OpenReadAsync();
+                    stream = await mediaFile.OpenReadAsync();
                     // The logged load time covers finding and opening the file. For example, if
                     // lookup and open take 120 ms, "120" is stored.
                     App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - loadStartTime).TotalMilliseconds.ToString();
