@@ -181,10 +181,9 @@ namespace BrareRo.View
         /// </summary>
         private async void ShareAlbum()
         {
-            string imgUrl = _viewModel.Model.ImgUrl;
             // The cover is first stored in the temporary folder, because the share request needs a
             // local file rather than the image address.
-            string path = await GetTileImagePath(ApplicationData.Current.TemporaryFolder, imgUrl);
+            string path = await GetTileImagePath(ApplicationData.Current.TemporaryFolder, _viewModel.Model.ImgUrl);
             this.imageFile_Share = await StorageFile.GetFileFromPathAsync(path);
             // The share UI opens only after the file is ready, so the data request handler can
             // attach it.
