@@ -130,7 +130,7 @@ namespace BrareRo.View
             }
             // 返回离开后不再缓存，下次进入重新创建页面
             this.NavigationCacheMode = NavigationCacheMode.Disabled;
-            var task = History.SaveHistory(_playedTimeSpan, false, true);
+            History.SaveHistory(_playedTimeSpan, false, true);
             syleVoPlayer.Stop();
             foreach (DispatcherTimer timer in new[] { HideTimer, ReSetPlay, ProgressTimer, RefreshTimeline, RTimeCounter })
             {
