@@ -11,6 +11,7 @@ using Windows.UI.Core;
 using Windows.UI.Popups;
 using BrareRo.Common;
 using BrareRo.Helper;
+using VelveNix.Helper;
 using BrareRo.Model;
 using BrareRo.ViewModel;
 using BrareRo.Controls;
@@ -207,7 +208,7 @@ namespace BrareRo.View
                                 // When the device user agent matches a supported entry, the
                                 // default key is swapped for the alternate key and the base URL
                                 // rebuilt from it.
-                                if (!string.IsNullOrEmpty(userAgent) && UrlHelper.KEY == "YOUR_DEFAULT_APP_KEY")
+                                if (!string.IsNullOrEmpty(userAgent) && UrlHelper.KEY == AppConstants.sign_key)
                                 {
                                     bool shouldChangeKEY = false;
                                     foreach (var item in App.Db_Support_UA)
@@ -221,7 +222,7 @@ namespace BrareRo.View
                                     }
                                     if (shouldChangeKEY)
                                     {
-                                        UrlHelper.KEY = "YOUR_ALTERNATE_APP_KEY";
+                                        UrlHelper.KEY = AppConstants.sign_key_new;
                                         UrlHelper.InitBaseUrl();
                                     }
 
