@@ -158,7 +158,7 @@ namespace BrareRo.View
                 string albumKey = _viewModel.Model.CurrentTv.AlbumId + "_" + _viewModel.Model.CurrentTv.TvId;
                 string uid = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
                 string qencry = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                AlbumInfo albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", uid, qencry);
+                AlbumInfo albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", uid, qencry);
                 //得到当前播放视频信息
                 if (albumInfo != null)
                 {

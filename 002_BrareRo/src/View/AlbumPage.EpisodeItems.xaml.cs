@@ -326,7 +326,7 @@ namespace BrareRo.View
                         string albumKey = tv.AlbumId + "_" + tv.TvId;
                         // The request asks for download-type data for this one episode, keyed as
                         // album id and tv id joined by an underscore.
-                        AlbumInfo result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", "", "");
+                        AlbumInfo result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, albumKey, App.Res_Type, X_PARAM.EDOWNLOAD, "", "", "8,4,128", "", "", "");
                         if (result != null)
                         {
                             AlbumModel album = new AlbumModel();

@@ -197,7 +197,7 @@ namespace BrareRo.View
                 {
                     // The album is fetched again so that the favourite is saved from full server
                     // data and not from the list item.
-                    var result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json , UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone",
+                    var result = await DorlaNor.GetAlbumAsync(App.BaseUrl_Json , UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone,
                 albumModel.AlbumId, App.Res_Type, X_PARAM.EGET_ALBUMINFO, DataConvertHelper.TV_TYPE, "", "8,4,128", "", "", "");
 
                     if (result != null)
