@@ -234,7 +234,7 @@ namespace BrareRo.View
                     // here, although the load path treats empty as signed out.
                     if (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) == null)
                     {
-                        MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", "提示", MessageBoxButton.OKCancel);
+                        MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", PromtMessage.AppHint, MessageBoxButton.OKCancel);
                         if (result == MessageBoxResult.OK)
                         {
                             // Remembers that login was started from a comment, so the page can act
@@ -344,7 +344,7 @@ namespace BrareRo.View
         {
             if (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) == null)
             {
-                MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", "提示", MessageBoxButton.OKCancel);
+                MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", PromtMessage.AppHint, MessageBoxButton.OKCancel);
                 if (result == MessageBoxResult.OK)
                 {
                     this.isPublishComment = true;
@@ -363,7 +363,7 @@ namespace BrareRo.View
         {
             if (IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) == null)
             {
-                MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", "提示", MessageBoxButton.OKCancel);
+                MessageBoxResult result = await MessageBox.Show("亲，你还没有登录，是否现在登录？", PromtMessage.AppHint, MessageBoxButton.OKCancel);
                 if (result == MessageBoxResult.OK)
                 {
                     this.isPublishComment = true;
