@@ -164,7 +164,7 @@ namespace BrareRo.View
             {
                 // A missing file gives null and nothing plays. Errors while opening are only
                 // written to debug output, which leaves the player showing its previous state.
-                var mediaFile = await FileHelper.GetFile(tvid + ".mp4", "downloadVideos");
+                var mediaFile = await FileHelper.GetFile(tvid + ".mp4", Downloader.DownloadDir);
                 if (mediaFile != null)
                 {
                     stream = await mediaFile.OpenReadAsync();
