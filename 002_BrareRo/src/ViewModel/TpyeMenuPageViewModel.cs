@@ -47,21 +47,21 @@ namespace BrareRo.ViewModel
                             if (cateobj != null)
                             {
                                 //记录keyword数据
-                                ObservableCollection<CategoryKeyword> EVK = new ObservableCollection<CategoryKeyword>();
+                                ObservableCollection<CategoryKeyword> keywords = new ObservableCollection<CategoryKeyword>();
                                 // sublist and leafList are not null-checked, so a category missing
                                 // either one throws here.
-                                foreach (SubObject sub2obj in cateobj.sublist)
+                                foreach (SubObject subObj in cateobj.sublist)
                                 {
                                     CategoryKeyword keyword = new CategoryKeyword();
-                                    keyword.Title = sub2obj.subName;
-                                    keyword.Id = sub2obj.subId;
+                                    keyword.Title = subObj.subName;
+                                    keyword.Id = subObj.subId;
                                     keyword.SubCategory = new ObservableCollection<CategoryKeyword>();
-                                    for (int i = 0; i < sub2obj.leafList.Count; i++)
+                                    for (int i = 0; i < subObj.leafList.Count; i++)
                                     {
                                         CategoryKeyword subKeyword = new CategoryKeyword()
                                         {
-                                             Id = sub2obj.leafList[i].leafId,
-                                             Title = sub2obj.leafList[i].leafName
+                                             Id = subObj.leafList[i].leafId,
+                                             Title = subObj.leafList[i].leafName
                                         };
                                         if (i == 0)
                                         {
@@ -69,11 +69,11 @@ namespace BrareRo.ViewModel
                                         }
                                         keyword.SubCategory.Add(subKeyword);
                                     }
-                                    EVK.Add(keyword);
+                                    keywords.Add(keyword);
                                 }
                                 // Add throws on a catId repeated across categories, leaving the
                                 // cache partly filled.
-                                _allKeywords.Add(cateobj.catId, EVK);
+                                _allKeywords.Add(cateobj.catId, keywords);
                             }
                         }
                     }
