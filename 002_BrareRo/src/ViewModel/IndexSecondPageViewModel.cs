@@ -91,9 +91,9 @@ namespace BrareRo.ViewModel
                 }
                 // Only the first focus group's albums fill the carousel; an empty FocusList on the
                 // result throws here.
-                foreach (AlbumResponse s in result.FocusList[0].AlbumList)
+                foreach (AlbumResponse album in result.FocusList[0].AlbumList)
                 {
-                    focusList.Add(DataConvertHelper.Convert2AlbumModel4List(s));
+                    focusList.Add(DataConvertHelper.Convert2AlbumModel4List(album));
                 }
             }
         }
