@@ -117,9 +117,9 @@ namespace BrareRo.ViewModel
             {
                 // Truncation toward zero means the down share absorbs the rounding, so the two
                 // always sum to 100%.
-                int a = (int)(hotPointVideo[index].UpCount / ((double)hotPointVideo[index].UpCount + (double)HotPointVideo[index].DownCount) * 100);
-                HotPointVideo[index].Up = a.ToString() + "%";
-                HotPointVideo[index].Down = (100 - a).ToString() + "%";
+                int upPercent = (int)(hotPointVideo[index].UpCount / ((double)hotPointVideo[index].UpCount + (double)HotPointVideo[index].DownCount) * 100);
+                HotPointVideo[index].Up = upPercent.ToString() + "%";
+                HotPointVideo[index].Down = (100 - upPercent).ToString() + "%";
             }
             else
             {
