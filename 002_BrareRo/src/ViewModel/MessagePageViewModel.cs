@@ -52,16 +52,16 @@ namespace BrareRo.ViewModel
                 {
                     try
                     {
-                        JObject olderMessages = JObject.Parse(results);
+                        JObject json = JObject.Parse(results);
                         // "total" counts every message, "data" holds one page of them: the loop
                         // runs to the smaller of the two.
-                        int messageCount = Math.Min((int)olderMessages["response"]["total"], ((JArray)olderMessages["response"]["data"]).Count);
+                        int messageCount = Math.Min((int)json["response"]["total"], ((JArray)json["response"]["data"]).Count);
                         if (messageCount > 0)
                         {
                             for (int i = 0; i < messageCount; i++)
                             {
-                                string type = (string)olderMessages["response"]["data"][i]["type"];
-                                string source = (string)olderMessages["response"]["data"][i]["source"];
+                                string type = (string)json["response"]["data"][i]["type"];
+                                string source = (string)json["response"]["data"][i]["source"];
                                 //只有小编推荐加进来
 								if(type=="6"&&source=="5")
 								{
@@ -70,14 +70,14 @@ namespace BrareRo.ViewModel
 									if(ShowNoMessage==Visibility.Visible)
 										ShowNoMessage=Visibility.Collapsed;
 								    Message newMessage = new Message();
-								    newMessage.Content = (string)olderMessages["response"]["data"][i]["content"];
-								    newMessage.PublishTime = GetPublishTime((int)olderMessages["response"]["data"][i]["send_time"]);
-								    newMessage.MessageId = (string)olderMessages["response"]["data"][i]["id"];
+								    newMessage.Content = (string)json["response"]["data"][i]["content"];
+								    newMessage.PublishTime = GetPublishTime((int)json["response"]["data"][i]["send_time"]);
+								    newMessage.MessageId = (string)json["response"]["data"][i]["id"];
 								    // Each kept item must carry at least one related video; a
 								    // missing or empty list throws and the whole inbox is cleared
 								    // and shown as empty.
-								    newMessage.MessageAlbumId = (string)olderMessages["response"]["data"][i]["related_videoinfo"][0]["albumId"];
-								    newMessage.MessageTvId= (string)olderMessages["response"]["data"][i]["related_videoinfo"][0]["tvId"];
+								    newMessage.MessageAlbumId = (string)json["response"]["data"][i]["related_videoinfo"][0]["albumId"];
+								    newMessage.MessageTvId= (string)json["response"]["data"][i]["related_videoinfo"][0]["tvId"];
 								    newMessage.Title = "小编推荐";
                                     newMessage.UserIcon = "/icons/LittleEdit.png";
 								    Messages.Add(newMessage);
@@ -121,18 +121,18 @@ namespace BrareRo.ViewModel
             string message = null;
             // Seconds elapsed from StandardTime to the local now, compared with send_time counted
             // from the same origin.
-            double timeSpan = (DateTime.Now - VvLogHelper.StandardTime).TotalSeconds;
-            int second = (int)((double)timeSpan - (double)addTime);
-            int betweenHour = 8 * 3600;
+            double nowSeconds = (DateTime.Now - VvLogHelper.StandardTime).TotalSeconds;
+            int second = (int)((double)nowSeconds - (double)addTime);
+            int eightHours = 8 * 3600;
             // Eight hours are subtracted only when the gap exceeds eight hours, so gaps up to
             // eight hours are shown unadjusted.
-            if (second > betweenHour)
+            if (second > eightHours)
             {
-                second -= betweenHour;      //由于使用的是系统时间（当前本地时间），因为有8时区时差，所以减去8小时的秒数。
+                second -= eightHours;      //由于使用的是系统时间（当前本地时间），因为有8时区时差，所以减去8小时的秒数。
             }
             // When send_time is ahead of now, second is set to send_time itself, so the text shown
             // depends on that value rather than reading as just now.
-            if (timeSpan < addTime)
+            if (nowSeconds < addTime)
             {
                 second = addTime;		//当前发表评论时间小于评论的时间，显示为刚刚
             }
