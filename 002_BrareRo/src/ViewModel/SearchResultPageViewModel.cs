@@ -113,17 +113,17 @@ namespace BrareRo.ViewModel
 
             // The query uses App.ChannelID, not this.ChannelID, for both the category and the
             // paging check.
-            StringBuilder strb = new StringBuilder();
-            strb.Append("keyword=");
-            strb.Append(Utility.ToUTF8(SearchModel.SearchKey));
-            strb.Append("&category_id=" + App.ChannelID);
-            strb.Append("&page_number=");
-            strb.Append(PageNumber);
-            strb.Append("&page_size=");
-            strb.Append(PageSize);
+            StringBuilder query = new StringBuilder();
+            query.Append("keyword=");
+            query.Append(Utility.ToUTF8(SearchModel.SearchKey));
+            query.Append("&category_id=" + App.ChannelID);
+            query.Append("&page_number=");
+            query.Append(PageNumber);
+            query.Append("&page_size=");
+            query.Append(PageSize);
             // If this call throws, Busy and IsRequestCompleted stay at their in-progress values
             // and every later call returns early.
-            await CommonDataService.GetSearchResult(UrlHelper.MakeSearchUrl(App.Did, strb.ToString()),this);
+            await CommonDataService.GetSearchResult(UrlHelper.MakeSearchUrl(App.Did, query.ToString()),this);
             Busy = false;
             //设置此次搜索请求为已完成，可以提交下个请求
             this.IsRequestCompleted = true;
@@ -209,17 +209,17 @@ namespace BrareRo.ViewModel
                 return null;
             }
             List<AlbumModel> albumList = new List<AlbumModel>();
-            StringBuilder strb = new StringBuilder();
-            strb.Append("keyword=");
-            strb.Append(Utility.ToUTF8(searchKey));
-            strb.Append("&category_id=");
+            StringBuilder query = new StringBuilder();
+            query.Append("keyword=");
+            query.Append(Utility.ToUTF8(searchKey));
+            query.Append("&category_id=");
             // Always searches category 0, page 1, with the key encoded as in GetSearchResult.
-            strb.Append("0");
-            strb.Append("&page_number=");
-            strb.Append("1");
-            strb.Append("&page_size=");
-            strb.Append(resultCount);
-            await CommonDataService.GetSearchResult4VCD(UrlHelper.MakeSearchUrl(App.Did, strb.ToString()), albumList);
+            query.Append("0");
+            query.Append("&page_number=");
+            query.Append("1");
+            query.Append("&page_size=");
+            query.Append(resultCount);
+            await CommonDataService.GetSearchResult4VCD(UrlHelper.MakeSearchUrl(App.Did, query.ToString()), albumList);
             return albumList;
         }
 
@@ -278,21 +278,21 @@ namespace BrareRo.ViewModel
                             return;
                         }
                         // Copies every entry except the first match of keyword, skipping over it
-                        // with clen. For ["a","b","c"] with keyword "b" the result is ["a","c"].
+                        // with sourceIndex. For ["a","b","c"] with keyword "b" the result is ["a","c"].
                         string[] newSearchHistoryList = new string[searchHistoryList.Count()-1];
-                        int clen = 0;
+                        int sourceIndex = 0;
                         for (int i = 0; i < newSearchHistoryList.Count(); i++)
                         {
-                            if (searchHistoryList[clen] != keyword)
+                            if (searchHistoryList[sourceIndex] != keyword)
                             {
-                                newSearchHistoryList[i] = searchHistoryList[clen];
+                                newSearchHistoryList[i] = searchHistoryList[sourceIndex];
                             }
                             else
                             {
-                                clen++;
-                                newSearchHistoryList[i] = searchHistoryList[clen];
+                                sourceIndex++;
+                                newSearchHistoryList[i] = searchHistoryList[sourceIndex];
                             }
-                            clen++;
+                            sourceIndex++;
                         }
                         searchHistoryList = newSearchHistoryList;
                     }
