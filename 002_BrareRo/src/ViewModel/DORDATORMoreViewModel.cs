@@ -80,14 +80,14 @@ namespace BrareRo.ViewModel
                     // The document is cached before the result node is read, so a failure in the
                     // later parse still leaves it cached.
                     App.DORDATORMoreInfo = xdoc;
-                    XElement RootNode = XmlDataPraser.GetResultNode(xdoc);
-                    DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(RootNode);
+                    XElement rootNode = XmlDataPraser.GetResultNode(xdoc);
+                    DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(rootNode);
                 }
             }
             else
             {
-                XElement RootNode = XmlDataPraser.GetResultNode(App.DORDATORMoreInfo);
-                DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(RootNode);
+                XElement rootNode = XmlDataPraser.GetResultNode(App.DORDATORMoreInfo);
+                DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(rootNode);
             }
         }
 
@@ -102,29 +102,29 @@ namespace BrareRo.ViewModel
                 {
                     string msg = Utility.ToUTF8(feedBack.FeedBackMessage);
 
-                    StringBuilder str = new StringBuilder();
-                    str.Append("msg=");
-                    str.Append(msg);
+                    StringBuilder query = new StringBuilder();
+                    query.Append("msg=");
+                    query.Append(msg);
                     // A FeedType of 0 leaves out feedback_type, so the service falls back to its
                     // own default.
                     if (feedBack.FeedType != 0)
                     {
-                        str.Append("&feedback_type=");
-                        str.Append(feedBack.FeedType.ToString());
+                        query.Append("&feedback_type=");
+                        query.Append(feedBack.FeedType.ToString());
                     }
                     // The e-mail and phone pass through Utility.ToUTF8 as the message does.
                     if (!string.IsNullOrEmpty(feedBack.Email))
                     {
-                        str.Append("&email=");
-                        str.Append(Utility.ToUTF8(feedBack.Email));
+                        query.Append("&email=");
+                        query.Append(Utility.ToUTF8(feedBack.Email));
                     }
                     if (!string.IsNullOrEmpty(feedBack.CellPhone))
                     {
-                        str.Append("&phone=");
-                        str.Append(Utility.ToUTF8(feedBack.CellPhone));
+                        query.Append("&phone=");
+                        query.Append(Utility.ToUTF8(feedBack.CellPhone));
                     }
 
-                    bool isSuccess = await CommonDataService.SendRequst(UrlHelper.MakeSendFeedBackInfoUrl(str.ToString(), App.Did));
+                    bool isSuccess = await CommonDataService.SendRequst(UrlHelper.MakeSendFeedBackInfoUrl(query.ToString(), App.Did));
 
                     // On failure no toast is shown, so the user gets no message.
                     if (isSuccess)
