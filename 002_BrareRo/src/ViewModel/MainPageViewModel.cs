@@ -251,18 +251,18 @@ namespace BrareRo.ViewModel
         {
             try
             {
-                string m = string.Empty;
+                string manyId = string.Empty;
                 int share = 0;
                 switch (step)
                 {
                     case 0:
-                        m = DataConvertHelper.MANY_ID;
+                        manyId = DataConvertHelper.MANY_ID;
                         break;
                     case 1:
-                        m = DataConvertHelper.MANY_ID_Step1;
+                        manyId = DataConvertHelper.MANY_ID_Step1;
                         break;
                     case 2:
-                        m = DataConvertHelper.MANY_ID_Step2;
+                        manyId = DataConvertHelper.MANY_ID_Step2;
                         share = 1;
                         break;
                     default:
@@ -273,34 +273,34 @@ namespace BrareRo.ViewModel
                 // list.
                 if (this.MainPageChannels == null || this.MainPageChannels.Count <= 1)
                 {
-                    PersonalityMainPageModel mpage = null;
+                    PersonalityMainPageModel mainPageData = null;
                     if (NetworkHelper.CheckNetworkIsAvailable())
                     {
-                        mpage = await TorleLio.DorlaNor.GetPersonalityMainPageData(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", m, share);
+                        mainPageData = await TorleLio.DorlaNor.GetPersonalityMainPageData(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", manyId, share);
                     }
                     // RefreshTime moves only when the service returned a page; with no network or
                     // a null result the previous time stays.
-                    if (mpage != null)
+                    if (mainPageData != null)
                     {
                         this.RefreshTime = DateTime.Now;
                     }
-                    if (mpage != null)
+                    if (mainPageData != null)
                     {
                         // The focus list is filled only once per view model lifetime: a non-null
                         // MainFocusList blocks any later step from replacing it.
-                        if (mpage.FocusList != null && mpage.FocusList.Count > 0 && this.MainFocusList == null)
+                        if (mainPageData.FocusList != null && mainPageData.FocusList.Count > 0 && this.MainFocusList == null)
                         {
                             this.MainFocusList = new ObservableCollection<AlbumModel>();
-                            for (int i = 0; i < mpage.FocusList.Count; i++)
+                            for (int i = 0; i < mainPageData.FocusList.Count; i++)
                             {
                                 // Takes only the first focus group with category "0" and more than
                                 // two albums; smaller groups are passed over, and if none
                                 // qualifies MainFocusList stays empty but non-null.
-                                if (mpage.FocusList[i].CategoryId.CompareTo("0") == 0 && mpage.FocusList[i].AlbumList.Count > 2)
+                                if (mainPageData.FocusList[i].CategoryId.CompareTo("0") == 0 && mainPageData.FocusList[i].AlbumList.Count > 2)
                                 {
-                                    foreach (var Ast in mpage.FocusList[i].AlbumList)
+                                    foreach (var album in mainPageData.FocusList[i].AlbumList)
                                     {
-                                        this.MainFocusList.Add(DataConvertHelper.Convert2AlbumModel4List(Ast));
+                                        this.MainFocusList.Add(DataConvertHelper.Convert2AlbumModel4List(album));
                                     }
                                     break;
                                 }
@@ -313,23 +313,23 @@ namespace BrareRo.ViewModel
                         {
                             this._mainPageChannels = new ObservableCollection<Channel>();
                         }
-                        for (int i = 0; i < mpage.ChannelsModel.Count; i++)
+                        for (int i = 0; i < mainPageData.ChannelsModel.Count; i++)
                         {
-                            Channel yc;
-                            yc = new Channel();
-                            yc.AlbumList = new ObservableCollection<AlbumModel>();
-                            yc.Name = DataConvertHelper.GetCategoryTitleById(mpage.ChannelsModel[i].CategoryId.ToInt32());
-                            yc.Id = mpage.ChannelsModel[i].CategoryId.ToInt32();
-                            yc.EventId = mpage.ChannelsModel[i].EventId;
-                            yc.From_rec = mpage.ChannelsModel[i].From_rec;
-                            foreach (var Ast in mpage.ChannelsModel[i].AlbumList)
+                            Channel channel;
+                            channel = new Channel();
+                            channel.AlbumList = new ObservableCollection<AlbumModel>();
+                            channel.Name = DataConvertHelper.GetCategoryTitleById(mainPageData.ChannelsModel[i].CategoryId.ToInt32());
+                            channel.Id = mainPageData.ChannelsModel[i].CategoryId.ToInt32();
+                            channel.EventId = mainPageData.ChannelsModel[i].EventId;
+                            channel.From_rec = mainPageData.ChannelsModel[i].From_rec;
+                            foreach (var album in mainPageData.ChannelsModel[i].AlbumList)
                             {
-                                AlbumModel AsmAst;
-                                AsmAst = DataConvertHelper.Convert2AlbumModel4List(Ast);
+                                AlbumModel albumModel;
+                                albumModel = DataConvertHelper.Convert2AlbumModel4List(album);
                                 // LayoutPos runs across all channels and all steps and is never
                                 // reset here, e.g. step 0 with 3 albums gives positions 0-2, and
                                 // the next step continues at 3.
-                                AsmAst.Position = this.LayoutPos;
+                                albumModel.Position = this.LayoutPos;
                                 this.LayoutPos++;
                                 // Steps 0 and 1 put every album in area 1; step 2 numbers areas by
                                 // channel index plus two, so its first channel is area 2, its
@@ -337,15 +337,15 @@ namespace BrareRo.ViewModel
                                 if (step <= 1)
                                 {
                                     //第1、2步的专辑全部重置为1
-                                    AsmAst.Area = 1;
+                                    albumModel.Area = 1;
                                 }
                                 else
                                 {
-                                    AsmAst.Area = ((int)i) + 2;
+                                    albumModel.Area = ((int)i) + 2;
                                 }
-                                yc.AlbumList.Add(AsmAst);
+                                channel.AlbumList.Add(albumModel);
                             }
-                            this._mainPageChannels.Add(yc);
+                            this._mainPageChannels.Add(channel);
                         }
                     }
                 }
