@@ -101,9 +101,9 @@ namespace BrareRo.ViewModel
             if (RemindRecords != null && RemindRecords.Count > 0 && PlayRecords == null)
             {
                 PlayRecords = new ObservableCollection<AlbumModel>();
-                foreach (var row in RemindRecords)
+                foreach (var record in RemindRecords)
                 {
-                    PlayRecords.Add(row);
+                    PlayRecords.Add(record);
                 }
             }
 
@@ -140,22 +140,22 @@ namespace BrareRo.ViewModel
             }
             else
             {
-                var row = DataBaseHelper.GetHistoryDataBase();
-                if (row != null)
+                var historyRows = DataBaseHelper.GetHistoryDataBase();
+                if (historyRows != null)
                 {
                     if (PlayRecords == null)
                     {
                         PlayRecords = new ObservableCollection<AlbumModel>();
                     }
 
-                    ObservableCollection<AlbumModel> model = GetHisAlbumCollection(row, null);
-                    if (model != null)
+                    ObservableCollection<AlbumModel> albums = GetHisAlbumCollection(historyRows, null);
+                    if (albums != null)
                     {
                         // Added in reverse order of the database rows, which puts the last stored
                         // row first.
-                        for (int i = model.Count - 1; i > -1; i--)
+                        for (int i = albums.Count - 1; i > -1; i--)
                         {
-                            PlayRecords.Add(model[i]);
+                            PlayRecords.Add(albums[i]);
                         }
                     }
                     Groups = GetGroupsBySortKey();
@@ -184,35 +184,35 @@ namespace BrareRo.ViewModel
 
 
         // 获取影集对象集合
-        public static ObservableCollection<AlbumModel> GetHisAlbumCollection(ObservableCollection<HistoryDataBase> element, ObservableCollection<AlbumModel> Downloaded = null)
+        public static ObservableCollection<AlbumModel> GetHisAlbumCollection(ObservableCollection<HistoryDataBase> historyRows, ObservableCollection<AlbumModel> albums = null)
         {
             // Deduplicates on First_Tv_ID and skips entries whose name is null, the same way as
             // the offline album collection.
-            if (Downloaded == null)
+            if (albums == null)
             {
-                Downloaded = new ObservableCollection<AlbumModel>();
+                albums = new ObservableCollection<AlbumModel>();
             }
-            foreach (var item in element)
+            foreach (var item in historyRows)
             {
                 var model = GetHisAlbum(item);
                 if (model.Title != null)
                 {
-                    bool inAdd = true;
-                    foreach (var downloaded in Downloaded)
+                    bool isNew = true;
+                    foreach (var downloaded in albums)
                     {
                         if (model.First_Tv_ID == downloaded.First_Tv_ID)
                         {
-                            inAdd = false;
+                            isNew = false;
                             break;
                         }
                     }
-                    if (inAdd)
+                    if (isNew)
                     {
-                        Downloaded.Add(model);
+                        albums.Add(model);
                     }
                 }
             }
-            return Downloaded;
+            return albums;
         }
 
         // 获取影集对象
