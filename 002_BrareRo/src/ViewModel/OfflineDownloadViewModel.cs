@@ -75,10 +75,10 @@ namespace BrareRo.ViewModel
         /// </summary>
         public void GetDownloadedVideos(ObservableCollection<AlbumModel> Downloaded = null)
         {
-            var row = DataBaseHelper.GetAllOffline("1");
-            if (row != null)
+            var rows = DataBaseHelper.GetAllOffline("1");
+            if (rows != null)
             {
-                DownloadedVideo = GetHisSmallAlbumCollection(row, Downloaded);
+                DownloadedVideo = GetOfflineAlbumCollection(rows, Downloaded);
             }
         }
 
@@ -88,10 +88,10 @@ namespace BrareRo.ViewModel
         /// </summary>
         public void GetDownloadingVideos(ObservableCollection<DownloadingVideoModel> Downloading = null)
         {
-            var row = DataBaseHelper.GetAllOffline("0");
-            if (row != null)
+            var rows = DataBaseHelper.GetAllOffline("0");
+            if (rows != null)
             {
-                DownloadingVideo = GetDownloadingVideo(row, Downloading);
+                DownloadingVideo = GetDownloadingVideo(rows, Downloading);
             }
         }
 
@@ -118,9 +118,9 @@ namespace BrareRo.ViewModel
             // The matching video gets the new progress. Any other video still marked "离线中" is
             // switched to paused, both in the model and in the database. As a result, only the
             // video reporting progress shows as downloading.
-            foreach (var Video in DownloadingVideo)
+            foreach (var video in DownloadingVideo)
             {
-                if (Video.TvID == TvId)
+                if (video.TvID == TvId)
                 {                   
                     // If TotalSize is 0, this becomes a division by zero in double arithmetic,
                     // which gives NaN or Infinity rather than an exception. For example, 50 MB of
@@ -128,30 +128,30 @@ namespace BrareRo.ViewModel
                     double percent = (double)DownloadSize / (double)TotalSize;
                     // The bar width scales against a 250-unit base that passes through GetValue.
                     // At 0.25, the bar takes a quarter of that width.
-                    Video.ProgressWidth = percent * GetValue(250);
+                    video.ProgressWidth = percent * GetValue(250);
                     // Only writes the status image when it actually changes, which avoids raising
                     // a change notification on every progress tick.
-                    if (Video.DownloadStatusImg != DownloadingVideoModel.DownloadingStatus)
+                    if (video.DownloadStatusImg != DownloadingVideoModel.DownloadingStatus)
                     {
-                        Video.DownloadStatusImg = DownloadingVideoModel.DownloadingStatus;
+                        video.DownloadStatusImg = DownloadingVideoModel.DownloadingStatus;
                     }                    
-                    Video.DownloadStatus = "离线中";
-                    Video.DownloadPercent = "("+(percent*100).ToString("#0.00")+"%)";
+                    video.DownloadStatus = "离线中";
+                    video.DownloadPercent = "("+(percent*100).ToString("#0.00")+"%)";
                     // Converts bytes to MB with two decimals. For example, 52428800 of 209715200
                     // bytes reads "50.00MB/200.00MB".
-                    Video.DownloadTotalSize = (DownloadSize/1024.00/1024.00).ToString("#0.00")+"MB/"+(TotalSize/1024.00/1024.00).ToString("#0.00")+"MB";
+                    video.DownloadTotalSize = (DownloadSize/1024.00/1024.00).ToString("#0.00")+"MB/"+(TotalSize/1024.00/1024.00).ToString("#0.00")+"MB";
                 }
-                else if(Video.DownloadStatus=="离线中")
+                else if(video.DownloadStatus=="离线中")
                 {
-                    Video.DownloadStatusImg = DownloadingVideoModel.PauseStatus;
-                    Video.DownloadStatus = "暂停";
-                    DataBaseHelper.UpdateOfflineStatus(Video.TvID, "暂停");
+                    video.DownloadStatusImg = DownloadingVideoModel.PauseStatus;
+                    video.DownloadStatus = "暂停";
+                    DataBaseHelper.UpdateOfflineStatus(video.TvID, "暂停");
                 }                
             }
         }
 
         //获取离线视频列表
-        private static ObservableCollection<DownloadingVideoModel> GetDownloadingVideo(ObservableCollection<OfflineDataBase> element, ObservableCollection<DownloadingVideoModel> Downloading = null)
+        private static ObservableCollection<DownloadingVideoModel> GetDownloadingVideo(ObservableCollection<OfflineDataBase> rows, ObservableCollection<DownloadingVideoModel> Downloading = null)
         {
             // Rows whose TvId is already in the list are skipped, so calling this again only
             // appends new downloads and keeps the progress of existing ones.
@@ -159,19 +159,19 @@ namespace BrareRo.ViewModel
             {
                 Downloading = new ObservableCollection<DownloadingVideoModel>();
             }
-            foreach (var row in element)
+            foreach (var row in rows)
             {
-                bool isAdd = true;
+                bool isNew = true;
                 foreach (var item in Downloading)
                 {
                     if (row.TvId == item.TvID)
                     {
-                        isAdd = false;
+                        isNew = false;
                         break;
                     }
                 }
 
-                if (isAdd)
+                if (isNew)
                 {
                     var model = new DownloadingVideoModel();
                     model.TvID = row.TvId;
@@ -218,7 +218,7 @@ namespace BrareRo.ViewModel
         }
 
         // 获取小影集对象集合
-        public static ObservableCollection<AlbumModel> GetHisSmallAlbumCollection(ObservableCollection<OfflineDataBase> element, ObservableCollection<AlbumModel> Downloaded = null)
+        public static ObservableCollection<AlbumModel> GetOfflineAlbumCollection(ObservableCollection<OfflineDataBase> rows, ObservableCollection<AlbumModel> Downloaded = null)
         {
             // Deduplicates on First_Tv_ID against both the items already present and the items
             // added in this same pass. Entries whose Title is null are never added.
@@ -226,21 +226,21 @@ namespace BrareRo.ViewModel
             {
                 Downloaded = new ObservableCollection<AlbumModel>();
             }
-            foreach (var item in element)
+            foreach (var item in rows)
             {
-                var model = GetHisSmallAlbum(item);
+                var model = GetOfflineAlbum(item);
                 if (model.Title != null)
                 {
-                    bool inAdd = true;
+                    bool isNew = true;
                     foreach (var downloaded in Downloaded)
                     {
                         if (model.First_Tv_ID == downloaded.First_Tv_ID)
                         {
-                            inAdd = false;
+                            isNew = false;
                             break;
                         }
                     }
-                    if (inAdd)
+                    if (isNew)
                     {
                         Downloaded.Add(model);
                     }
@@ -250,20 +250,20 @@ namespace BrareRo.ViewModel
         }
 
         // 获取小影集对象
-        public static AlbumModel GetHisSmallAlbum(OfflineDataBase element)
+        public static AlbumModel GetOfflineAlbum(OfflineDataBase offline)
         {
             var model = new AlbumModel();
-            model.Title = element.Title;
-            model.AlbumId = element.AlbumId;
-            model.CategoryId = Utility.ToInt32(element.CategoryId);
-            model.ImgUrl = element.ImgUrl;
-            model.EpisodeCount = Utility.ToInt32(element.Episode_count);
+            model.Title = offline.Title;
+            model.AlbumId = offline.AlbumId;
+            model.CategoryId = Utility.ToInt32(offline.CategoryId);
+            model.ImgUrl = offline.ImgUrl;
+            model.EpisodeCount = Utility.ToInt32(offline.Episode_count);
 
             // A null AddTime is normalised to an empty string, which later sorts into the "更早"
             // group.
-            if (element.AddTime != null)
+            if (offline.AddTime != null)
             {
-                model.AddTime = element.AddTime;
+                model.AddTime = offline.AddTime;
             }
             else
             {
@@ -304,28 +304,28 @@ namespace BrareRo.ViewModel
                 model.OrderKey = "d";
             }
 
-            model.PlayRecordName = element.TvName;
+            model.PlayRecordName = offline.TvName;
             if (model.CategoryId == 3)
             {
                 // Category 3 shows the episode number under the title.
-                model.PlayRecordName = model.Title + "\n第" + element.Order + "集";
+                model.PlayRecordName = model.Title + "\n第" + offline.Order + "集";
             }
-            else if (model.CategoryId == 6 && element.SourceName != null && element.TvYear != null)
+            else if (model.CategoryId == 6 && offline.SourceName != null && offline.TvYear != null)
             {
                 // TvYear here may already end in "期". Trim('期') removes that character from both
                 // ends before it is added again, which stops a doubled "期期". Note that this also
-                // changes element.TvYear on the row itself.
-                if (element.TvYear.Contains("期"))
+                // changes offline.TvYear on the row itself.
+                if (offline.TvYear.Contains("期"))
                 {
-                    element.TvYear = element.TvYear.Trim('期');
+                    offline.TvYear = offline.TvYear.Trim('期');
                 }
-                model.PlayRecordName = element.SourceName + "\n第" + element.TvYear + "期";
+                model.PlayRecordName = offline.SourceName + "\n第" + offline.TvYear + "期";
             }
-            if (element.Desc != null)
+            if (offline.Desc != null)
             {
-                if (element.Desc.Length > 4)
+                if (offline.Desc.Length > 4)
                 {
-                    if (element.Desc.Substring(0, 4) == "[本地]")
+                    if (offline.Desc.Substring(0, 4) == "[本地]")
                     {
                         model.PlayRecordName = model.PlayRecordName;
                     }
@@ -334,9 +334,9 @@ namespace BrareRo.ViewModel
             // Title is overwritten with TvName at this point. It was checked for null by the
             // caller only after this method returns, so that check applies to TvName and not to
             // the album title.
-            model.Title = element.TvName;
-            model.Desc = element.AlbumDesc;
-            model.First_Tv_ID = element.TvId;
+            model.Title = offline.TvName;
+            model.Desc = offline.AlbumDesc;
+            model.First_Tv_ID = offline.TvId;
             return model;
         }
 
