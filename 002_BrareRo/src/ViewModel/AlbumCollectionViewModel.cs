@@ -166,14 +166,14 @@ namespace BrareRo.ViewModel
 
                     List<AlbumInfo> albums = null;
                     int _channel_Id = CurrentChannelCategory.Id;
-                    var _category_id = _channel_Id.ToString();
+                    var categoryId = _channel_Id.ToString();
                     if (!string.IsNullOrEmpty(leaf_category_id))
                     {
                         App.VvData.PlayLog_Leaf_Category_Id = leaf_category_id;
                         // The leaf ids follow the channel id after one comma. Commas inside the
                         // leaf list become '~' so the first comma stays the only separator. For
                         // example, channel 3 with leaves "12,15" gives "3,12~15".
-                        _category_id += "," + leaf_category_id.Replace(',', '~');   //~符号替代群分隔符
+                        categoryId += "," + leaf_category_id.Replace(',', '~');   //~符号替代群分隔符
                     }
                     else
                     {
@@ -181,15 +181,15 @@ namespace BrareRo.ViewModel
                         if (_curRequestNextUrl != null && _curRequestNextUrl.IndexOf("category_id=") > 0)
                         {
                             //获取下一页url的频道id和当前频道进行对比发现不同，重新请求
-                            var previousCategoryIndex = _curRequestNextUrl.IndexOf("category_id=");
+                            var categoryIndex = _curRequestNextUrl.IndexOf("category_id=");
                             //下一页url的频道id
-                            String url_channel_Id = _curRequestNextUrl.Substring(previousCategoryIndex + 12).Split('&')[0];
+                            String nextUrlCategoryId = _curRequestNextUrl.Substring(categoryIndex + 12).Split('&')[0];
                             //当前频道id
-                            String crrent_channel_Id = _category_id;
+                            String crrent_channel_Id = categoryId;
                             // The whole value after "category_id=" (up to the next '&') is
                             // compared. A different channel in the stored next URL marks the data
                             // invalid and forces the first-page path.
-                            if (url_channel_Id != crrent_channel_Id)
+                            if (nextUrlCategoryId != crrent_channel_Id)
                             {
                                 IsDataInvalid = true;
                             }
@@ -208,7 +208,7 @@ namespace BrareRo.ViewModel
                             // this path.
                             if (sort != SORT_TYPE.ERANK_TOTAL)
                             {
-                                var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _category_id, sort, 1, PageSize);  //阿拉丁频道搜索
+                                var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", categoryId, sort, 1, PageSize);  //阿拉丁频道搜索
                                 if (data != null)
                                 {
                                     albums = data.AlbumList;
@@ -222,7 +222,7 @@ namespace BrareRo.ViewModel
                                         // count: 7 becomes 6, 5 becomes 4. If fewer focus items
                                         // exist than required, none are inserted.
                                         int focusAlbumCount = 6;
-                                        if (_category_id == "6")
+                                        if (categoryId == "6")
                                         {
                                             focusAlbumCount = data.FocusAlbumList.Count;
                                             if (focusAlbumCount % 2 != 0) focusAlbumCount -= 1;
@@ -242,7 +242,7 @@ namespace BrareRo.ViewModel
                             }
                             else
                             {
-                                albums = await DorlaNor.GetAlbumListByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _category_id, sort, 1, PageSize);  //阿拉丁频道搜索
+                                albums = await DorlaNor.GetAlbumListByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", categoryId, sort, 1, PageSize);  //阿拉丁频道搜索
                             }
                         }
 
@@ -280,7 +280,7 @@ namespace BrareRo.ViewModel
 
 
                         albums = null;
-                        _category_id = null;
+                        categoryId = null;
                     }
                     else
                     {
@@ -467,37 +467,37 @@ namespace BrareRo.ViewModel
 
         private DualAlbumModel PackageAlbum(AlbumModel left, AlbumModel right)
         {
-            DualAlbumModel tempAlbum = new DualAlbumModel();
+            DualAlbumModel row = new DualAlbumModel();
             // ConvertItem is applied with the current channel id, so CurrentChannelCategory and
             // left must be non-null. A null right stays null in the row.
             DataConvertHelper.ConvertItem(CurrentChannelCategory.Id, ref left);
-            tempAlbum.Left = left;
+            row.Left = left;
             if (right != null)
             {
                 DataConvertHelper.ConvertItem(CurrentChannelCategory.Id, ref right);
             }
-            tempAlbum.Right = right;
-            return tempAlbum;
+            row.Right = right;
+            return row;
         }
 
         private DualAlbumModel PackageAlbum(AlbumModel left, AlbumModel middle, AlbumModel right)
         {
-            DualAlbumModel tempAlbum = new DualAlbumModel();
+            DualAlbumModel row = new DualAlbumModel();
             // Same rules as the two-album overload; a null middle or right is left unconverted and
             // stored as null.
             DataConvertHelper.ConvertItem(CurrentChannelCategory.Id, ref left);
-            tempAlbum.Left = left;
+            row.Left = left;
             if (middle != null)
             {
                 DataConvertHelper.ConvertItem(CurrentChannelCategory.Id, ref middle);
             }
-            tempAlbum.Middle = middle;
+            row.Middle = middle;
             if (right != null)
             {
                 DataConvertHelper.ConvertItem(CurrentChannelCategory.Id, ref right);
             }
-            tempAlbum.Right = right;
-            return tempAlbum;
+            row.Right = right;
+            return row;
         }
 
         /// <summary>
