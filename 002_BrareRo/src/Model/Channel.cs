@@ -22,11 +22,11 @@ namespace BrareRo.Model
         /// Goes through the property setters, so each value raises its change event even during
         /// construction.
         /// </summary>
-        public Channel(int id, string name, string NameEn)
+        public Channel(int id, string name, string nameEn)
         {
             Id = id;
             Name = name;
-            this.NameEn = NameEn;
+            this.NameEn = nameEn;
         }
 
         public Channel()
