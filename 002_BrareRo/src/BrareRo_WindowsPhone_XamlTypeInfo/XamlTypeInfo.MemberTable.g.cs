@@ -718,23 +718,23 @@ private global::Windows.UI.Xaml.Markup.IXamlMember CreateXamlMember(string longM
                     xamlMember.Getter = get_117_AlbumModel_IsFirstShow;
                     xamlMember.Setter = set_117_AlbumModel_IsFirstShow;
                     break;
-                case "BrareRo.Model.AlbumModel.Item1":
+                case "BrareRo.Model.AlbumModel.ItemTitle":
                     GetXamlTypeByName("BrareRo.Model.AlbumModel");
-                    xamlMember = new XamlMember(this, "Item1", "String");
-                    xamlMember.Getter = get_118_AlbumModel_Item1;
-                    xamlMember.Setter = set_118_AlbumModel_Item1;
+                    xamlMember = new XamlMember(this, "ItemTitle", "String");
+                    xamlMember.Getter = get_118_AlbumModel_ItemTitle;
+                    xamlMember.Setter = set_118_AlbumModel_ItemTitle;
                     break;
-                case "BrareRo.Model.AlbumModel.Item2":
+                case "BrareRo.Model.AlbumModel.ItemDetail":
                     GetXamlTypeByName("BrareRo.Model.AlbumModel");
-                    xamlMember = new XamlMember(this, "Item2", "String");
-                    xamlMember.Getter = get_119_AlbumModel_Item2;
-                    xamlMember.Setter = set_119_AlbumModel_Item2;
+                    xamlMember = new XamlMember(this, "ItemDetail", "String");
+                    xamlMember.Getter = get_119_AlbumModel_ItemDetail;
+                    xamlMember.Setter = set_119_AlbumModel_ItemDetail;
                     break;
-                case "BrareRo.Model.AlbumModel.Item3":
+                case "BrareRo.Model.AlbumModel.ItemTags":
                     GetXamlTypeByName("BrareRo.Model.AlbumModel");
-                    xamlMember = new XamlMember(this, "Item3", "String");
-                    xamlMember.Getter = get_120_AlbumModel_Item3;
-                    xamlMember.Setter = set_120_AlbumModel_Item3;
+                    xamlMember = new XamlMember(this, "ItemTags", "String");
+                    xamlMember.Getter = get_120_AlbumModel_ItemTags;
+                    xamlMember.Setter = set_120_AlbumModel_ItemTags;
                     break;
                 case "BrareRo.Model.AlbumModel.FocusImgUrl":
                     GetXamlTypeByName("BrareRo.Model.AlbumModel");

@@ -948,29 +948,29 @@ namespace BrareRo.BrareRo_WindowsPhone_XamlTypeInfo
         {
             ((global::BrareRo.Model.AlbumModel)instance).IsFirstShow = (global::Windows.UI.Xaml.Visibility)Value;
         }
-        private object get_118_AlbumModel_Item1(object instance)
+        private object get_118_AlbumModel_ItemTitle(object instance)
         {
-            return ((global::BrareRo.Model.AlbumModel)instance).Item1;
+            return ((global::BrareRo.Model.AlbumModel)instance).ItemTitle;
         }
-        private void set_118_AlbumModel_Item1(object instance, object Value)
+        private void set_118_AlbumModel_ItemTitle(object instance, object Value)
         {
-            ((global::BrareRo.Model.AlbumModel)instance).Item1 = (string)Value;
+            ((global::BrareRo.Model.AlbumModel)instance).ItemTitle = (string)Value;
         }
-        private object get_119_AlbumModel_Item2(object instance)
+        private object get_119_AlbumModel_ItemDetail(object instance)
         {
-            return ((global::BrareRo.Model.AlbumModel)instance).Item2;
+            return ((global::BrareRo.Model.AlbumModel)instance).ItemDetail;
         }
-        private void set_119_AlbumModel_Item2(object instance, object Value)
+        private void set_119_AlbumModel_ItemDetail(object instance, object Value)
         {
-            ((global::BrareRo.Model.AlbumModel)instance).Item2 = (string)Value;
+            ((global::BrareRo.Model.AlbumModel)instance).ItemDetail = (string)Value;
         }
-        private object get_120_AlbumModel_Item3(object instance)
+        private object get_120_AlbumModel_ItemTags(object instance)
         {
-            return ((global::BrareRo.Model.AlbumModel)instance).Item3;
+            return ((global::BrareRo.Model.AlbumModel)instance).ItemTags;
         }
-        private void set_120_AlbumModel_Item3(object instance, object Value)
+        private void set_120_AlbumModel_ItemTags(object instance, object Value)
         {
-            ((global::BrareRo.Model.AlbumModel)instance).Item3 = (string)Value;
+            ((global::BrareRo.Model.AlbumModel)instance).ItemTags = (string)Value;
         }
         private object get_121_AlbumModel_FocusImgUrl(object instance)
         {

@@ -242,24 +242,24 @@ namespace BrareRo.Helper
         /// </summary>
         public static void ConvertItem(int categoryId, ref AlbumModel album)
         {
-            album.Item1 = album.Title;
+            album.ItemTitle = album.Title;
             switch (categoryId)
             {
                 case 1:
-                    album.Item2 = album.Score.ToString("0.0");
+                    album.ItemDetail = album.Score.ToString("0.0");
                     break;
                 case 2:
                 case 4:
-                    album.Item2 = album.Tv_sets;
+                    album.ItemDetail = album.Tv_sets;
                     break;
                 case 6:
-                    album.Item2 = album.Year;
+                    album.ItemDetail = album.Year;
                     break;
                 default:
-                    album.Item2 = album.Vv;
+                    album.ItemDetail = album.Vv;
                     break;
             }
-            album.Item3 = album.Tags;
+            album.ItemTags = album.Tags;
         }
     }
 }

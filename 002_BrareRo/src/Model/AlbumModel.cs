@@ -918,36 +918,36 @@ namespace BrareRo.Model
             }
         }
 
-        private string _item1;
-        public string Item1
+        private string _itemTitle;
+        public string ItemTitle
         {
-            get { return _item1; }
+            get { return _itemTitle; }
             set
             {
-                _item1 = value;
-                NotifyPropertyChanged("Item1");
+                _itemTitle = value;
+                NotifyPropertyChanged("ItemTitle");
             }
         }
 
-        private string _item2;
-        public string Item2
+        private string _itemDetail;
+        public string ItemDetail
         {
-            get { return _item2; }
+            get { return _itemDetail; }
             set
             {
-                _item2 = value;
-                NotifyPropertyChanged("Item2");
+                _itemDetail = value;
+                NotifyPropertyChanged("ItemDetail");
             }
         }
 
-        private string _item3;
-        public string Item3
+        private string _itemTags;
+        public string ItemTags
         {
-            get { return _item3; }
+            get { return _itemTags; }
             set
             {
-                _item3 = value;
-                NotifyPropertyChanged("Item3");
+                _itemTags = value;
+                NotifyPropertyChanged("ItemTags");
             }
         }
 
