@@ -341,7 +341,7 @@ namespace BrareRo.ViewModel
                                 }
                                 else
                                 {
-                                    albumModel.Area = ((int)i) + 2;
+                                    albumModel.Area = i + 2;
                                 }
                                 channel.AlbumList.Add(albumModel);
                             }
