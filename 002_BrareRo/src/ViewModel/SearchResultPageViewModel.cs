@@ -184,7 +184,7 @@ namespace BrareRo.ViewModel
                         // The next page is derived from how many albums are already loaded. With
                         // 25 albums and PageSize 10, 25 / 10 = 2, then 3 is requested. A partly
                         // filled page is requested again, so its items may come back twice.
-                        PageNumber = (int)(channel.AlbumList.Count / PageSize);
+                        PageNumber = channel.AlbumList.Count / PageSize;
                         PageNumber++;
                         return true;
                     }
