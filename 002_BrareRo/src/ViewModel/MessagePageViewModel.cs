@@ -122,7 +122,7 @@ namespace BrareRo.ViewModel
             // Seconds elapsed from StandardTime to the local now, compared with send_time counted
             // from the same origin.
             double nowSeconds = (DateTime.Now - VvLogHelper.StandardTime).TotalSeconds;
-            int second = (int)((double)nowSeconds - (double)addTime);
+            int second = (int)(nowSeconds - (double)addTime);
             int eightHours = 8 * 3600;
             // Eight hours are subtracted only when the gap exceeds eight hours, so gaps up to
             // eight hours are shown unadjusted.
