@@ -238,9 +238,8 @@ namespace BrareRo.ViewModel
 
             // Uses the same today/yesterday cut-off as the offline list: midnight in seconds from
             // VvLogHelper.StandardTime, with 86400 seconds for yesterday.
-            var origintTime = VvLogHelper.StandardTime;
             var now = DateTime.Now;
-            double todayTotalSeconds = Utility.ToDouble((new DateTime(now.Year, now.Month, now.Day) - origintTime).TotalSeconds.ToString().Split('.').ElementAt(0));
+            double todayTotalSeconds = Utility.ToDouble((new DateTime(now.Year, now.Month, now.Day) - VvLogHelper.StandardTime).TotalSeconds.ToString().Split('.').ElementAt(0));
             double YesterdayTotalSeconds = todayTotalSeconds - 1 * 24 * 3600;
 
             if (string.IsNullOrEmpty(model.AddTime))
@@ -325,7 +324,7 @@ namespace BrareRo.ViewModel
         /// </summary>
         public new System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return (System.Collections.Generic.IEnumerator<object>)base.GetEnumerator();
+            return base.GetEnumerator();
         }
     }
 }
