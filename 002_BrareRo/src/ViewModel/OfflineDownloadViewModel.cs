@@ -270,12 +270,11 @@ namespace BrareRo.ViewModel
                 model.AddTime = "";
             }
 
-            var origintTime = VvLogHelper.StandardTime;
             var now = DateTime.Now;
             // Today's local midnight, counted in whole seconds from VvLogHelper.StandardTime. The
             // fraction is removed by cutting the text at the '.'. AddTime is compared against this
             // value as seconds on the same scale.
-            double todayTotalSeconds = Utility.ToDouble((new DateTime(now.Year, now.Month, now.Day) - origintTime).TotalSeconds.ToString().Split('.').ElementAt(0));
+            double todayTotalSeconds = Utility.ToDouble((new DateTime(now.Year, now.Month, now.Day) - VvLogHelper.StandardTime).TotalSeconds.ToString().Split('.').ElementAt(0));
             // Yesterday's midnight is exactly 86400 seconds before today's. It is compared with
             // ">=", so anything from yesterday's midnight up to just before today's midnight falls
             // into "昨天".
