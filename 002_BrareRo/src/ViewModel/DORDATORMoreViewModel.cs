@@ -100,11 +100,9 @@ namespace BrareRo.ViewModel
                 // made.
                 if (feedBack.FeedBackMessage.Length > 0)
                 {
-                    string msg = Utility.ToUTF8(feedBack.FeedBackMessage);
-
                     StringBuilder query = new StringBuilder();
                     query.Append("msg=");
-                    query.Append(msg);
+                    query.Append(Utility.ToUTF8(feedBack.FeedBackMessage));
                     // A FeedType of 0 leaves out feedback_type, so the service falls back to its
                     // own default.
                     if (feedBack.FeedType != 0)
@@ -124,10 +122,8 @@ namespace BrareRo.ViewModel
                         query.Append(Utility.ToUTF8(feedBack.CellPhone));
                     }
 
-                    bool isSuccess = await CommonDataService.SendRequst(UrlHelper.MakeSendFeedBackInfoUrl(query.ToString(), App.Did));
-
                     // On failure no toast is shown, so the user gets no message.
-                    if (isSuccess)
+                    if (await CommonDataService.SendRequst(UrlHelper.MakeSendFeedBackInfoUrl(query.ToString(), App.Did)))
                     {
                         // The second argument, 3, is passed to Toast.ShowMessage along with the
                         // "FeedbackOK" text.
