@@ -11,7 +11,6 @@ using BrareRo.Model;
 using BrareRo.UserControls;
 using Windows.UI.Xaml;
 using System.Collections.ObjectModel;
-using CategoryKeyword = BrareRo.Model.CategoryKeyword;
 
 namespace BrareRo.ViewModel
 {
@@ -165,8 +164,7 @@ namespace BrareRo.ViewModel
                         this.Loading = true;
 
                     List<AlbumInfo> albums = null;
-                    int _channel_Id = CurrentChannelCategory.Id;
-                    var categoryId = _channel_Id.ToString();
+                    var categoryId = CurrentChannelCategory.Id.ToString();
                     if (!string.IsNullOrEmpty(leaf_category_id))
                     {
                         App.VvData.PlayLog_Leaf_Category_Id = leaf_category_id;
@@ -184,12 +182,10 @@ namespace BrareRo.ViewModel
                             var categoryIndex = _curRequestNextUrl.IndexOf("category_id=");
                             //下一页url的频道id
                             String nextUrlCategoryId = _curRequestNextUrl.Substring(categoryIndex + 12).Split('&')[0];
-                            //当前频道id
-                            String crrent_channel_Id = categoryId;
                             // The whole value after "category_id=" (up to the next '&') is
                             // compared. A different channel in the stored next URL marks the data
                             // invalid and forces the first-page path.
-                            if (nextUrlCategoryId != crrent_channel_Id)
+                            if (nextUrlCategoryId != categoryId)
                             {
                                 IsDataInvalid = true;
                             }
