@@ -127,7 +127,7 @@ namespace BrareRo.ViewModel
 
         private static Task<AlbumInfo> GetAlbum(string manyId, X_PARAM x, string block = "")
         {
-            return DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", manyId, App.Res_Type, x, "", "", DataConvertHelper.TV_TYPE, block,
+            return DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, manyId, App.Res_Type, x, "", "", DataConvertHelper.TV_TYPE, block,
                 IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid), IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry));
         }
 
@@ -222,7 +222,7 @@ namespace BrareRo.ViewModel
             {
                 return;
             }
-            List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", Model.AlbumId, Model.CategoryId.ToString(), area, 1, size);
+            List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, Model.AlbumId, Model.CategoryId.ToString(), area, 1, size);
             ObservableCollection<AlbumModel> target = area == "m_zebra" ? RecommendList_zebra : area == "m_squirrel" ? RecommendList_after : RecommendList_before;
             if (list == null)
             {

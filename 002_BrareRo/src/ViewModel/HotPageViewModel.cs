@@ -48,7 +48,7 @@ namespace BrareRo.ViewModel
             if (!IsDataEnd)
             {
                 loadingPage = pageindex;
-                List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", "", "", "rec_s", pageindex, PageSize);
+                List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, "", "", "rec_s", pageindex, PageSize);
                 loadingPage = 0;
                 if (list != null)
                 {

@@ -82,7 +82,7 @@ namespace BrareRo.ViewModel
             var result =
                 await
                     DorlaNor.GetPersonalityMainPageData(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit,
-                        "windowsphone", "");
+                        ConstValue.Platform_Phone, "");
             if (result != null)
             {
                 if (FocusList == null)

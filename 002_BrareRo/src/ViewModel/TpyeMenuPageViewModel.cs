@@ -35,7 +35,7 @@ namespace BrareRo.ViewModel
         /// </summary>
         private async Task RequestKeywords()
         {
-            List<CategoryObject> categoryObjectList = await DorlaNor.GetCategoryTagsAndKeyWordsAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone");
+            List<CategoryObject> categoryObjectList = await DorlaNor.GetCategoryTagsAndKeyWordsAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone);
             if (categoryObjectList != null)
             {
                 foreach (CategoryObject categoryObject in categoryObjectList)
