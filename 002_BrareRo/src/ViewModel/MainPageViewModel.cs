@@ -207,7 +207,7 @@ namespace BrareRo.ViewModel
                 // with 1015 ahead of Hot; otherwise 27 and 28 are appended at the end instead.
                 if (UrlHelper.KEY == "YOUR_APP_KEY")
                 {
-                    IndexChannels.Add(new Channel(1015, loader.GetString("DolbyZone"), loader.GetString("DolbyZoneTitle")));
+                    IndexChannels.Add(new Channel(App.Db_CategoryId, loader.GetString("DolbyZone"), loader.GetString("DolbyZoneTitle")));
                 }
                 IndexChannels.Add(new Channel(10000, loader.GetString("Hot"), loader.GetString("HotTitle")));
                 IndexChannels.Add(new Channel(1, loader.GetString("Movie"), loader.GetString("MovieTitle")));
@@ -276,7 +276,7 @@ namespace BrareRo.ViewModel
                     PersonalityMainPageModel mainPageData = null;
                     if (NetworkHelper.CheckNetworkIsAvailable())
                     {
-                        mainPageData = await TorleLio.DorlaNor.GetPersonalityMainPageData(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", manyId, share);
+                        mainPageData = await TorleLio.DorlaNor.GetPersonalityMainPageData(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, TorleLio.ConstValue.Platform_Phone, manyId, share);
                     }
                     // RefreshTime moves only when the service returned a page; with no network or
                     // a null result the previous time stays.
