@@ -11,6 +11,7 @@ using BrareRo.Model;
 using BrareRo.UserControls;
 using Windows.UI.Xaml;
 using System.Collections.ObjectModel;
+using VelveNix.Helper;
 
 namespace BrareRo.ViewModel
 {
@@ -204,7 +205,7 @@ namespace BrareRo.ViewModel
                             // this path.
                             if (sort != SORT_TYPE.ERANK_TOTAL)
                             {
-                                var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", categoryId, sort, 1, PageSize);  //阿拉丁频道搜索
+                                var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, categoryId, sort, PageNumber, PageSize);  //阿拉丁频道搜索
                                 if (data != null)
                                 {
                                     albums = data.AlbumList;
@@ -238,7 +239,7 @@ namespace BrareRo.ViewModel
                             }
                             else
                             {
-                                albums = await DorlaNor.GetAlbumListByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", categoryId, sort, 1, PageSize);  //阿拉丁频道搜索
+                                albums = await DorlaNor.GetAlbumListByCategoryAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, categoryId, sort, PageNumber, PageSize);  //阿拉丁频道搜索
                             }
                         }
 
@@ -246,7 +247,7 @@ namespace BrareRo.ViewModel
                         {
                             // Channels 1, 2 and 4 are laid out in rows of three; every other
                             // channel uses rows of two.
-                            if (CurrentChannelCategory != null && (CurrentChannelCategory.Id == 1 || CurrentChannelCategory.Id == 2 || CurrentChannelCategory.Id == 4))
+                            if (CurrentChannelCategory != null && (CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE || CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_TV || CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_CARTOON))
                             {
                                 AddDataBySort(sort, albums, true);
                             }
@@ -282,7 +283,7 @@ namespace BrareRo.ViewModel
                     {
                         // Next-page path, driven only by the stored URL. Category and sort are not
                         // sent separately here.
-                        var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _curRequestNextUrl);
+                        var data = await DorlaNor.GetAlbumListPageModelByCategoryAsync(UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, _curRequestNextUrl);
                         if (data != null)
                         {
                             albums = data.AlbumList;
@@ -291,7 +292,7 @@ namespace BrareRo.ViewModel
                         }
                         if (albums != null && albums.Count > 0)
                         {
-                            if (CurrentChannelCategory != null && (CurrentChannelCategory.Id == 1 || CurrentChannelCategory.Id == 2 || CurrentChannelCategory.Id == 4))
+                            if (CurrentChannelCategory != null && (CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_MOVIE || CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_TV || CurrentChannelCategory.Id == (int)ChannelType.CHANNEL_CARTOON))
                             {
                                 AddDataBySort(sort, albums, true);
                             }
