@@ -139,7 +139,7 @@ namespace BrareRo.ViewModel
                     video.DownloadPercent = "("+(percent*100).ToString("#0.00")+"%)";
                     // Converts bytes to MB with two decimals. For example, 52428800 of 209715200
                     // bytes reads "50.00MB/200.00MB".
-                    video.DownloadTotalSize = (DownloadSize/1024.00/1024.00).ToString("#0.00")+"MB/"+(TotalSize/1024.00/1024.00).ToString("#0.00")+"MB";
+                    video.DownloadTotalSize = (DownloadSize/Constant.MB).ToString("#0.00")+"MB/"+(TotalSize/Constant.MB).ToString("#0.00")+"MB";
                 }
                 else if(video.DownloadStatus=="离线中")
                 {
