@@ -128,8 +128,8 @@ namespace BrareRo.BrareRo_WindowsPhone_XamlTypeInfo {
             return new global::BrareRo.ViewModel.SearchResultPageViewModel();
         }
         
-        private object Activate_55_TpyeMenuPageViewModel() {
-            return new global::BrareRo.ViewModel.TpyeMenuPageViewModel();
+        private object Activate_55_TypeMenuPageViewModel() {
+            return new global::BrareRo.ViewModel.TypeMenuPageViewModel();
         }
         
         private object Activate_56_IndexSecondPageViewModel() {
@@ -687,7 +687,7 @@ namespace BrareRo.BrareRo_WindowsPhone_XamlTypeInfo {
             Add(typeof(global::System.Collections.ObjectModel.Collection<BrareRo.Model.Message>), Activate_52_Collection, VectorAdd_52_Collection);
             Add(typeof(global::BrareRo.Model.Message), Activate_53_Message, null);
             Add(typeof(global::BrareRo.ViewModel.SearchResultPageViewModel), Activate_54_SearchResultPageViewModel, null);
-            Add(typeof(global::BrareRo.ViewModel.TpyeMenuPageViewModel), Activate_55_TpyeMenuPageViewModel, null);
+            Add(typeof(global::BrareRo.ViewModel.TypeMenuPageViewModel), Activate_55_TypeMenuPageViewModel, null);
             Add(typeof(global::BrareRo.ViewModel.IndexSecondPageViewModel), Activate_56_IndexSecondPageViewModel, null);
             Add(typeof(global::BrareRo.ViewModel.AlbumPageViewModel), Activate_57_AlbumPageViewModel, null);
             Add(typeof(global::System.Collections.ObjectModel.ObservableCollection<BrareRo.Model.Comment>), Activate_58_ObservableCollection, VectorAdd_58_ObservableCollection);

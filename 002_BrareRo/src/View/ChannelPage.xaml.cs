@@ -27,7 +27,7 @@ namespace BrareRo.View
     {
         private BrareRo.Common.NavigationHelper navigationHelper;
         AlbumCollectionViewModel _albumCollectionVM;
-        TpyeMenuPageViewModel _tpyeMenuPageViewModel;
+        TypeMenuPageViewModel _typeMenuPageViewModel;
 
         bool _isFirstTime;
 
@@ -39,7 +39,7 @@ namespace BrareRo.View
             this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
             this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
             _albumCollectionVM = Application.Current.Resources["AlbumCollectionViewModelDataSource"] as AlbumCollectionViewModel;
-            _tpyeMenuPageViewModel = Application.Current.Resources["TpyeMenuPageViewModelDataSource"] as TpyeMenuPageViewModel;
+            _typeMenuPageViewModel = Application.Current.Resources["TypeMenuPageViewModelDataSource"] as TypeMenuPageViewModel;
             this.DataContext = _albumCollectionVM;
             _isFirstTime = true;
             this.Loaded += ChannelPage_Loaded;
@@ -180,7 +180,7 @@ namespace BrareRo.View
                 {
                     // Filters, the leaf category id and keywords are reset before a refreshed
                     // channel loads, so an earlier filter never carries over to the new list.
-                    _tpyeMenuPageViewModel.ResetIndex();
+                    _typeMenuPageViewModel.ResetIndex();
                     _albumCollectionVM.leaf_category_id = "";
                     App.VvData.PlayLog_Leaf_Category_Id = "0";
                     _albumCollectionVM.isFromMenu = false;
@@ -255,7 +255,7 @@ namespace BrareRo.View
                 //返回离开页面时清除筛选条件
                 App.VvData.PlayLog_Leaf_Category_Id = "0";
                 _albumCollectionVM.isFromMenu = false;
-                _tpyeMenuPageViewModel.ResetIndex();
+                _typeMenuPageViewModel.ResetIndex();
                 if (_albumCollectionVM.AllKeyWords != null)
                     _albumCollectionVM.AllKeyWords.Clear();
                 if (_albumCollectionVM.ListLeafCategory != null)
@@ -536,7 +536,7 @@ namespace BrareRo.View
                     if (MarkTextBlock.Visibility == Visibility.Visible)
                     {
                         this._albumCollectionVM.ListLeafCategory.Clear();
-                        _tpyeMenuPageViewModel.ResetIndex();
+                        _typeMenuPageViewModel.ResetIndex();
                         this.SetKeyWords();
                         this.pivotSortTypes.Margin = new Thickness(0, -10, 0, 0);
                     }
@@ -667,7 +667,7 @@ namespace BrareRo.View
             // Chip 1 always maps to list index 0. Its sub-type index on the filter page is reset
             // so the filter page shows no choice for it.
             CategoryKeyword leafCategory = this._albumCollectionVM.ListLeafCategory[0];
-            this._tpyeMenuPageViewModel.subTypeIndex1 = 0;
+            this._typeMenuPageViewModel.subTypeIndex1 = 0;
 
             DeleteItem(leafCategory);
         }
@@ -675,14 +675,14 @@ namespace BrareRo.View
         private void Image2_Tap(object sender, TappedRoutedEventArgs e)
         {
             CategoryKeyword leafCategory = this._albumCollectionVM.ListLeafCategory[1];
-            this._tpyeMenuPageViewModel.subTypeIndex2 = 0;
+            this._typeMenuPageViewModel.subTypeIndex2 = 0;
             DeleteItem(leafCategory);
         }
         //筛选左边条 删除指定分类3
         private void Image3_Tap(object sender, TappedRoutedEventArgs e)
         {
             CategoryKeyword leafCategory = this._albumCollectionVM.ListLeafCategory[2];
-            this._tpyeMenuPageViewModel.subTypeIndex3 = 0;
+            this._typeMenuPageViewModel.subTypeIndex3 = 0;
             DeleteItem(leafCategory);
         }
 

@@ -20,7 +20,7 @@ namespace BrareRo.View
     {
         private NavigationHelper navigationHelper;
         private AlbumCollectionViewModel _albumCollectionVM;
-        private TpyeMenuPageViewModel _tpyeMenuPageViewModel;
+        private TypeMenuPageViewModel _typeMenuPageViewModel;
         private int _categoryId = 0;
         private ObservableCollection<CategoryKeyword> _keywords;
         /// <summary>
@@ -34,7 +34,7 @@ namespace BrareRo.View
             this.navigationHelper.LoadState += this.NavigationHelper_LoadState;
             this.navigationHelper.SaveState += this.NavigationHelper_SaveState;
             _albumCollectionVM = Application.Current.Resources["AlbumCollectionViewModelDataSource"] as AlbumCollectionViewModel;
-            _tpyeMenuPageViewModel = Application.Current.Resources["TpyeMenuPageViewModelDataSource"] as TpyeMenuPageViewModel;
+            _typeMenuPageViewModel = Application.Current.Resources["TypeMenuPageViewModelDataSource"] as TypeMenuPageViewModel;
             this.Unloaded += TypeMenu_Unloaded;
         }
 
@@ -44,7 +44,7 @@ namespace BrareRo.View
         /// </summary>
         private void TypeMenu_Unloaded(object sender, RoutedEventArgs e)
         {
-            _tpyeMenuPageViewModel.ResetIndex();
+            _typeMenuPageViewModel.ResetIndex();
             if (this._keywords != null)
             {
                 foreach (CategoryKeyword item in this._keywords)
@@ -95,14 +95,14 @@ namespace BrareRo.View
                 string[] data = setting.Split(',');
                 this._categoryId = Convert.ToInt32(data[0]);
 
-                this._tpyeMenuPageViewModel.subTypeIndex1 = Convert.ToInt32(data[1]);
-                this._tpyeMenuPageViewModel.subTypeIndex2 = Convert.ToInt32(data[2]);
-                this._tpyeMenuPageViewModel.subTypeIndex3 = Convert.ToInt32(data[3]);
+                this._typeMenuPageViewModel.subTypeIndex1 = Convert.ToInt32(data[1]);
+                this._typeMenuPageViewModel.subTypeIndex2 = Convert.ToInt32(data[2]);
+                this._typeMenuPageViewModel.subTypeIndex3 = Convert.ToInt32(data[3]);
             }
             // The Loading flag wraps the keyword fetch, so it is cleared whether or not keywords
             // come back.
             this._albumCollectionVM.Loading = true;
-            this._keywords = await _tpyeMenuPageViewModel.GetKeywordsByCategory(this._categoryId);
+            this._keywords = await _typeMenuPageViewModel.GetKeywordsByCategory(this._categoryId);
             if (this._keywords != null)
             {
                 // Only the first four groups have a list and title on the page. Any further groups
@@ -140,7 +140,7 @@ namespace BrareRo.View
             this.navigationHelper.OnNavigatedFrom(e);
             // Persists the category and the first three group indices in the format parsed on
             // navigating to this page.
-            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid, this._categoryId + "," + this._tpyeMenuPageViewModel.subTypeIndex1 + "," + this._tpyeMenuPageViewModel.subTypeIndex2 + "," + this._tpyeMenuPageViewModel.subTypeIndex3);
+            IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Key_TypeMenu_Cid, this._categoryId + "," + this._typeMenuPageViewModel.subTypeIndex1 + "," + this._typeMenuPageViewModel.subTypeIndex2 + "," + this._typeMenuPageViewModel.subTypeIndex3);
             // Reset so the next visit takes its id again from the current category or the saved
             // setting.
             this._categoryId = 0;
@@ -170,28 +170,28 @@ namespace BrareRo.View
             {
                 item1 = this.Subtype1List.SelectedItem as CategoryKeyword;
                 this._albumCollectionVM.ListLeafCategory.Add(item1);
-                _tpyeMenuPageViewModel.subTypeIndex1 = this.Subtype1List.SelectedIndex;
+                _typeMenuPageViewModel.subTypeIndex1 = this.Subtype1List.SelectedIndex;
             }
 
             if (this.Subtype2List.SelectedIndex > 0)
             {
                 item2 = this.Subtype2List.SelectedItem as CategoryKeyword;
                 this._albumCollectionVM.ListLeafCategory.Add(item2);
-                _tpyeMenuPageViewModel.subTypeIndex2 = this.Subtype2List.SelectedIndex;
+                _typeMenuPageViewModel.subTypeIndex2 = this.Subtype2List.SelectedIndex;
             }
 
             if (this.Subtype3List.SelectedIndex > 0)
             {
                 item3 = this.Subtype3List.SelectedItem as CategoryKeyword;
                 this._albumCollectionVM.ListLeafCategory.Add(item3);
-                _tpyeMenuPageViewModel.subTypeIndex3 = this.Subtype3List.SelectedIndex;
+                _typeMenuPageViewModel.subTypeIndex3 = this.Subtype3List.SelectedIndex;
 
             }
             if (this.Subtype4List.SelectedIndex > 0)
             {
                 item4 = this.Subtype4List.SelectedItem as CategoryKeyword;
                 this._albumCollectionVM.ListLeafCategory.Add(item4);
-                _tpyeMenuPageViewModel.subTypeIndex4 = this.Subtype4List.SelectedIndex;
+                _typeMenuPageViewModel.subTypeIndex4 = this.Subtype4List.SelectedIndex;
 
             }
             // Both confirm and cancel set this flag before going back.
@@ -203,7 +203,7 @@ namespace BrareRo.View
         {
             // Cancel resets the indices and empties the picked list, so the album list receives no
             // sub-categories.
-            this._tpyeMenuPageViewModel.ResetIndex();
+            this._typeMenuPageViewModel.ResetIndex();
             if (this._albumCollectionVM.ListLeafCategory != null)
             {
                 this._albumCollectionVM.ListLeafCategory.Clear();
@@ -214,7 +214,7 @@ namespace BrareRo.View
 
         private void Subtype1List_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _tpyeMenuPageViewModel.subTypeIndex1 = this.Subtype1List.SelectedIndex;
+            _typeMenuPageViewModel.subTypeIndex1 = this.Subtype1List.SelectedIndex;
 
             // The count check keeps the handler from indexing a group that was not loaded.
             if (this._keywords.Count > 0)
@@ -233,7 +233,7 @@ namespace BrareRo.View
 
         private void Subtype2List_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _tpyeMenuPageViewModel.subTypeIndex2 = this.Subtype2List.SelectedIndex;
+            _typeMenuPageViewModel.subTypeIndex2 = this.Subtype2List.SelectedIndex;
             
             // The second group exists only when at least two keyword groups came back.
             if (this._keywords.Count > 1)
@@ -251,7 +251,7 @@ namespace BrareRo.View
         private void Subtype3List_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             
-            _tpyeMenuPageViewModel.subTypeIndex3 = this.Subtype3List.SelectedIndex;
+            _typeMenuPageViewModel.subTypeIndex3 = this.Subtype3List.SelectedIndex;
             // The third group exists only when at least three keyword groups came back.
             if (this._keywords.Count > 2)
             {
@@ -267,7 +267,7 @@ namespace BrareRo.View
 
         private void Subtype4List_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _tpyeMenuPageViewModel.subTypeIndex4= this.Subtype4List.SelectedIndex;
+            _typeMenuPageViewModel.subTypeIndex4= this.Subtype4List.SelectedIndex;
             // The fourth group exists only when four or more keyword groups came back.
             if (this._keywords.Count > 3)
             {

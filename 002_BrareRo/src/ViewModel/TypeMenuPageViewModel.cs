@@ -13,7 +13,7 @@ namespace BrareRo.ViewModel
     /// Loads category filter keywords once and caches them by category id. The subTypeIndex fields
     /// hold the selected position in up to four filter rows.
     /// </summary>
-    public class TpyeMenuPageViewModel
+    public class TypeMenuPageViewModel
     {
         public int subTypeIndex1;
         public int subTypeIndex2;
@@ -21,7 +21,7 @@ namespace BrareRo.ViewModel
         public int subTypeIndex4;
         private Dictionary<string, ObservableCollection<CategoryKeyword>> _allKeywords;
 
-        public TpyeMenuPageViewModel()
+        public TypeMenuPageViewModel()
         {
             if (_allKeywords == null)
             {
