@@ -48,7 +48,7 @@ namespace BrareRo.ViewModel
             if (!IsDataEnd)
             {
                 loadingPage = pageindex;
-                List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", "", "", "rec_s", pageindex, PageSize);
+                List<AlbumInfo> list = await DorlaNor.GetRecommendListAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, ConstValue.Platform_Phone, "", "", "rec_s", pageindex, PageSize);
                 loadingPage = 0;
                 if (list != null)
                 {
@@ -117,9 +117,9 @@ namespace BrareRo.ViewModel
             {
                 // Truncation toward zero means the down share absorbs the rounding, so the two
                 // always sum to 100%.
-                int a = (int)(hotPointVideo[index].UpCount / ((double)hotPointVideo[index].UpCount + (double)HotPointVideo[index].DownCount) * 100);
-                HotPointVideo[index].Up = a.ToString() + "%";
-                HotPointVideo[index].Down = (100 - a).ToString() + "%";
+                int upPercent = (int)(hotPointVideo[index].UpCount / ((double)hotPointVideo[index].UpCount + (double)HotPointVideo[index].DownCount) * 100);
+                HotPointVideo[index].Up = upPercent.ToString() + "%";
+                HotPointVideo[index].Down = (100 - upPercent).ToString() + "%";
             }
             else
             {
