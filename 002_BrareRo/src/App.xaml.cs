@@ -122,7 +122,7 @@ namespace BrareRo
         /// 是否有贴片广告
         /// </summary>
         public static bool IsRegistSuccess = false;
-        public static double Offset = Convert.ToDouble(0.05);
+        public static double Offset = 0.05;
         /// <summary>
         /// 资源类型(用于播放记录) 0:正片 1:片头广告
         /// </summary>
@@ -139,7 +139,7 @@ namespace BrareRo
 
         public static bool LowTvTypePlayMp4Switch = true;
 
-        public static double ActualWidth = Convert.ToDouble(0.0);
+        public static double ActualWidth = 0.0;
 
         public static string rightAppId = "00000000-0000-0000-0000-000000000000";
 
@@ -227,9 +227,8 @@ namespace BrareRo
         }
         private void InitApp()
         {
-            // This local is never used; layout is chosen from ActualWidth, which starts at 0.0 and
+            // Layout is chosen from ActualWidth, which starts at 0.0 and
             // is set here in portrait, where the width is the screen's short side.
-            double width = Window.Current.Bounds.Width;
             if (DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.Portrait ||
              DisplayInformation.GetForCurrentView().CurrentOrientation == DisplayOrientations.PortraitFlipped)
                 ActualWidth = Math.Ceiling(CoreWindow.GetForCurrentThread().Bounds.Width);
@@ -296,8 +295,7 @@ namespace BrareRo
                         // Strips the 20-character "FromDetail=AlbumPage" prefix; what follows is
                         // handed to the album page as FromDetail, e.g. "FromDetail=AlbumPage{...}"
                         // yields "{...}".
-                        string json = e.Arguments.Substring(20);
-                        NavData.FromDetail = json;
+                        NavData.FromDetail = e.Arguments.Substring(20);
                         if (!rootFrame.Navigate(typeof(AlbumPage), NavData))
                         {
                             throw new Exception("Failed to navigate to ChannelPage");
@@ -309,20 +307,20 @@ namespace BrareRo
                         // page gets the second and third joined back with "_". Any other count
                         // falls through with no navigation here, and the frame-content check below
                         // then opens MainPage.
-                        int subLenth = e.Arguments.Split('_').Count();
-                        if (subLenth == 3)
+                        int partCount = e.Arguments.Split('_').Count();
+                        if (partCount == 3)
                         { 
                             Init_Type="1";
                             VvData.PlayLog_From_Type = "19";
                             VvData.PlayLog_From_Sub_Type = "0";
-                            string[] valus = e.Arguments.Split('_');
+                            string[] parts = e.Arguments.Split('_');
                             // An empty middle part is not a push target, so the arguments go to
                             // MainPage unchanged.
-                            if (!string.IsNullOrEmpty(valus[1]) && !string.IsNullOrWhiteSpace(valus[1]))
+                            if (!string.IsNullOrEmpty(parts[1]) && !string.IsNullOrWhiteSpace(parts[1]))
                             {
                                 isFromPush = true;
                                 NavigateData data = new NavigateData();
-                                data.PushData = valus[1] + "_" + valus[2];
+                                data.PushData = parts[1] + "_" + parts[2];
                                 if (!rootFrame.Navigate(typeof(AlbumPage), data))
                                 {
                                     throw new Exception("Failed to navigate to ChannelPage");
@@ -467,14 +465,13 @@ namespace BrareRo
                     rootFrame.Navigated += this.RootFrame_FirstNavigated;
                 }
 
-                var semanticInterpretation = ((VoiceCommandActivatedEventArgs)args).Result;
+                var speechResult = ((VoiceCommandActivatedEventArgs)args).Result;
                 // The first rule path entry picks the command. Indexing RulePath[0] and the
                 // "NavigationTarget" property throws if the voice grammar does not supply them.
-                var semanticInterpretationSel = semanticInterpretation.RulePath[0];
-                var voiceCommand = semanticInterpretation.Text;
+                var commandName = speechResult.RulePath[0];
                 // This value is read but never used to choose the page.
-                var voiceNavigateToPage = semanticInterpretation.SemanticInterpretation.Properties["NavigationTarget"][0];
-                switch (semanticInterpretationSel)
+                var voiceNavigateToPage = speechResult.SemanticInterpretation.Properties["NavigationTarget"][0];
+                switch (commandName)
                 {
                     case "启动":
                         rootFrame.Navigate(typeof(MainPage));
@@ -497,11 +494,11 @@ namespace BrareRo
                         var voiceCommand_Search = ((VoiceCommandActivatedEventArgs)args).Result.Text.Substring(2);
                         if (string.IsNullOrEmpty(voiceCommand_Search))
                             break;
-                        NavigateData navigateData2 = new NavigateData()
+                        NavigateData searchData = new NavigateData()
                         {
                             SearchKey = voiceCommand_Search,
                         };
-                        rootFrame.Navigate(typeof(SearchResult), navigateData2);
+                        rootFrame.Navigate(typeof(SearchResult), searchData);
                         break;
                     case "离线视频":
                         rootFrame.Navigate(typeof(OfflineDownloadPage));
@@ -550,11 +547,11 @@ namespace BrareRo
         {
             // Registers this device's push channel URI with the server, only when the URI has
             // changed since the last successful upload.
-            PushNotificationChannel pChannel = null;
+            PushNotificationChannel channel = null;
 
             try
             {
-                pChannel = await PushNotificationChannelManager.CreatePushNotificationChannelForApplicationAsync();
+                channel = await PushNotificationChannelManager.CreatePushNotificationChannelForApplicationAsync();
             }
             catch (Exception)
             {
@@ -562,7 +559,7 @@ namespace BrareRo
             }
 
             // With no channel, or a channel that has no URI, there is nothing to register.
-            if (pChannel == null || String.IsNullOrEmpty(pChannel.Uri))
+            if (channel == null || String.IsNullOrEmpty(channel.Uri))
                 return;
 
             #region 服务端允许接收频道通知
@@ -573,7 +570,7 @@ namespace BrareRo
                 // and nothing is sent. An empty setting counts as allowed.
                 if (canReceive == "0")
                 {
-                    pChannel.Close();
+                    channel.Close();
                     return;
                 }
             }
@@ -581,21 +578,21 @@ namespace BrareRo
 
             // The URI is URL-encoded before it goes into the request, and the encoded form is what
             // gets stored, so the comparison below is made encoded against encoded.
-            string canreadyToRemote = WebUtility.UrlEncode(pChannel.Uri);
-            var IsolatedSetting = ApplicationData.Current.LocalSettings.Values;
+            string encodedUri = WebUtility.UrlEncode(channel.Uri);
+            var settings = ApplicationData.Current.LocalSettings.Values;
             string key = "PushChanneUri";
-            if (IsolatedSetting.Keys.Contains(key))
+            if (settings.Keys.Contains(key))
             {
-                var currentChannel = IsolatedSetting[key].ToString();
+                var currentChannel = settings[key].ToString();
                 // The same URI already stored as uploaded means the server has it; no request is
                 // made.
-                if (!string.IsNullOrWhiteSpace(currentChannel) && canreadyToRemote == currentChannel)
+                if (!string.IsNullOrWhiteSpace(currentChannel) && encodedUri == currentChannel)
                 {
                     return;
                 }
             }
 
-            var request = (HttpWebRequest)WebRequest.Create(UrlHelper.MakeCollectDeviceTokenUrl(canreadyToRemote));
+            var request = (HttpWebRequest)WebRequest.Create(UrlHelper.MakeCollectDeviceTokenUrl(encodedUri));
             try
             {
                 // The URI is stored only when the server answers "0". Any other reply or a failed
@@ -603,15 +600,15 @@ namespace BrareRo
                 WebResponse response = await request.GetResponseAsync();
                 using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                     if (sr.ReadToEnd() == "0")
-                        IsolatedSetting[key] = canreadyToRemote;
+                        settings[key] = encodedUri;
             }
             catch (Exception)
             {
                 return;
             }
 
-            canreadyToRemote = null;
-            IsolatedSetting = null;
+            encodedUri = null;
+            settings = null;
             key = null;
         }
     }
