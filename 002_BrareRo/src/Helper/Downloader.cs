@@ -85,7 +85,7 @@ namespace BrareRo.Helper
         /// requests. The chunk request is kept in the static request, which the pause and the
         /// mobile-data stop abort, so only one chunk request can be in flight at a time.
         /// </summary>
-        private static async Task<byte[]> GetBytesAsync(string url,long srartPosition, long endPosition)
+        private static async Task<byte[]> GetBytesAsync(string url,long startPosition, long endPosition)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace BrareRo.Helper
                 // The whole chunk is read within the request, so an abort also stops a chunk
                 // whose body is still coming.
                 request.AllowReadStreamBuffering = true;
-                request.AddRange(srartPosition, endPosition);
+                request.AddRange(startPosition, endPosition);
                 using (WebResponse response = await request.GetResponseAsync())
                 using (MemoryStream chunk = new MemoryStream())
                 {
@@ -118,7 +118,7 @@ namespace BrareRo.Helper
                     OfflineDownloadVM = Application.Current.Resources["OfflineDownloadViewModelDataSource"] as BrareRo.ViewModel.OfflineDownloadViewModel;
                 }
                 downloadStatus.ProgressStatus = ProgressStatus.Running;
-                MarshalLog(downloadStatus.ProgressStatus);
+                RaiseProgressStatus(downloadStatus.ProgressStatus);
                 showMessage = true;
                 // The inner catch disposes the stream and passes the error on to the outer catch,
                 // which marks the download Error and frees DownLoadCount. The finally block below
@@ -153,7 +153,7 @@ namespace BrareRo.Helper
                             {
                                 SetScreenMode();
                                 downloadStatus.ProgressStatus = ProgressStatus.Running;
-                                MarshalLog(downloadStatus.ProgressStatus);
+                                RaiseProgressStatus(downloadStatus.ProgressStatus);
                                 // The Range header is inclusive at both ends, so with 1048576
                                 // bytes already written this asks for bytes 1048576 to 2097151,
                                 // which is one 1 MB chunk. A failed fetch returns null, and
@@ -180,7 +180,7 @@ namespace BrareRo.Helper
                                     // The next video must be looked up while downloadStatus still
                                     // holds the finished one, because the search starts just after
                                     // the current TvId in the list.
-                                    var DownloaderTvId = GetNextDownloadVideo(downloadStatus.TvId);
+                                    var nextTvId = GetNextDownloadVideo(downloadStatus.TvId);
                                     // The write stream is closed before the move, since a file
                                     // with an open write handle may not be moved.
                                     writeStream.Dispose();
@@ -193,11 +193,11 @@ namespace BrareRo.Helper
                                     }
                                     // Status "1" is written to the record fetched with "0", then
                                     // saved back through AddOffline.
-                                    OfflineDataBase oneData = DataBaseHelper.GetOfflineByTvId("0", downloadStatus.TvId);
-                                    if (oneData != null)
+                                    OfflineDataBase offline = DataBaseHelper.GetOfflineByTvId("0", downloadStatus.TvId);
+                                    if (offline != null)
                                     {
-                                        oneData.OfflineStatus = "1";
-                                        DataBaseHelper.AddOffline(oneData);
+                                        offline.OfflineStatus = "1";
+                                        DataBaseHelper.AddOffline(offline);
                                     }
                                     file = null;
 
@@ -222,13 +222,13 @@ namespace BrareRo.Helper
                                         OfflineDownloadVM.RemoveOneVideo(downloadStatus.TvId);
                                         downloadStatus.ProgressStatus = ProgressStatus.Completed;
                                         DownLoadCount = 0;
-                                        MarshalLog(downloadStatus.ProgressStatus);
-                                        if (DownloaderTvId != null)
+                                        RaiseProgressStatus(downloadStatus.ProgressStatus);
+                                        if (nextTvId != null)
                                         {
                                             // DownLoadCount was set to 0 just above.
                                             // DownloadOneVideo only starts when the count is 0, so
                                             // that reset must come before this call.
-                                            await DownloadOneVideo(DownloaderTvId);
+                                            await DownloadOneVideo(nextTvId);
                                             downloadStatus.ProgressStatus = ProgressStatus.Running;
                                         }
                                         else if (string.IsNullOrEmpty(App.CurrentPage) || App.CurrentPage != "AlbumPage")
@@ -238,7 +238,7 @@ namespace BrareRo.Helper
                                     });
                                     break;
                                 }
-                                MarshalLog(downloadStatus.ProgressStatus);
+                                RaiseProgressStatus(downloadStatus.ProgressStatus);
                             }
                             else
                             {
@@ -249,7 +249,7 @@ namespace BrareRo.Helper
                         {
                             DownLoadCount = 0;
                             downloadStatus.ProgressStatus = ProgressStatus.Error;
-                            MarshalLog(downloadStatus.ProgressStatus);
+                            RaiseProgressStatus(downloadStatus.ProgressStatus);
                             break;
                         }
                     }
@@ -265,7 +265,7 @@ namespace BrareRo.Helper
             {
                 DownLoadCount = 0;
                 downloadStatus.ProgressStatus = ProgressStatus.Error;
-                MarshalLog(downloadStatus.ProgressStatus);
+                RaiseProgressStatus(downloadStatus.ProgressStatus);
             }
             finally
             {
@@ -384,19 +384,19 @@ namespace BrareRo.Helper
                 if (video != null && video.FileLen != null)
                 {
                     string VideoName = video.TvName;
-                    string uid = video.AlbumId;
+                    string albumId = video.AlbumId;
                     string TvId2 = video.TvId;
                     string FileLen = video.FileLen;
 
                     // The album lookup id has the form AlbumId_TvId.
-                    string _id = uid + "_" + TvId2;
-                    string p1 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
-                    string p2 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                    TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.EDOWNLOAD, "", "", "", "", p1, p2);
+                    string _id = albumId + "_" + TvId2;
+                    string userId = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
+                    string cookie = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
+                    TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, TorleLio.ConstValue.Platform_Phone, _id, App.Res_Type, TorleLio.X_PARAM.EDOWNLOAD, "", "", "", "", userId, cookie);
                     if (album != null)
                     {
-                        AlbumModel t1 = new AlbumModel();
-                        DataConvertHelper.Convert2AlbumModel(album, ref t1);
+                        AlbumModel albumModel = new AlbumModel();
+                        DataConvertHelper.Convert2AlbumModel(album, ref albumModel);
                         if (!string.IsNullOrEmpty(album.Episodes.current._durl))
                         {
                             DataBaseHelper.UpdateOfflineStatus(TvId2, "离线中");
@@ -436,19 +436,19 @@ namespace BrareRo.Helper
                                 FileLen = video.FileLen;
                             }
                             string VideoName = video.TvName;
-                            string uid = video.AlbumId;
+                            string albumId = video.AlbumId;
                             string TvId = video.TvId;
                             //每集是否需要下载
                             if (canDownload)
                             {
-                                string _id = uid + "_" + TvId;
-                                string p1 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
-                                string p2 = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
-                                TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", _id, App.Res_Type, TorleLio.X_PARAM.ERESUME_DOWNLOAD, "", "", "", "", p1, p2);
+                                string _id = albumId + "_" + TvId;
+                                string userId = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid);
+                                string cookie = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
+                                TorleLio.AlbumInfo album = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, TorleLio.ConstValue.Platform_Phone, _id, App.Res_Type, TorleLio.X_PARAM.ERESUME_DOWNLOAD, "", "", "", "", userId, cookie);
                                 if (album != null)
                                 {
-                                    AlbumModel t1 = new AlbumModel();
-                                    DataConvertHelper.Convert2AlbumModel(album, ref t1);
+                                    AlbumModel albumModel = new AlbumModel();
+                                    DataConvertHelper.Convert2AlbumModel(album, ref albumModel);
                                     if (!string.IsNullOrEmpty(album.Episodes.current._durl))
                                     {
                                         DataBaseHelper.UpdateOfflineStatus(TvId, "离线中");
@@ -482,7 +482,7 @@ namespace BrareRo.Helper
         /// <summary>
         /// Events are raised with a null sender, because the class is static.
         /// </summary>
-        private static void MarshalLog(ProgressStatus progressStatus)
+        private static void RaiseProgressStatus(ProgressStatus progressStatus)
         {
             if (ProgressStatusHandler != null)
             {
@@ -499,14 +499,13 @@ namespace BrareRo.Helper
             var completionSource = new TaskCompletionSource<string>();
             if (NetworkHelper.CheckNetworkIsAvailable() == true && !String.IsNullOrEmpty(url))
             {
-                Uri myUri = new Uri(url);
-                HttpWebRequest MyHttpRequest1 = (HttpWebRequest)WebRequest.Create(myUri);
-                MyHttpRequest1.Method = "POST";
-                MyHttpRequest1.BeginGetResponse(result =>
+                HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(new Uri(url));
+                httpRequest.Method = "POST";
+                httpRequest.BeginGetResponse(result =>
                 {
                     try
                     {
-                        using (Stream stream = MyHttpRequest1.EndGetResponse(result).GetResponseStream())
+                        using (Stream stream = httpRequest.EndGetResponse(result).GetResponseStream())
                         {
                             using (var sr = new StreamReader(stream))
                             {
@@ -529,7 +528,7 @@ namespace BrareRo.Helper
                     {
                         completionSource.SetResult("");
                     }
-                }, MyHttpRequest1);
+                }, httpRequest);
             }
             else
             {
@@ -546,8 +545,8 @@ namespace BrareRo.Helper
         {
             int start = VideoUrl.IndexOf("http");
             VideoUrl = VideoUrl.Substring(start, VideoUrl.Length - start);
-            int end1 = VideoUrl.IndexOf("\"");
-            return VideoUrl.Substring(0, end1);
+            int end = VideoUrl.IndexOf("\"");
+            return VideoUrl.Substring(0, end);
         }
 
         /// <summary>
