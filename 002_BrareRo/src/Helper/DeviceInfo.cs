@@ -32,15 +32,14 @@ namespace BrareRo.Helper
         /// </summary>
         public static string GetDeviceUniqueId()
         {
-            IPropertySet set = ApplicationData.Current.LocalSettings.Values;
+            IPropertySet settings = ApplicationData.Current.LocalSettings.Values;
             string uuid = string.Empty;
             string key = "DeviceID";
             // A stored non-empty ID is returned as is, so the ID stays the same across calls and
             // restarts once it has been saved.
-            if (set.Keys.Contains(key) && (!string.IsNullOrEmpty(set[key].ToString())))
+            if (settings.Keys.Contains(key) && (!string.IsNullOrEmpty(settings[key].ToString())))
             {
-                uuid = set[key].ToString();
-                return uuid;
+                return settings[key].ToString();
             }
             try
             {
@@ -56,15 +55,15 @@ namespace BrareRo.Helper
                 // Fallback when no adapter ID was found: the package-specific hardware token,
                 // written as hyphen-separated hex bytes by BitConverter.
                 IBuffer buffer = HardwareIdentification.GetPackageSpecificToken(null).Id;
-                DataReader reader2 = DataReader.FromBuffer(buffer);
-                byte[] datas = new byte[buffer.Length];
-                reader2.ReadBytes(datas);
-                uuid = BitConverter.ToString(datas);
+                DataReader reader = DataReader.FromBuffer(buffer);
+                byte[] tokenBytes = new byte[buffer.Length];
+                reader.ReadBytes(tokenBytes);
+                uuid = BitConverter.ToString(tokenBytes);
             }
             // Both sources are hashed, so callers always get an MD5 string, never the raw adapter
             // ID or token bytes.
             uuid = MD5.GetMd5String(uuid);
-            set[key] = uuid;
+            settings[key] = uuid;
             return uuid;
         }
         #endregion
