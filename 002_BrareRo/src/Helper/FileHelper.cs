@@ -43,14 +43,13 @@ namespace BrareRo.Helper
         ///<param name="fileDir">位置</param>
         public static async System.Threading.Tasks.Task<bool> IsFileExists(string fileName, string fileDir = null)
         {
-            var temp = ApplicationData.Current.LocalFolder;
-            StorageFolder sampleFolder = temp;
+            StorageFolder sampleFolder = ApplicationData.Current.LocalFolder;
             if (fileDir != null)
             {
                 // A missing folder means the file cannot exist; sampleFolder is nulled so the
                 // lookup below is skipped instead of GetFolderAsync throwing.
                 if (await IsDirExists(fileDir))
-                    sampleFolder = await temp.GetFolderAsync(fileDir);
+                    sampleFolder = await sampleFolder.GetFolderAsync(fileDir);
                 else
                     sampleFolder = null;
             }
@@ -71,11 +70,11 @@ namespace BrareRo.Helper
         ///<param name="fileDir">目录名</param>
         public static async System.Threading.Tasks.Task<StorageFolder> CreateDir(string fileDir)
         {
-            var test = ApplicationData.Current.LocalFolder;
+            var localFolder = ApplicationData.Current.LocalFolder;
             if (!await IsDirExists(fileDir))
-                return await test.CreateFolderAsync(fileDir);
+                return await localFolder.CreateFolderAsync(fileDir);
             else
-                return await test.GetFolderAsync(fileDir);
+                return await localFolder.GetFolderAsync(fileDir);
         }
 
         /// <summary> 生成新的文件，文件不存在则创建，存在则不做处理。</summary>
@@ -83,8 +82,7 @@ namespace BrareRo.Helper
         ///<param name="fileDir">文件目录</param>
         public static async System.Threading.Tasks.Task CreateFile(string fileName, string fileDir = null)
         {
-            var temp = ApplicationData.Current.LocalFolder;
-            StorageFolder sampleFolder = temp;
+            StorageFolder sampleFolder = ApplicationData.Current.LocalFolder;
 
             // Nothing happens when the file already exists, so existing content is never
             // overwritten.
@@ -126,19 +124,18 @@ namespace BrareRo.Helper
         /// <param name="fileDir">文件目录</param>
         public static async System.Threading.Tasks.Task<StorageFile> GetFile(string fileName, string fileDir = null)
         {
-            var temp = ApplicationData.Current.LocalFolder;
-            StorageFolder sampleFolder = temp;
+            var localFolder = ApplicationData.Current.LocalFolder;
             StorageFile file = null;
             // Returns null, not an exception, when the file or its folder is missing.
             if (await IsFileExists(fileName, fileDir))
             {
                 if (fileDir == null)
                 {
-                    file = await sampleFolder.GetFileAsync(fileName);
+                    file = await localFolder.GetFileAsync(fileName);
                 }
                 else
                 {
-                    var folder = await sampleFolder.GetFolderAsync(fileDir);
+                    var folder = await localFolder.GetFolderAsync(fileDir);
                     file = await folder.GetFileAsync(fileName);
                 }
             }
@@ -152,13 +149,13 @@ namespace BrareRo.Helper
         /// <param name="fileDir"> 不能为空。</param>
         private static async System.Threading.Tasks.Task DeleteDir(string fileDir)
         {
-            var temp = ApplicationData.Current.LocalFolder;
+            var localFolder = ApplicationData.Current.LocalFolder;
             if (await IsDirExists(fileDir))
             {
-                var tfile = await temp.GetFolderAsync(fileDir);
+                var folder = await localFolder.GetFolderAsync(fileDir);
                 // PermanentDelete skips the recycle bin, so the folder and every file under it are
                 // gone for good.
-                await tfile.DeleteAsync(StorageDeleteOption.PermanentDelete);
+                await folder.DeleteAsync(StorageDeleteOption.PermanentDelete);
             }
         }
 
@@ -166,19 +163,19 @@ namespace BrareRo.Helper
         /// <param name="fileName">文件名</param> <param name="fileDir">为空时不进行判断，若为文件夹名则进行判断</param>
         public static async System.Threading.Tasks.Task DeleteFile(string fileName, string fileDir = null)
         {
-            var temp = ApplicationData.Current.LocalFolder;
+            var localFolder = ApplicationData.Current.LocalFolder;
             if (await IsFileExists(fileName, fileDir))
             {
 
                 if (fileDir == null)
                 {
-                    var file = await temp.GetFileAsync(fileName);
+                    var file = await localFolder.GetFileAsync(fileName);
                     if (file != null)
                         await file.DeleteAsync(StorageDeleteOption.PermanentDelete);
                 }
                 else
                 {
-                    var folder = await temp.GetFolderAsync(fileDir);
+                    var folder = await localFolder.GetFolderAsync(fileDir);
                     var file = await folder.GetFileAsync(fileName);
                     await file.DeleteAsync(StorageDeleteOption.PermanentDelete);
                 }
@@ -186,13 +183,13 @@ namespace BrareRo.Helper
         }
 
         /// <summary>  删除文件夹。 </summary> <param name="fileDir">要删除的文件夹名，不能为空。。</param>
-        public static async System.Threading.Tasks.Task DeleteFile(string fileDir)
+        public static async System.Threading.Tasks.Task DeleteFolder(string fileDir)
         {
-            var temp = ApplicationData.Current.LocalFolder;
+            var localFolder = ApplicationData.Current.LocalFolder;
 
             if (await IsDirExists(fileDir))
             {
-                var folder = await temp.GetFolderAsync(fileDir);
+                var folder = await localFolder.GetFolderAsync(fileDir);
                 // Without an option DeleteAsync uses the default deletion, unlike the permanent
                 // delete used elsewhere.
                 await folder.DeleteAsync();
@@ -218,10 +215,10 @@ namespace BrareRo.Helper
         public static async Task<long> GetFreeSpace()
         {
             //需要存于磁盘则使用localfolder
-            var temp = ApplicationData.Current.LocalFolder;
+            var localFolder = ApplicationData.Current.LocalFolder;
             // Free space is read from the local folder's volume through the "System.FreeSpace"
             // property, so it reflects the disk the app writes to.
-            var basicProperties = await temp.GetBasicPropertiesAsync();
+            var basicProperties = await localFolder.GetBasicPropertiesAsync();
             var retrievedProperties = await basicProperties.RetrievePropertiesAsync(
                 new[] { "System.FreeSpace" });
             //需要注意的是，Windows Phone要求必须判断持久化磁盘空间是否小于500MB。如果小于500MB，就不能进行下载，否则会报错。另外，系统会预留大概4MB左右。因此，下载之前，需要进行判断

@@ -1912,16 +1912,16 @@ namespace BrareRo.View
 
                 if (await FileHelper.IsDirExists(ppsDownloadDir))
                 {
-                    await FileHelper.DeleteFile(ppsDownloadDir);
+                    await FileHelper.DeleteFolder(ppsDownloadDir);
                 }
 
                 if (await FileHelper.IsDirExists(ppsDataDir))
                 {
-                    await FileHelper.DeleteFile(ppsDataDir);
+                    await FileHelper.DeleteFolder(ppsDataDir);
                 }
                 if (await FileHelper.IsDirExists(ppsImageCacheDir))
                 {
-                    await FileHelper.DeleteFile(ppsImageCacheDir);
+                    await FileHelper.DeleteFolder(ppsImageCacheDir);
                 }
                 IsOperateOldFileCompleted = true;
             }
