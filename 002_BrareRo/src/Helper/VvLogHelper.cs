@@ -36,10 +36,9 @@ namespace BrareRo.Helper
         /// </summary>
         public static string MakeVvPostData()
         {
-            VvLog vvlog = new VvLog();
             // vvlog is the same object as App.VvData, so every field set below also changes the
             // shared record that later logs read.
-            vvlog = App.VvData;
+            VvLog vvlog = App.VvData;
             if (vvlog != null)
             {
                 //是否是VIP用户
@@ -126,7 +125,7 @@ namespace BrareRo.Helper
                 LogString.Append(vvlog.PlayLog_Type + "\t");
                 LogString.Append(vvlog.PlayLog_Create_Time + "\t");
                 LogString.Append(Utility.ToUTF8(DeviceInfo.GetDeviceUniqueId()) + "\t");
-                LogString.Append("windowsphone" + "\t");
+                LogString.Append(TorleLio.ConstValue.Platform_Phone + "\t");
                 LogString.Append(DeviceInfo.GetOSVersion() + "\t");
                 LogString.Append(App.ScreenResolution + "\t");
                 LogString.Append(DeviceInfo.GetUserAgent() + "\t");
@@ -190,8 +189,7 @@ namespace BrareRo.Helper
         /// </summary>
         public static void GetKdbPostData()
         {
-            VvLog vvlog = new VvLog();
-            vvlog = App.VvData;
+            VvLog vvlog = App.VvData;
             if (vvlog != null)
             {
 
@@ -205,7 +203,7 @@ namespace BrareRo.Helper
                 LogString.Append("kdb=");
                 LogString.Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t");
                 LogString.Append(Utility.ToUTF8(DeviceInfo.GetDeviceUniqueId()) + "\t");
-                LogString.Append("windowsphone" + "\t");
+                LogString.Append(TorleLio.ConstValue.Platform_Phone + "\t");
                 LogString.Append(DeviceInfo.GetOSVersion() + "\t");
                 LogString.Append(DeviceInfo.GetUserAgent() + "\t");
                 LogString.Append(App.NetWorkTypeNumber + "\t");
@@ -308,14 +306,14 @@ namespace BrareRo.Helper
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(new Uri("http://log.example/api/log_module/kdb"));
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.Method = "POST";
-                request.BeginGetRequestStream(ret =>
+                request.BeginGetRequestStream(asyncResult =>
                 {
                     try
                     {
-                        var rs = request.EndGetRequestStream(ret);
+                        var requestStream = request.EndGetRequestStream(asyncResult);
                         byte[] dataBytes = Encoding.UTF8.GetBytes(KdbData);
-                        rs.Write(dataBytes, 0, dataBytes.Length);
-                        rs.Dispose();
+                        requestStream.Write(dataBytes, 0, dataBytes.Length);
+                        requestStream.Dispose();
                         // The response to the kdb post is never read. Failures after the request
                         // stream is written go unnoticed, and no kdb record is stored locally.
                         request.BeginGetResponse(result =>
@@ -341,14 +339,14 @@ namespace BrareRo.Helper
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(new Uri("http://log.example/api/vvlog.jsp"));
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.Method = "POST";
-                request.BeginGetRequestStream(ret =>
+                request.BeginGetRequestStream(asyncResult =>
                 {
                     try
                     {
-                        var rs = request.EndGetRequestStream(ret);
+                        var requestStream = request.EndGetRequestStream(asyncResult);
                         byte[] dataBytes = Encoding.UTF8.GetBytes(LogData);
-                        rs.Write(dataBytes, 0, dataBytes.Length);
-                        rs.Dispose();
+                        requestStream.Write(dataBytes, 0, dataBytes.Length);
+                        requestStream.Dispose();
                         request.BeginGetResponse(result =>
                         {
                             try
