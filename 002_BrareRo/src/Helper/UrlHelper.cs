@@ -27,7 +27,7 @@ namespace BrareRo.Helper
         /// <summary>
         /// Sets App.ScreenResolution to the window size in pixels at the given scale (percent).
         /// </summary>
-        public static void GetScreenResolution(int scale)
+        public static void SetScreenResolution(int scale)
         {
             Windows.Foundation.Rect bounds = Windows.UI.Core.CoreWindow.GetForCurrentThread().Bounds;
             App.ScreenResolution = (int)(bounds.Width * scale / 100) + "*" + (int)(bounds.Height * scale / 100);

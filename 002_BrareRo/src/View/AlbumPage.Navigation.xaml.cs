@@ -252,7 +252,7 @@ namespace BrareRo.View
 
 
                 }
-                UrlHelper.GetScreenResolution(150);
+                UrlHelper.SetScreenResolution(150);
             }
             else
             {
