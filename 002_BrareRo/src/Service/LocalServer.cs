@@ -20,7 +20,7 @@ namespace BrareRo.Service
 {
     internal class LocalServer
     {
-        private byte[] tempBytes;
+        private byte[] headerBytes;
         /// <summary>
         /// 资源文件总大小
         /// </summary>
@@ -32,10 +32,10 @@ namespace BrareRo.Service
         /// <summary>
         /// 视频的配置文件
         /// </summary>
-        private VelveNixInfo MP4;
+        private VelveNixInfo videoInfo;
        
         private string fileDirectory;
-        private Dictionary<ushort, string> dicUrl;//下载过的Url地址
+        private Dictionary<ushort, string> segmentUrls;//下载过的Url地址
         private bool isSendData = false;
         private bool isLocalFile = false;
 
@@ -55,11 +55,11 @@ namespace BrareRo.Service
         {
             #region 标准QIYI视频协议
 
-            HttpResponseArgs<Tuple<TimeSpan?, TimeSpan?>> callback = new HttpResponseArgs<Tuple<TimeSpan?, TimeSpan?>>();
+            HttpResponseArgs<Tuple<TimeSpan?, TimeSpan?>> result = new HttpResponseArgs<Tuple<TimeSpan?, TimeSpan?>>();
             if (string.IsNullOrEmpty(dordatorF4vUrl))
             {
-                callback.Error = new Exception("F4v初始化参数无效");
-                return callback;
+                result.Error = new Exception("F4v初始化参数无效");
+                return result;
             }
             if (dordatorF4vUrl.StartsWith("http"))
             {
@@ -87,19 +87,19 @@ namespace BrareRo.Service
                 this.fileDirectory = dordatorF4vUrl;
                 // Downloaded videos keep their settings at Download\<name>\<name>.bin, where name
                 // is the value that was passed in.
-                var metaFile = Path.Combine("Download", string.Format("{0}\\{1}.bin",this.fileDirectory,this.fileDirectory));
-                MP4 = await ProtoBufSerializer.DeserializeAsync<VelveNixInfo>(metaFile).ConfigureAwait(false);
-                if (MP4 == null)
+                var metaFile = Path.Combine(Constant.DownloadDir, string.Format("{0}\\{1}.bin",this.fileDirectory,this.fileDirectory));
+                videoInfo = await ProtoBufSerializer.DeserializeAsync<VelveNixInfo>(metaFile).ConfigureAwait(false);
+                if (videoInfo == null)
                 {
-                    callback.Error = new Exception("获取配置文件失败");
+                    result.Error = new Exception("获取配置文件失败");
                 }
                 else if (await GetLocalMP4HeaderSize())
                 {
-                    callback.Result = Tuple.Create(MP4.StartTime, MP4.EndTime);
+                    result.Result = Tuple.Create(videoInfo.StartTime, videoInfo.EndTime);
                 }
                 else
                 {
-                    callback.Error = new Exception("获取文件头信息失败");
+                    result.Error = new Exception("获取文件头信息失败");
                 }
             }
             else
@@ -111,36 +111,36 @@ namespace BrareRo.Service
                 var response = await VelveNixDataService.Instance.GetVideoInfoAsync(dordatorF4vUrl).ConfigureAwait(false);
                 if (response.Error == null)
                 {
-                    this.MP4 = response.Result;
-                    if (this.MP4 == null)
+                    this.videoInfo = response.Result;
+                    if (this.videoInfo == null)
                     {
-                        callback.Error = new Exception("获取配置文件失败");
+                        result.Error = new Exception("获取配置文件失败");
                     }
                     else if (await GetWebMP4HeaderSizeAsync())
                     {
                         // Cached segment URLs belong to the previous video and are cleared before
                         // the new one plays.
-                        if (dicUrl == null)
+                        if (segmentUrls == null)
                         {
-                            dicUrl = new Dictionary<ushort, string>();
+                            segmentUrls = new Dictionary<ushort, string>();
                         }
                         else
                         {
-                            dicUrl.Clear();
+                            segmentUrls.Clear();
                         }
-                        callback.Result = Tuple.Create(MP4.StartTime, MP4.EndTime);
+                        result.Result = Tuple.Create(videoInfo.StartTime, videoInfo.EndTime);
                     }
                     else
                     {
-                        callback.Error = new Exception("获取文件头信息失败");
+                        result.Error = new Exception("获取文件头信息失败");
                     }
                 }
                 else
                 {
-                    callback.Error = response.Error;
+                    result.Error = response.Error;
                 }
             }
-            return callback;
+            return result;
              #endregion
         }
 
@@ -151,9 +151,9 @@ namespace BrareRo.Service
         {
             // Clearing isSendData first makes the send loops stop at their next check.
             isSendData = false;
-            if (dicUrl != null)
+            if (segmentUrls != null)
             {
-                dicUrl.Clear();
+                segmentUrls.Clear();
             }
             if (listener != null)
             {
@@ -173,7 +173,7 @@ namespace BrareRo.Service
             }
             listener = null;
             httpClient = null;
-            tempBytes = null;
+            headerBytes = null;
             cancelSource = null;
         }
 
@@ -233,35 +233,35 @@ namespace BrareRo.Service
                     //判断是否请求视频头size
                     //其他判断bytes-range头部？表示第2次请求
                     reader.InputStreamOptions = InputStreamOptions.Partial;
-                    string strLine = await StreamReadLine(reader).ConfigureAwait(false);
-                    strLine = await StreamReadLine(reader).ConfigureAwait(false);
+                    string line = await StreamReadLine(reader).ConfigureAwait(false);
+                    line = await StreamReadLine(reader).ConfigureAwait(false);
                     // Header lines are read until the blank line that ends the request, or until
                     // the first Range line. The request line was already skipped by the read
                     // above.
-                    while (strLine != string.Empty)
+                    while (line != string.Empty)
                     {
-                        if (strLine.StartsWith("Range"))
+                        if (line.StartsWith("Range"))
                         {
-                            var lstr = strLine.Split('=');
-                            if (lstr.Length == 2)
+                            var rangeParts = line.Split('=');
+                            if (rangeParts.Length == 2)
                             {
-                                lstr = lstr[1].Split('-');
+                                rangeParts = rangeParts[1].Split('-');
                                 long rangeStart, rangeEnd;
                                 // Only a well-formed Range start inside the stream is used. An
                                 // invalid or missing end becomes the last byte, and an invalid
                                 // start leaves startPosition at 0, which is answered with a full
                                 // 200 response.
-                                if (lstr.Length >= 2 && long.TryParse(lstr[0], out rangeStart) && rangeStart >= 0 && rangeStart < totalLength)
+                                if (rangeParts.Length >= 2 && long.TryParse(rangeParts[0], out rangeStart) && rangeStart >= 0 && rangeStart < totalLength)
                                 {
                                     startPosition = rangeStart;
-                                    endPosition = long.TryParse(lstr[1], out rangeEnd) && rangeEnd >= rangeStart && rangeEnd < totalLength
+                                    endPosition = long.TryParse(rangeParts[1], out rangeEnd) && rangeEnd >= rangeStart && rangeEnd < totalLength
                                         ? rangeEnd
                                         : totalLength - 1;
                                 }
                             }
                             break;
                         }
-                        strLine = await StreamReadLine(reader).ConfigureAwait(false);
+                        line = await StreamReadLine(reader).ConfigureAwait(false);
                     }
                 }
             }
@@ -270,12 +270,12 @@ namespace BrareRo.Service
                 socket.Dispose();
                 return;
             }
-            DataWriter dw;
+            DataWriter writer;
             try
             {
-                using (dw = new DataWriter(socket.OutputStream))
+                using (writer = new DataWriter(socket.OutputStream))
                 {
-                    dw.UnicodeEncoding = Windows.Storage.Streams.UnicodeEncoding.Utf8;
+                    writer.UnicodeEncoding = Windows.Storage.Streams.UnicodeEncoding.Utf8;
                     var sb = new StringBuilder();
                     // A request starting at byte 0 gets the whole joined stream. Any other start
                     // gets 206 with a body from startPosition to the end.
@@ -287,7 +287,7 @@ namespace BrareRo.Service
                         sb.AppendLine("Connection: Keep-Alive");
                         sb.AppendLine("Accept-Ranges: bytes");
                         sb.AppendLine(string.Empty);
-                        await this.StoreDataAsync(socket, dw, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
+                        await this.StoreDataAsync(socket, writer, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
                     }
                     else
                     {
@@ -300,7 +300,7 @@ namespace BrareRo.Service
                         sb.AppendLine(string.Format("Content-Range: bytes {0}-{1}/{2}", startPosition, totalLength - 1, totalLength));
                         sb.AppendLine(string.Empty);
 
-                        await this.StoreDataAsync(socket, dw, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
+                        await this.StoreDataAsync(socket, writer, sb.ToString().Replace(Environment.NewLine, "\r\n")).ConfigureAwait(false);
                     }
                     ushort segmentIndex = 0;
                     this.isSendData = true;
@@ -309,17 +309,17 @@ namespace BrareRo.Service
                         bool isOk = false;
                         if (isLocalFile)
                         {
-                            isOk = await GetLocalPfvMeta(socket, dw).ConfigureAwait(false);
+                            isOk = await GetLocalPfvMeta(socket, writer).ConfigureAwait(false);
                         }
                         else
                         {
-                            isOk = await GetWebPfvMetaAsync(socket, dw).ConfigureAwait(false);
+                            isOk = await GetWebPfvMetaAsync(socket, writer).ConfigureAwait(false);
                         }
                         if (isOk)
                         {
                             // After a full response the header and PfvMeta have been sent, so
                             // reading starts in segment 0 right after its own meta bytes.
-                            startPosition = MP4.SegmentList[0].MetaSize;
+                            startPosition = videoInfo.SegmentList[0].MetaSize;
                         }
                         else
                         {
@@ -338,8 +338,8 @@ namespace BrareRo.Service
                         // Convert the client's byte offset in the joined stream into an offset
                         // inside one segment file by removing the header and PfvMeta bytes, which
                         // are sent ahead of all segment data.
-                        startPosition = startPosition - MP4.PfvMetaSize - headerLength;
-                        for (var i = 0; i < MP4.SegmentList.Count; i++)
+                        startPosition = startPosition - videoInfo.PfvMetaSize - headerLength;
+                        for (var i = 0; i < videoInfo.SegmentList.Count; i++)
                         {
                             segmentIndex = (ushort)i;
                             // Each segment adds TotalSize minus MetaSize bytes to the joined
@@ -347,16 +347,16 @@ namespace BrareRo.Service
                             // MetaSize 100 and TotalSize 1000, an offset of 850 stays in this
                             // segment at file position 950, and an offset of 900 moves on to the
                             // next segment with 0 left over.
-                            if (startPosition + MP4.SegmentList[i].MetaSize <= MP4.SegmentList[i].TotalSize)
+                            if (startPosition + videoInfo.SegmentList[i].MetaSize <= videoInfo.SegmentList[i].TotalSize)
                             {
-                                startPosition += MP4.SegmentList[i].MetaSize;
+                                startPosition += videoInfo.SegmentList[i].MetaSize;
                                 break;
                             }
 
                             // Remove this segment's share (TotalSize minus MetaSize) from the
                             // offset before checking the next segment. If the offset is past the
                             // last segment, the loop ends with segmentIndex on the last segment.
-                            startPosition = startPosition + MP4.SegmentList[i].MetaSize - MP4.SegmentList[i].TotalSize;
+                            startPosition = startPosition + videoInfo.SegmentList[i].MetaSize - videoInfo.SegmentList[i].TotalSize;
                         }
                     }
                     // Keep the start at or above zero, because a Range start inside the header or
@@ -367,11 +367,11 @@ namespace BrareRo.Service
                     }
                     if (isLocalFile)
                     {
-                        await this.GetMoreLocalFlvs(socket, dw, segmentIndex, startPosition).ConfigureAwait(false);
+                        await this.GetMoreLocalFlvs(socket, writer, segmentIndex, startPosition).ConfigureAwait(false);
                     }
                     else
                     {
-                        await this.GetMoreWebFlvsAsync(socket, dw, segmentIndex, startPosition).ConfigureAwait(false);
+                        await this.GetMoreWebFlvsAsync(socket, writer, segmentIndex, startPosition).ConfigureAwait(false);
                     }
 
                 }
@@ -382,16 +382,16 @@ namespace BrareRo.Service
         }
 
         /// <summary>
-        /// (获取文件头部信息的大小)更新headerLength,tempBytes,totalLength
+        /// (获取文件头部信息的大小)更新headerLength,headerBytes,totalLength
         /// </summary>
         /// <returns></returns>
         private async Task<bool> GetLocalMP4HeaderSize()
         {
-            if (MP4 == null)
+            if (videoInfo == null)
             {
                 return false;
             }
-            var file = await FileHelper.GetFile(MP4.Mp4HeaderUrl.Remove(0, MP4.Mp4HeaderUrl.LastIndexOf('/') + 1), this.fileDirectory);
+            var file = await FileHelper.GetFile(videoInfo.Mp4HeaderUrl.Remove(0, videoInfo.Mp4HeaderUrl.LastIndexOf('/') + 1), this.fileDirectory);
             if (file != null)
             {
                 using (var stream = await file.OpenStreamForReadAsync())
@@ -425,13 +425,13 @@ namespace BrareRo.Service
                                 stream.Seek(10, SeekOrigin.Current);
                                 using (var reader = new BinaryReader(stream))
                                 {
-                                    this.tempBytes = reader.ReadBytes((int)this.headerLength);
+                                    this.headerBytes = reader.ReadBytes((int)this.headerLength);
                                     // Total length of the joined stream is the header box plus the
                                     // PfvMeta plus every segment without its meta prefix. Example:
                                     // header 500, PfvMeta 2000, and segments of (1000 total, 100
                                     // meta) and (800, 50) give 500+2000+900+750 = 4150.
-                                    this.totalLength = this.headerLength + MP4.PfvMetaSize +
-                                                       MP4.SegmentList.Sum(x => x.TotalSize - x.MetaSize);
+                                    this.totalLength = this.headerLength + videoInfo.PfvMetaSize +
+                                                       videoInfo.SegmentList.Sum(x => x.TotalSize - x.MetaSize);
 
                                 }
                                 return true;
@@ -447,7 +447,7 @@ namespace BrareRo.Service
                     }
 
                 }
-                // Returns true even when no tag-22 box was found, so headerLength, tempBytes and
+                // Returns true even when no tag-22 box was found, so headerLength, headerBytes and
                 // totalLength may keep values left by the scan or by an earlier video.
                 return true;
             }
@@ -458,15 +458,15 @@ namespace BrareRo.Service
         /// (传输文件头和PfvMeta的数据)
         /// </summary>
         /// <param name="socket"></param>
-        /// <param name="dw"></param>
+        /// <param name="writer"></param>
         /// <returns></returns>
-        private async Task<bool> GetLocalPfvMeta(StreamSocket socket, DataWriter dw)
+        private async Task<bool> GetLocalPfvMeta(StreamSocket socket, DataWriter writer)
         {
-            if (MP4 == null)
+            if (videoInfo == null)
             {
                 return false;
             }
-            var file = await FileHelper.GetFile(MP4.PfvMetaUrl.Remove(0, MP4.PfvMetaUrl.LastIndexOf('/') + 1), this.fileDirectory);
+            var file = await FileHelper.GetFile(videoInfo.PfvMetaUrl.Remove(0, videoInfo.PfvMetaUrl.LastIndexOf('/') + 1), this.fileDirectory);
             if (file != null)
             {
                 using (var stream = await file.OpenStreamForReadAsync())
@@ -474,8 +474,8 @@ namespace BrareRo.Service
                 {
                     // The header bytes saved by GetLocalMP4HeaderSize are sent first, followed by
                     // the whole PfvMeta file.
-                    await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);
-                    await this.StoreDataAsync(socket, dw, reader.ReadBytes((int)stream.Length)).ConfigureAwait(false);
+                    await this.StoreDataAsync(socket, writer, this.headerBytes).ConfigureAwait(false);
+                    await this.StoreDataAsync(socket, writer, reader.ReadBytes((int)stream.Length)).ConfigureAwait(false);
                 }
                 return true;
             }
@@ -486,13 +486,13 @@ namespace BrareRo.Service
         /// (传输本地视频数据)更新startPosition和index
         /// </summary>
         /// <param name="socket"></param>
-        /// <param name="dw"></param>
+        /// <param name="writer"></param>
         /// <param name="index"></param>
         /// <param name="startPosition"></param>
         /// <returns></returns>
-        private async Task GetMoreLocalFlvs(StreamSocket socket, DataWriter dw, ushort index, long startPosition)
+        private async Task GetMoreLocalFlvs(StreamSocket socket, DataWriter writer, ushort index, long startPosition)
         {
-            if (MP4 != null)
+            if (videoInfo != null)
             {
                 while (isSendData)
                 {
@@ -500,7 +500,7 @@ namespace BrareRo.Service
                     {
                         break;
                     }
-                    var file = await FileHelper.GetFile(MP4.SegmentList[index].Url.Remove(0, MP4.SegmentList[index].Url.LastIndexOf('/') + 1), this.fileDirectory);
+                    var file = await FileHelper.GetFile(videoInfo.SegmentList[index].Url.Remove(0, videoInfo.SegmentList[index].Url.LastIndexOf('/') + 1), this.fileDirectory);
                     if (file == null)
                     {
                         socket.Dispose();
@@ -531,18 +531,18 @@ namespace BrareRo.Service
                                 {
                                     if (readLength > 0)
                                     {
-                                        await this.StoreDataAsync(socket, dw, reader.ReadBytes((int)readLength)).ConfigureAwait(false);
+                                        await this.StoreDataAsync(socket, writer, reader.ReadBytes((int)readLength)).ConfigureAwait(false);
                                     }
                                     break;
                                 }
-                                await this.StoreDataAsync(socket, dw, reader.ReadBytes(1048576)).ConfigureAwait(false);
+                                await this.StoreDataAsync(socket, writer, reader.ReadBytes(1048576)).ConfigureAwait(false);
                             }
-                            if (isSendData && index < MP4.SegmentList.Count - 1)
+                            if (isSendData && index < videoInfo.SegmentList.Count - 1)
                             {
                                 index++;
                                 // Later segments are read from just after their own meta prefix,
                                 // matching how totalLength counts them.
-                                startPosition = MP4.SegmentList[index].MetaSize;
+                                startPosition = videoInfo.SegmentList[index].MetaSize;
                                 continue;
                             }
                             this.isSendData = false;
@@ -559,17 +559,17 @@ namespace BrareRo.Service
         /// <returns></returns>
         private async Task<bool> GetWebMP4HeaderSizeAsync()
         {
-            if (this.MP4 == null)
+            if (this.videoInfo == null)
             {
                 return false;
             }
-            var response = await VelveNixDataService.Instance.GetVideoUrlAsync(MP4.Mp4HeaderUrl).ConfigureAwait(false);
+            var response = await VelveNixDataService.Instance.GetVideoUrlAsync(videoInfo.Mp4HeaderUrl).ConfigureAwait(false);
             if (response.Error == null)
             {
-                tempBytes = await this.GetVideoBytesAsync(response.Result, 0L, MP4.Mp4HeaderSize);
-                if (tempBytes != null)
+                headerBytes = await this.GetVideoBytesAsync(response.Result, 0L, videoInfo.Mp4HeaderSize);
+                if (headerBytes != null)
                 {
-                    using (var stream = new MemoryStream(tempBytes))
+                    using (var stream = new MemoryStream(headerBytes))
                     {
                         stream.Seek(-4, SeekOrigin.End);
                         using (BinaryReader br = new BinaryReader(stream))
@@ -594,9 +594,9 @@ namespace BrareRo.Service
                                     stream.Seek(10, SeekOrigin.Current);
                                     using (var reader = new BinaryReader(stream))
                                     {
-                                        this.tempBytes = reader.ReadBytes((int)this.headerLength);
-                                        this.totalLength = this.headerLength + MP4.PfvMetaSize +
-                                                           MP4.SegmentList.Sum(x => x.TotalSize - x.MetaSize);
+                                        this.headerBytes = reader.ReadBytes((int)this.headerLength);
+                                        this.totalLength = this.headerLength + videoInfo.PfvMetaSize +
+                                                           videoInfo.SegmentList.Sum(x => x.TotalSize - x.MetaSize);
 
                                     }
                                     return true;
@@ -621,24 +621,24 @@ namespace BrareRo.Service
         /// (获取文件的PfvMeta的Size大小)传头部与PfvMeta数据
         /// </summary>
         /// <param name="socket"></param>
-        /// <param name="dw"></param>
+        /// <param name="writer"></param>
         /// <returns></returns>
-        private async Task<bool> GetWebPfvMetaAsync(StreamSocket socket, DataWriter dw)
+        private async Task<bool> GetWebPfvMetaAsync(StreamSocket socket, DataWriter writer)
         {
-            if (this.MP4 == null)
+            if (this.videoInfo == null)
             {
                 return false;
             }
-            // tempBytes keeps the header for every request; the PfvMeta goes through a buffer of its own.
-            await this.StoreDataAsync(socket, dw, this.tempBytes).ConfigureAwait(false);//先传头部数据
-            var response = await VelveNixDataService.Instance.GetVideoUrlAsync(MP4.PfvMetaUrl).ConfigureAwait(false);
+            // headerBytes keeps the header for every request; the PfvMeta goes through a buffer of its own.
+            await this.StoreDataAsync(socket, writer, this.headerBytes).ConfigureAwait(false);//先传头部数据
+            var response = await VelveNixDataService.Instance.GetVideoUrlAsync(videoInfo.PfvMetaUrl).ConfigureAwait(false);
             if (response.Error == null)
             {
                 string pfvMetaUrl = response.Result;
-                var metaBytes = await this.GetVideoBytesAsync(pfvMetaUrl, 0L, MP4.PfvMetaSize).ConfigureAwait(false);
+                var metaBytes = await this.GetVideoBytesAsync(pfvMetaUrl, 0L, videoInfo.PfvMetaSize).ConfigureAwait(false);
                 if (metaBytes != null)
                 {
-                    await this.StoreDataAsync(socket, dw, metaBytes).ConfigureAwait(false);//传pfv的meta头部数据
+                    await this.StoreDataAsync(socket, writer, metaBytes).ConfigureAwait(false);//传pfv的meta头部数据
                     return true;
                 }
             }
@@ -649,13 +649,13 @@ namespace BrareRo.Service
         /// (获取视频数据流)更新startPosition和index
         /// </summary>
         /// <param name="socket"></param>
-        /// <param name="dw"></param>
+        /// <param name="writer"></param>
         /// <param name="index"></param>
         /// <param name="startPosition"></param>
         /// <returns></returns>
-        private async Task GetMoreWebFlvsAsync(StreamSocket socket, DataWriter dw, ushort index, long startPosition)
+        private async Task GetMoreWebFlvsAsync(StreamSocket socket, DataWriter writer, ushort index, long startPosition)
         {
-            if (this.MP4 != null)
+            if (this.videoInfo != null)
             {
                 while (isSendData)
                 {
@@ -670,7 +670,7 @@ namespace BrareRo.Service
                             break;
                         }
                         byte[] bytes;
-                        long readLength = MP4.SegmentList[index].TotalSize - startPosition;
+                        long readLength = videoInfo.SegmentList[index].TotalSize - startPosition;
                         if (readLength > 1049600L)
                         {
                             // The HTTP Range end is inclusive, so this requests 1048577 bytes, and
@@ -678,7 +678,7 @@ namespace BrareRo.Service
                             bytes = await this.GetVideoBytesAsync(index, startPosition, startPosition + 1048576L);
                             if (bytes != null)
                             {
-                                await this.StoreDataAsync(socket, dw, bytes).ConfigureAwait(false);
+                                await this.StoreDataAsync(socket, writer, bytes).ConfigureAwait(false);
                                 startPosition += 1048577L;
                             }
                             // A failed fetch leaves startPosition unchanged, so the same range is
@@ -695,14 +695,14 @@ namespace BrareRo.Service
                             {
                                 continue;
                             }
-                            await this.StoreDataAsync(socket, dw, bytes).ConfigureAwait(false);
+                            await this.StoreDataAsync(socket, writer, bytes).ConfigureAwait(false);
                         }
                         break;
                     }
-                    if (isSendData && index < MP4.SegmentList.Count - 1)
+                    if (isSendData && index < videoInfo.SegmentList.Count - 1)
                     {
                         index++;
-                        startPosition = MP4.SegmentList[index].MetaSize;
+                        startPosition = videoInfo.SegmentList[index].MetaSize;
                         continue;
                     }
                     this.isSendData = false;
@@ -718,10 +718,10 @@ namespace BrareRo.Service
         /// 获取视频的字节流
         /// </summary>
         /// <param name="realUrl">视频地址</param>
-        /// <param name="srartPosition">起始位置</param>
+        /// <param name="startPosition">起始位置</param>
         /// <param name="endPosition">结束位置</param>
         /// <returns>视频字节流</returns>
-        private async Task<byte[]> GetVideoBytesAsync(string realUrl, long srartPosition, long endPosition)
+        private async Task<byte[]> GetVideoBytesAsync(string realUrl, long startPosition, long endPosition)
         {
             if (this.httpClient == null)
             {
@@ -731,7 +731,7 @@ namespace BrareRo.Service
             {
                 // The Range is set on the shared client's default headers, so every later request
                 // from this client uses the most recent range.
-                this.httpClient.DefaultRequestHeaders.Range = new RangeHeaderValue(srartPosition, endPosition);
+                this.httpClient.DefaultRequestHeaders.Range = new RangeHeaderValue(startPosition, endPosition);
                 return await this.httpClient.GetByteArrayAsync(realUrl).ConfigureAwait(false);
             }
             catch
@@ -745,10 +745,10 @@ namespace BrareRo.Service
         /// 获取视频的字节流
         /// </summary>
         /// <param name="index">视频片段的索引</param>
-        /// <param name="srartPosition">起始位置</param>
+        /// <param name="startPosition">起始位置</param>
         /// <param name="endPosition">结束位置</param>
         /// <returns>视频字节流</returns>
-        private async Task<byte[]> GetVideoBytesAsync(ushort index, long srartPosition, long endPosition)
+        private async Task<byte[]> GetVideoBytesAsync(ushort index, long startPosition, long endPosition)
         {
             var realUrl = await this.GetF4vRealUrl(index).ConfigureAwait(false);
             if (realUrl != null)
@@ -759,7 +759,7 @@ namespace BrareRo.Service
                 }
                 try
                 {
-                    this.httpClient.DefaultRequestHeaders.Range = new RangeHeaderValue(srartPosition, endPosition);
+                    this.httpClient.DefaultRequestHeaders.Range = new RangeHeaderValue(startPosition, endPosition);
                     using (var response = await this.httpClient.GetAsync(realUrl).ConfigureAwait(false))
                     {
                         if (response.StatusCode == HttpStatusCode.PartialContent)
@@ -770,9 +770,9 @@ namespace BrareRo.Service
                         {
                             // When the server answers 405, the cached URL for this segment is
                             // dropped so GetF4vRealUrl requests a new one on the next try.
-                            if (this.dicUrl.ContainsKey(index))
+                            if (this.segmentUrls.ContainsKey(index))
                             {
-                                this.dicUrl.Remove(index);
+                                this.segmentUrls.Remove(index);
                             }
                         }
                     }
@@ -792,16 +792,16 @@ namespace BrareRo.Service
         /// <returns>F4v的真实地址</returns>
         private async Task<string> GetF4vRealUrl(ushort index)
         {
-            if (this.MP4 != null && dicUrl != null)
+            if (this.videoInfo != null && segmentUrls != null)
             {
-                if (this.dicUrl.ContainsKey(index))
+                if (this.segmentUrls.ContainsKey(index))
                 {
-                    return this.dicUrl[index];
+                    return this.segmentUrls[index];
                 }
-                var response = await VelveNixDataService.Instance.GetVideoUrlAsync(MP4.SegmentList[index].Url,this.cancelSource.Token).ConfigureAwait(false);
+                var response = await VelveNixDataService.Instance.GetVideoUrlAsync(videoInfo.SegmentList[index].Url,this.cancelSource.Token).ConfigureAwait(false);
                 if (response.Error == null)
                 {
-                    this.dicUrl[index] = response.Result;
+                    this.segmentUrls[index] = response.Result;
                     return response.Result;
                 }
             }
@@ -812,17 +812,17 @@ namespace BrareRo.Service
         /// 分块传输视频数据
         /// </summary>
         /// <param name="socket"></param>
-        /// <param name="dw"></param>
+        /// <param name="writer"></param>
         /// <param name="buffer"></param>
         /// <returns></returns>
-        private async Task StoreDataAsync(StreamSocket socket, DataWriter dw, string buffer)
+        private async Task StoreDataAsync(StreamSocket socket, DataWriter writer, string buffer)
         {
             try
             {
-                dw.WriteString(buffer);
+                writer.WriteString(buffer);
                 // Any write failure closes the socket and cancels the transfer, which ends the
                 // send loops through isSendData and the cancel check.
-                await dw.StoreAsync();
+                await writer.StoreAsync();
                 buffer = null;
             }
             catch
@@ -837,12 +837,12 @@ namespace BrareRo.Service
             }
         }
 
-        private async Task StoreDataAsync(StreamSocket socket, DataWriter dw, byte[] buffer)
+        private async Task StoreDataAsync(StreamSocket socket, DataWriter writer, byte[] buffer)
         {
             try
             {
-                dw.WriteBytes(buffer);
-                await dw.StoreAsync();
+                writer.WriteBytes(buffer);
+                await writer.StoreAsync();
                 buffer = null;
             }
             catch
@@ -864,22 +864,22 @@ namespace BrareRo.Service
         /// <returns></returns>
         private async Task<string> StreamReadLine(DataReader reader)
         {
-            string str2 = string.Empty;
+            string line = string.Empty;
             while (true)
             {
                 // The header is read one byte at a time so no body bytes after the blank line are
                 // used up. CR is skipped and LF ends the line, and each byte becomes one
                 // character.
                 await reader.LoadAsync(1);
-                int num = reader.ReadByte();
-                switch (num)
+                int ch = reader.ReadByte();
+                switch (ch)
                 {
                     case 13:
                         continue;
                     case 10:
-                        return str2;
+                        return line;
                 }
-                str2 = str2 + Convert.ToChar(num);
+                line = line + Convert.ToChar(ch);
             }
         }
     }
