@@ -58,13 +58,13 @@ namespace BrareRo.Service
                     throw new ArgumentNullException("dordatorCdn");
                 }
 
-                string stream;
+                string jsonText;
                 using (var http = new HttpClient())
                 {
                     //查信息表
-                    stream = await http.GetStringAsync(dordatorCdn);
+                    jsonText = await http.GetStringAsync(dordatorCdn);
                 }
-                var json = JObject.Parse(stream);
+                var json = JObject.Parse(jsonText);
                 // A status above 200 is reported as a failure.
                 if ((int)json["st"] > 200)
                 {//返回错误
@@ -84,10 +84,10 @@ namespace BrareRo.Service
                 }
                 
                 string videoId = string.Empty;//用于获取对应视频分段信息
-                string[] tmp = dordatorCdn.Split('/');
-                if (tmp.Count() > 5)
+                string[] urlParts = dordatorCdn.Split('/');
+                if (urlParts.Count() > 5)
                 {
-                    videoId = tmp[5];
+                    videoId = urlParts[5];
                 }
                 // Only the first "tkl" entry is searched for the matching stream.
                 var node = json["tkl"][0]["vs"].Children().FirstOrDefault(v => (string)v["vid"] == videoId);
@@ -174,22 +174,22 @@ namespace BrareRo.Service
                 {
                     await syleVoKey.Instance.StartKey().ConfigureAwait(false);
                 }
-                string tm = null;
-                // A nonzero return means authorisation failed. On success tm receives the token.
-                if (syleVoKey.Instance.GetKey(ref tm, fid) != 0)
+                string token = null;
+                // A nonzero return means authorisation failed. On success token receives the token.
+                if (syleVoKey.Instance.GetKey(ref token, fid) != 0)
                 {
                     throw new Exception("libKey鉴权失败");
                 }
                 // The token goes in as its own path segment before the first "/videos":
                 // ".../videos/abc.mp4" becomes ".../TM/videos/abc.mp4". With no "/videos", Insert
                 // gets -1 and throws, and the exception lands in Error.
-                originalUrl = originalUrl.Insert(originalUrl.IndexOf("/videos"), "/" + tm); 
-                string stream;
+                originalUrl = originalUrl.Insert(originalUrl.IndexOf("/videos"), "/" + token); 
+                string jsonText;
                 using (var http = new HttpClient())
                 {
-                    stream = await http.GetStringAsync(originalUrl);
+                    jsonText = await http.GetStringAsync(originalUrl);
                 }
-                var json = JObject.Parse(stream);
+                var json = JObject.Parse(jsonText);
                 result.Result = (string)json["l"];
             }
             catch (Exception ex)
