@@ -8,7 +8,7 @@ namespace BrareRo.Controls
     public class DynamicListBox : ListBox
     {
         private ScrollViewer _contentScrollViewer;
-        private double _previewValue;
+        private double _lastReportedValue;
         public event PrepareContainerHandler OnPrepareContainerForItem;
         public event OnAtEndHandler OnAtEndEvent;
 
@@ -35,18 +35,17 @@ namespace BrareRo.Controls
         private void scrollViewer_ViewChanged(object sender, ScrollViewerViewChangedEventArgs e)
         {
             var scrollBar = UIUtil.FindVisualChild(_contentScrollViewer, "VerticalScrollBar") as ScrollBar;
-            DependencyObject obj = scrollBar;
-            object currentValue = obj.GetValue(RangeBase.ValueProperty);
-            object maxValue = obj.GetValue(RangeBase.MaximumProperty);
+            object currentValue = scrollBar.GetValue(RangeBase.ValueProperty);
+            object maxValue = scrollBar.GetValue(RangeBase.MaximumProperty);
             if (currentValue == null || maxValue == null) return;
             double nowValue = (double)currentValue;
             double maxRange = (double)maxValue;
             // Raises the event only at or past the maximum, only when there is something to scroll
             // (maximum above zero), and only for a position not already reported. Repeated
             // ViewChanged calls at the same end position therefore fire it once.
-            if (nowValue >= maxRange && maxRange > 0 && nowValue != _previewValue)
+            if (nowValue >= maxRange && maxRange > 0 && nowValue != _lastReportedValue)
             {
-                _previewValue = nowValue;
+                _lastReportedValue = nowValue;
                 if (OnAtEndEvent != null)
                 {
                     OnAtEndEvent(sender, e);

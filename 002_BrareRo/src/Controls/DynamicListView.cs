@@ -8,7 +8,7 @@ namespace BrareRo.Controls
     public class DynamicListView : ListView
     {
         private ScrollViewer _contentScrollViewer;
-        private double _previewValue;
+        private double _lastReportedValue;
         public event PrepareContainerHandler OnPrepareContainerForItem;
         public event OnAtEndHandler OnAtEndEvent;
 
@@ -34,18 +34,17 @@ namespace BrareRo.Controls
         private void scrollViewer_ViewChanged(object sender, ScrollViewerViewChangedEventArgs e)
         {
             var scrollBar = UIUtil.FindVisualChild(_contentScrollViewer, "VerticalScrollBar") as ScrollBar;
-            DependencyObject obj = scrollBar;
-            object currentValue = obj.GetValue(RangeBase.ValueProperty);
-            object maxValue = obj.GetValue(RangeBase.MaximumProperty);
+            object currentValue = scrollBar.GetValue(RangeBase.ValueProperty);
+            object maxValue = scrollBar.GetValue(RangeBase.MaximumProperty);
             if (currentValue == null || maxValue == null) return;
             double nowValue = (double)currentValue;
             double maxRange = (double)maxValue;
             // Three conditions gate the event: at or past the maximum, a scrollable range above
             // zero, and a position different from the last one reported. Staying at the end
             // doesn't raise the event again.
-            if (nowValue >= maxRange && maxRange > 0 && nowValue != _previewValue)
+            if (nowValue >= maxRange && maxRange > 0 && nowValue != _lastReportedValue)
             {
-                _previewValue = nowValue;
+                _lastReportedValue = nowValue;
                 if (OnAtEndEvent != null)
                 {
                     OnAtEndEvent(sender, e);
