@@ -20,11 +20,11 @@ namespace VelveNix.View.Behavior
                 // 6 plus "...", and the rest is kept from the newline on.
                 if (title.Contains("\n"))
                 {
-                    string t = title.Substring(0, title.IndexOf("\n"));
-                    if (t.Length > 7)
-                        return t.Substring(0, 6) + "..." + title.Substring(title.IndexOf("\n"));
+                    string firstLine = title.Substring(0, title.IndexOf("\n"));
+                    if (firstLine.Length > 7)
+                        return firstLine.Substring(0, 6) + "..." + title.Substring(title.IndexOf("\n"));
                     else
-                        return t + title.Substring(title.IndexOf("\n"));
+                        return firstLine + title.Substring(title.IndexOf("\n"));
                 }
                 // A non-numeric parameter leaves max at 0, so every non-empty title becomes just
                 // "...".

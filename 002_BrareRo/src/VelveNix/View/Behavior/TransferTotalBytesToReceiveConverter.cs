@@ -21,20 +21,20 @@ namespace VelveNix.View.Behavior
             }
             else
             {
-                int xu =  count / 1024;
-                // Sizes under 1024 bytes give xu 0 and show as "0KB".
-                if (xu < 1024)
+                int kilobytes =  count / 1024;
+                // Sizes under 1024 bytes give kilobytes 0 and show as "0KB".
+                if (kilobytes < 1024)
                 {
-                    totalToReceive = xu.ToString() + "KB";
+                    totalToReceive = kilobytes.ToString() + "KB";
                 }
                 else
                 {
-                    Double x = count / 1024.0 / 1024.0;//取商
-                    int z = x.ToString().IndexOf('.');//获取小数点出现的位置
+                    Double megabytes = count / 1024.0 / 1024.0;//取商
+                    int pointIndex = megabytes.ToString().IndexOf('.');//获取小数点出现的位置
 
-                    string xs = x.ToString();
+                    string megabytesText = megabytes.ToString();
                     // Keeps at most two decimals by cutting text, so 3.999 MB shows "3.99MB".
-                    totalToReceive = (z < 0 ? xs : xs.Substring(0, Math.Min(z + 3, xs.Length))) + "MB";
+                    totalToReceive = (pointIndex < 0 ? megabytesText : megabytesText.Substring(0, Math.Min(pointIndex + 3, megabytesText.Length))) + "MB";
                 }
             }
 
