@@ -103,8 +103,7 @@ namespace VelveNix.View.Behavior
             }
             // Every result gets the folder prefix and .png suffix, matched or not; a null value
             // yields "/resources/.png".
-            backImg = "/resources/"+backImg+".png";
-            return backImg;
+            return "/resources/"+backImg+".png";
         }
 
         /// <summary>

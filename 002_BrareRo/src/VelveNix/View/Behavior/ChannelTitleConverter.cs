@@ -12,8 +12,7 @@ namespace VelveNix.View.Behavior
         {
             // A null name gives just the prefix with nothing after the dash.
             string channelName = (string)value;
-            channelName = "星河视频-" + channelName;
-            return channelName;
+            return "星河视频-" + channelName;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, string language)
