@@ -36,59 +36,59 @@ namespace BrareRo.UserControls
         /// </summary>
         private static void OnLayoutTypePropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            DefaultLayoutUC ddLayoutUc = (sender as DefaultLayoutUC);
-            if (ddLayoutUc == null)
+            DefaultLayoutUC layout = (sender as DefaultLayoutUC);
+            if (layout == null)
             {
                 return;
             }
 
-            ddLayoutUc.mainPagePanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.channelDoublePanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.channelTrisPanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.channelNomalPanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.varietyPanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.FocusPanel.Visibility = Visibility.Collapsed;
-            ddLayoutUc.Visibility = Visibility.Visible;
+            layout.mainPagePanel.Visibility = Visibility.Collapsed;
+            layout.channelDoublePanel.Visibility = Visibility.Collapsed;
+            layout.channelTrisPanel.Visibility = Visibility.Collapsed;
+            layout.channelNomalPanel.Visibility = Visibility.Collapsed;
+            layout.varietyPanel.Visibility = Visibility.Collapsed;
+            layout.FocusPanel.Visibility = Visibility.Collapsed;
+            layout.Visibility = Visibility.Visible;
            
-            switch (ddLayoutUc.LayoutType)
+            switch (layout.LayoutType)
             {
                 case LayoutType.EMainPage:
                     {
-                        ddLayoutUc.mainPagePanel.Visibility = Visibility.Visible;
+                        layout.mainPagePanel.Visibility = Visibility.Visible;
                     }
                     break;
                 case LayoutType.EChannelDouble:
                     {
-                        ddLayoutUc.channelDoublePanel.Visibility = Visibility.Visible;
+                        layout.channelDoublePanel.Visibility = Visibility.Visible;
                     }
                     break;
                 case LayoutType.EChannelTris:
                     {
-                        ddLayoutUc.channelTrisPanel.Visibility = Visibility.Visible;
+                        layout.channelTrisPanel.Visibility = Visibility.Visible;
                     }
                     break;
                 case LayoutType.EChannelNomal:
                 // Rank pages reuse the normal channel panel.
                 case LayoutType.ERank:
                     {
-                        ddLayoutUc.channelNomalPanel.Visibility = Visibility.Visible;
+                        layout.channelNomalPanel.Visibility = Visibility.Visible;
                     }
                     break;
                 case LayoutType.EChannelVariety:
                     {
-                        ddLayoutUc.varietyPanel.Visibility = Visibility.Visible;
+                        layout.varietyPanel.Visibility = Visibility.Visible;
                     }
                     break;
                 case LayoutType.EFocus:
                     {
-                        ddLayoutUc.FocusPanel.Visibility = Visibility.Visible;
+                        layout.FocusPanel.Visibility = Visibility.Visible;
                     }
                     break;
                 default:
                     {
                         // Unknown types and ENoType hide the whole control until a later valid
                         // type shows it again.
-                        ddLayoutUc.Visibility = Visibility.Collapsed;
+                        layout.Visibility = Visibility.Collapsed;
                     }
                     break;
             }
