@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace BrareRo.Model
 {
     /// <summary>
-    /// Help text of the help and feedback page (iface15), read by XmlDataPraser.
+    /// Help text of the help and feedback page (iface15), read by XmlDataParser.
     /// </summary>
     public class MoreInfo
     {

@@ -415,7 +415,7 @@ namespace BrareRo.View
                             }
                             for (int i = 0; i < remindnum; i++)
                             {
-                                AlbumModel album = XmlDataPraser.GetRemindSmallAlbum(cloudobj["response"]["remind_result"]["data"][i]);
+                                AlbumModel album = XmlDataParser.GetRemindSmallAlbum(cloudobj["response"]["remind_result"]["data"][i]);
                                 if (album != null)
                                 {
                                     // These keys group and order updated albums; "a" keeps them in

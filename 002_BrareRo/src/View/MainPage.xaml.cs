@@ -1660,7 +1660,7 @@ namespace BrareRo.View
                                     }
                                     for (int i = 0; i < data_count; i++)
                                     {
-                                        AlbumModel playinfo = XmlDataPraser.GetRemindSmallAlbum(jData["response"]["remind_result"]["data"][i]);
+                                        AlbumModel playinfo = XmlDataParser.GetRemindSmallAlbum(jData["response"]["remind_result"]["data"][i]);
                                         if (playinfo != null)
                                         {
                                             playinfo.SortedKey = "有更新";

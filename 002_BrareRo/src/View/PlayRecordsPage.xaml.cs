@@ -394,7 +394,7 @@ namespace BrareRo.View
 
                         for (int i = 0; i < remind_updateVideoNum; i++)
                         {
-                            AlbumModel videoCloudModel = XmlDataPraser.GetRemindSmallAlbum(json["response"]["remind_result"]["data"][i]);
+                            AlbumModel videoCloudModel = XmlDataParser.GetRemindSmallAlbum(json["response"]["remind_result"]["data"][i]);
                             if (videoCloudModel != null)
                             {
                                 // These keys put reminder items in their own "有更新" group, sorted

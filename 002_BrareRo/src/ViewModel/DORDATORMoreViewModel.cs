@@ -80,14 +80,14 @@ namespace BrareRo.ViewModel
                     // The document is cached before the result node is read, so a failure in the
                     // later parse still leaves it cached.
                     App.DORDATORMoreInfo = xdoc;
-                    XElement RootNode = XmlDataPraser.GetResultNode(xdoc);
-                    DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(RootNode);
+                    XElement RootNode = XmlDataParser.GetResultNode(xdoc);
+                    DORDATORMoreInfo = XmlDataParser.GetDORDATORMoreInfo(RootNode);
                 }
             }
             else
             {
-                XElement RootNode = XmlDataPraser.GetResultNode(App.DORDATORMoreInfo);
-                DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(RootNode);
+                XElement RootNode = XmlDataParser.GetResultNode(App.DORDATORMoreInfo);
+                DORDATORMoreInfo = XmlDataParser.GetDORDATORMoreInfo(RootNode);
             }
         }
 

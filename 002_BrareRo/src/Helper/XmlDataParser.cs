@@ -8,7 +8,7 @@ namespace BrareRo.Helper
     /// <summary>
     /// Reads the help document (iface15 XML) and the update reminders of the cloud history.
     /// </summary>
-    public static class XmlDataPraser
+    public static class XmlDataParser
     {
         /// <summary>
         /// The document's "result" element, or its root when there is none.
