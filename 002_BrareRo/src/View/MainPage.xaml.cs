@@ -1660,7 +1660,7 @@ namespace BrareRo.View
                                     }
                                     for (int i = 0; i < data_count; i++)
                                     {
-                                        AlbumModel playinfo = XmlDataPraser.GetRemindSmallAlbum(jData["response"]["remind_result"]["data"][i]);
+                                        AlbumModel playinfo = XmlDataParser.GetRemindSmallAlbum(jData["response"]["remind_result"]["data"][i]);
                                         if (playinfo != null)
                                         {
                                             playinfo.SortedKey = "有更新";
@@ -1912,16 +1912,16 @@ namespace BrareRo.View
 
                 if (await FileHelper.IsDirExists(ppsDownloadDir))
                 {
-                    await FileHelper.DeleteFile(ppsDownloadDir);
+                    await FileHelper.DeleteFolder(ppsDownloadDir);
                 }
 
                 if (await FileHelper.IsDirExists(ppsDataDir))
                 {
-                    await FileHelper.DeleteFile(ppsDataDir);
+                    await FileHelper.DeleteFolder(ppsDataDir);
                 }
                 if (await FileHelper.IsDirExists(ppsImageCacheDir))
                 {
-                    await FileHelper.DeleteFile(ppsImageCacheDir);
+                    await FileHelper.DeleteFolder(ppsImageCacheDir);
                 }
                 IsOperateOldFileCompleted = true;
             }

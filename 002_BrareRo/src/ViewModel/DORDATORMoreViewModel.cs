@@ -80,14 +80,14 @@ namespace BrareRo.ViewModel
                     // The document is cached before the result node is read, so a failure in the
                     // later parse still leaves it cached.
                     App.DORDATORMoreInfo = xdoc;
-                    XElement rootNode = XmlDataPraser.GetResultNode(xdoc);
-                    DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(rootNode);
+                    XElement rootNode = XmlDataParser.GetResultNode(xdoc);
+                    DORDATORMoreInfo = XmlDataParser.GetDORDATORMoreInfo(rootNode);
                 }
             }
             else
             {
-                XElement rootNode = XmlDataPraser.GetResultNode(App.DORDATORMoreInfo);
-                DORDATORMoreInfo = XmlDataPraser.GetDORDATORMoreInfo(rootNode);
+                XElement rootNode = XmlDataParser.GetResultNode(App.DORDATORMoreInfo);
+                DORDATORMoreInfo = XmlDataParser.GetDORDATORMoreInfo(rootNode);
             }
         }
 
