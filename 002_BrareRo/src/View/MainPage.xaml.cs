@@ -58,8 +58,8 @@ namespace BrareRo.View
         private MainPageViewModel _mainVM;
         private AlbumCollectionViewModel _albumCollectionVm;
         private FavoritPageViewModel _favoritVm;
-        private WebView _wbFly;
-        private bool IsShower;
+        private WebView _userAgentWebView;
+        private bool isUpdatePromptShown;
         private OfflineDownloadViewModel offVM;
         private TimeSpan TIMESPAN = TimeSpan.FromMilliseconds(10000);
         private bool isFirstTime = false;
@@ -68,7 +68,7 @@ namespace BrareRo.View
         private const string pushfileName = "VelveNixSettings.dat";
         private const int pushConnectTimeout = 30;
         private ScrollBar _scrollBar;
-        private EventHandler WaitHandle;
+        private EventHandler continueStartup;
         private bool IsOperateOldFileCompleted;
 
         #region Vst
@@ -245,9 +245,8 @@ namespace BrareRo.View
             _stopValue = e.NewValue;
 
             ScrollBar sb = sender as ScrollBar;
-            DependencyObject db = sb;
-            object value = db.GetValue(RangeBase.ValueProperty);
-            object max = db.GetValue(RangeBase.MaximumProperty);
+            object value = sb.GetValue(RangeBase.ValueProperty);
+            object max = sb.GetValue(RangeBase.MaximumProperty);
             // At the very bottom, the second page of channels is requested only while a single
             // channel is loaded. Once page 2 has arrived, the count is above one and no repeat
             // request is made.
@@ -284,14 +283,14 @@ namespace BrareRo.View
                     // of channel 0 is the viewport height minus the gap to its StartHeight, in
                     // whole blocks. Example: viewport 600, StartHeight 245, offset 0 gives (600 -
                     // 245) / perBlockHeight rows.
-                    int playType = (int)(_viewPortHeight - (_mainVM.MainPageChannels[0].StartHeight - value)) / perBlockHeight;
+                    int rowCount = (int)(_viewPortHeight - (_mainVM.MainPageChannels[0].StartHeight - value)) / perBlockHeight;
                     // Each block row holds two albums, so rows times two is an album count. If
                     // that exceeds channel 0's list, the scroll position is not in this case and
                     // no album is reported.
-                    if (playType * 2 > _mainVM.MainPageChannels[0].AlbumList.Count) //如果大于当前0栏位的总数，说明其实不是这种情况
+                    if (rowCount * 2 > _mainVM.MainPageChannels[0].AlbumList.Count) //如果大于当前0栏位的总数，说明其实不是这种情况
                         break;
 
-                    for (int j = 0; j < playType * 2; j++) //只会执行一次
+                    for (int j = 0; j < rowCount * 2; j++) //只会执行一次
                     {
                         if (!_mainVM.MainPageChannels[0].AlbumList[j].IsPingback)
                         {
@@ -311,71 +310,71 @@ namespace BrareRo.View
                 // channel, no range match is made and only the top-of-page case above can report.
                 if (value >= _mainVM.MainPageChannels[i].StartHeight && value < _mainVM.MainPageChannels[i + 1].StartHeight && _mainVM.MainPageChannels[i].From_rec == "1")
                 {
-                    int indexCanPlay = i;
+                    int channelIndex = i;
                     // The rows already scrolled past inside channel i, plus one. Albums from that
                     // row times two onward are still on screen. Example: offset 400, StartHeight
                     // 245, block 150 gives 155 / 150 + 1 = 2, so albums from index 4 on are
                     // reported.
-                    int playType = (int)(value - _mainVM.MainPageChannels[indexCanPlay].StartHeight) / perBlockHeight + 1;
-                    if (playType * 2 < _mainVM.MainPageChannels[indexCanPlay].AlbumList.Count)
+                    int rowCount = (int)(value - _mainVM.MainPageChannels[channelIndex].StartHeight) / perBlockHeight + 1;
+                    if (rowCount * 2 < _mainVM.MainPageChannels[channelIndex].AlbumList.Count)
                     {
-                        for (int j = playType * 2; j < _mainVM.MainPageChannels[indexCanPlay].AlbumList.Count; j++) //只会执行一次
+                        for (int j = rowCount * 2; j < _mainVM.MainPageChannels[channelIndex].AlbumList.Count; j++) //只会执行一次
                         {
-                            if (!_mainVM.MainPageChannels[indexCanPlay].AlbumList[j].IsPingback)
+                            if (!_mainVM.MainPageChannels[channelIndex].AlbumList[j].IsPingback)
                             {
                                 if (albumList == null)
                                 {
                                     albumList = new List<AlbumModel>();
                                 }
-                                albumList.Add(_mainVM.MainPageChannels[indexCanPlay].AlbumList[j]);
-                                _mainVM.MainPageChannels[indexCanPlay].AlbumList[j].IsPingback = true;
-                                _event = _mainVM.MainPageChannels[indexCanPlay].EventId;
+                                albumList.Add(_mainVM.MainPageChannels[channelIndex].AlbumList[j]);
+                                _mainVM.MainPageChannels[channelIndex].AlbumList[j].IsPingback = true;
+                                _event = _mainVM.MainPageChannels[channelIndex].EventId;
                             }
                         }
                     }
                     else
                     {
                         // Every row of channel i has been passed, so the next channel is the one
-                        // in view. indexCanPlay moves forward so the preload step below looks one
+                        // in view. channelIndex moves forward so the preload step below looks one
                         // channel further.
-                        for (int k = 0; k < _mainVM.MainPageChannels[indexCanPlay + 1].AlbumList.Count; k++) //只会执行一次
+                        for (int k = 0; k < _mainVM.MainPageChannels[channelIndex + 1].AlbumList.Count; k++) //只会执行一次
                         {
-                            if (!_mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[k].IsPingback)
+                            if (!_mainVM.MainPageChannels[channelIndex + 1].AlbumList[k].IsPingback)
                             {
                                 if (albumList == null)
                                 {
                                     albumList = new List<AlbumModel>();
                                 }
-                                albumList.Add(_mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[k]);
-                                _mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[k].IsPingback = true;
-                                _event = _mainVM.MainPageChannels[indexCanPlay + 1].EventId;
+                                albumList.Add(_mainVM.MainPageChannels[channelIndex + 1].AlbumList[k]);
+                                _mainVM.MainPageChannels[channelIndex + 1].AlbumList[k].IsPingback = true;
+                                _event = _mainVM.MainPageChannels[channelIndex + 1].EventId;
                             }
                         }
-                        indexCanPlay = indexCanPlay + 1;
+                        channelIndex = channelIndex + 1;
                     }
 
                     // This counts how many rows of the following channel already show at the
-                    // bottom of the viewport. It reads indexCanPlay + 1; past the last channel
+                    // bottom of the viewport. It reads channelIndex + 1; past the last channel
                     // there is none.
-                    if (indexCanPlay + 1 >= _mainVM.MainPageChannels.Count)
+                    if (channelIndex + 1 >= _mainVM.MainPageChannels.Count)
                         break;
-                    int preload = (int)(_viewPortHeight - (_mainVM.MainPageChannels[indexCanPlay + 1].StartHeight - value)) / perBlockHeight;
-                    if (preload * 2 > _mainVM.MainPageChannels[indexCanPlay + 1].AlbumList.Count)
+                    int preload = (int)(_viewPortHeight - (_mainVM.MainPageChannels[channelIndex + 1].StartHeight - value)) / perBlockHeight;
+                    if (preload * 2 > _mainVM.MainPageChannels[channelIndex + 1].AlbumList.Count)
                         break;
 
                     // Albums get IsPingback set as they are added, so each album is reported at
                     // most once across scrolls.
                     for (int l = 0; l < preload * 2; l++) //可能执行多次
                     {
-                        if (!_mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[l].IsPingback)
+                        if (!_mainVM.MainPageChannels[channelIndex + 1].AlbumList[l].IsPingback)
                         {
                             if (albumList == null)
                             {
                                 albumList = new List<AlbumModel>();
                             }
-                            albumList.Add(_mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[l]);
-                            _mainVM.MainPageChannels[indexCanPlay + 1].AlbumList[l].IsPingback = true;
-                            _event = _mainVM.MainPageChannels[indexCanPlay + 1].EventId;
+                            albumList.Add(_mainVM.MainPageChannels[channelIndex + 1].AlbumList[l]);
+                            _mainVM.MainPageChannels[channelIndex + 1].AlbumList[l].IsPingback = true;
+                            _event = _mainVM.MainPageChannels[channelIndex + 1].EventId;
                         }
                     }
 
@@ -443,7 +442,7 @@ namespace BrareRo.View
             PostDisplayPingback(_event, _cid, _albumIds, _area);
         }
 
-        private async void PostDisplayPingback(string _event, string cid, string albumlist, string areaid)
+        private async void PostDisplayPingback(string eventParams, string cid, string albumlist, string areaid)
         {
             try
             {
@@ -451,14 +450,14 @@ namespace BrareRo.View
                 sb.Append("type=showlizard20130613");
                 sb.Append("&usract=1");
                 sb.Append("&ppuid=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.uid));
-                foreach (string item in _event.Split('&'))
+                foreach (string item in eventParams.Split('&'))
                 {
                     if (item.Contains("event_id"))
                         sb.Append("&source_event=" + item.Split('=').Last());
                 }
                 // The whole event string is appended as it stands. Its event_id value is also
                 // copied above as source_event.
-                sb.Append("&" + _event);
+                sb.Append("&" + eventParams);
                 sb.Append("&cid=" + _cid);
                 sb.Append("&platform=35");
                 sb.Append("&albumlist=" + albumlist);
@@ -474,7 +473,7 @@ namespace BrareRo.View
                 _cid = string.Empty;
                 _albumIds = string.Empty;
                 _area = string.Empty;
-                _event = string.Empty;
+                eventParams = string.Empty;
                 PrintDebug("pingback: ", sb.ToString());
                 sb = null;
                 pingBack = null;
@@ -612,7 +611,7 @@ namespace BrareRo.View
             navigationHelper.OnNavigatedTo(e);
 
             // firstIn defaults to "1", so on back navigation, or under the excluded keys, the
-            // reminder is skipped and WaitHandle runs right away.
+            // reminder is skipped and continueStartup runs right away.
             string firstIn = "1";
             if (UrlHelper.KEY != "APP_KEY_PLACEHOLDER_B" && UrlHelper.KEY != "APP_KEY_PLACEHOLDER_A")
             {
@@ -622,7 +621,7 @@ namespace BrareRo.View
                 }
 
                 // An empty saved value means the user never chose "don't show again". The hub is
-                // disabled and WaitHandle waits for GoAhead_Tap.
+                // disabled and continueStartup waits for GoAhead_Tap.
                 if (string.IsNullOrEmpty(firstIn))
                 {
                     MainPageHub.IsHitTestVisible = false;
@@ -631,7 +630,7 @@ namespace BrareRo.View
 
                 }
             }
-            WaitHandle = new EventHandler(async (a, b) =>
+            continueStartup = new EventHandler(async (a, b) =>
             {
                 // The home data is reloaded only after at least ten minutes since the last
                 // refresh. Without a network, the user must exit or go offline and the rest of the
@@ -743,7 +742,7 @@ namespace BrareRo.View
                     }
                 }
 
-                IsShower = false;
+                isUpdatePromptShown = false;
                 MainPageHub.IsHitTestVisible = true;
                 // Update type "2" is the forced-update case. Once it has been seen, coming back to
                 // this page exits the app.
@@ -799,11 +798,11 @@ namespace BrareRo.View
                     CloseLoading();
                 }
             });
-            // When the reminder is shown, firstIn is empty, so WaitHandle is deferred until the
+            // When the reminder is shown, firstIn is empty, so continueStartup is deferred until the
             // user taps continue.
             if (!string.IsNullOrEmpty(firstIn))
             {
-                WaitHandle(new object(), new EventArgs()); //第一次启动的时候，欢迎界面时间足够长，不会有复原获取用户信息失败的问题
+                continueStartup(new object(), new EventArgs()); //第一次启动的时候，欢迎界面时间足够长，不会有复原获取用户信息失败的问题
 
             }
         }
@@ -817,7 +816,7 @@ namespace BrareRo.View
             if (e.NavigationMode == NavigationMode.Back)
             {
                 var refreshText = _favoritVm.NeedRefreshFavoritOffline ? "1" : "0";
-                IsolatedSettingsHelper.SaveSetting("refreshFav", refreshText);
+                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Key_NeedRefreshFavorit, refreshText);
             }
         }
 
@@ -889,9 +888,9 @@ namespace BrareRo.View
                     if (av.P_Url != null)
                     {
                         //启动量
-                        LoadImage(av.P_Url);
+                        PostStartupCount(av.P_Url);
                     }
-                    if (IsShower == false)
+                    if (isUpdatePromptShown == false)
                     {
 
                         switch (av.UpdateType)
@@ -919,9 +918,9 @@ namespace BrareRo.View
                                             }
                                             else
                                             {
-                                                string remindType = updateBy3g.Split('_').First();
+                                                string remindedVersion = updateBy3g.Split('_').First();
                                                 //如果下发的版本号不等于配置文件中的版本号，就认为需要提醒
-                                                if (remindType != UrlHelper.VersionInit)
+                                                if (remindedVersion != UrlHelper.VersionInit)
                                                 {
                                                     remindUpdate = true;
                                                 }
@@ -941,7 +940,7 @@ namespace BrareRo.View
                                             }
                                             else
                                             {
-                                                string remindType = updateByWiFi.Split('_').First();
+                                                string remindedVersion = updateByWiFi.Split('_').First();
                                                 // The stored value has the form "version_count". On
                                                 // other networks the prompt repeats up to three
                                                 // times per version, and a new version resets the
@@ -949,7 +948,7 @@ namespace BrareRo.View
                                                 ReminderTimes = Utility.ToInt32(updateByWiFi.Split('_').Last());
 
                                                 //如果下发的版本号不等于配置文件中的版本号，就认为需要提醒，否则累加
-                                                if (remindType != UrlHelper.VersionInit)
+                                                if (remindedVersion != UrlHelper.VersionInit)
                                                 {
                                                     ReminderTimes = 0;
                                                 }
@@ -971,7 +970,7 @@ namespace BrareRo.View
                                         {
                                             if (await MessageBox.Show(av.Changes, LoadString.GetString("Update"), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                                             {
-                                                var vs1 = await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
+                                                await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
                                             }
                                         }
                                     }
@@ -989,16 +988,16 @@ namespace BrareRo.View
                                         {
                                             rightAppId = av.DownLoadUrl;
                                         }
-                                        var vs1 = await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
+                                        await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
                                     }
                                     break;
                                 }
                         }
                     }
 
-                    // IsShower makes the update prompt appear at most once until WaitHandle clears
+                    // isUpdatePromptShown makes the update prompt appear at most once until continueStartup clears
                     // it again.
-                    IsShower = true;
+                    isUpdatePromptShown = true;
                 }
             }
             catch (Exception ex)
@@ -1007,20 +1006,20 @@ namespace BrareRo.View
             }
         }
 
-        private void LoadImage(string str)
+        private void PostStartupCount(string url)
         {
-            var request = (HttpWebRequest)System.Net.WebRequest.Create(str);
+            var request = (HttpWebRequest)System.Net.WebRequest.Create(url);
 
             request.ContentType = "application/x-www-form-urlencoded";
 
             request.Method = "POST";
 
-            var result = request.BeginGetResponse(new AsyncCallback((result_) =>
+            request.BeginGetResponse(new AsyncCallback((result_) =>
             {
                 try
                 {
                     var response = (HttpWebResponse)request.EndGetResponse(result_);
-                    var Stream = response.GetResponseStream();
+                    response.GetResponseStream();
 
                 }
                 catch
@@ -1033,13 +1032,13 @@ namespace BrareRo.View
         {
             TaskCompletionSource<String> completionSource
                  = new TaskCompletionSource<string>();
-            _wbFly = new WebView()
+            _userAgentWebView = new WebView()
             {
                 Visibility = Visibility.Collapsed,
             };
-            Canvas.SetZIndex(_wbFly, -100);
-            LayoutRoot.Children.Add(_wbFly);
-            string printstring = @"<!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 4.01 Transitional//EN"">
+            Canvas.SetZIndex(_userAgentWebView, -100);
+            LayoutRoot.Children.Add(_userAgentWebView);
+            string userAgentPage = @"<!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 4.01 Transitional//EN"">
                                 <html>
                                 <head>
                                 <script language=""JavaScript"" type=""text/JavaScript"">
@@ -1050,8 +1049,8 @@ namespace BrareRo.View
                                 </head>
                                 <body onload=""printUA();""></body>
                                 </html>";
-            _wbFly.NavigateToString(printstring);
-            _wbFly.ScriptNotify += new NotifyEventHandler((sender, e) =>
+            _userAgentWebView.NavigateToString(userAgentPage);
+            _userAgentWebView.ScriptNotify += new NotifyEventHandler((sender, e) =>
             {
                 var ua = e.Value;
 
@@ -1162,12 +1161,12 @@ namespace BrareRo.View
             StringBuilder str = new StringBuilder();
             // The image URLs are joined with this separator into one string for FocusSource. No
             // separator is added after the last URL.
-            string fstr = "%rfarrseparator%";
+            string separator = "%rfarrseparator%";
             for (int i = 0; i < _mainVM.MainFocusList.Count; i++)
             {
                 if (i < _mainVM.MainFocusList.Count - 1)
                 {
-                    str.Append(_mainVM.MainFocusList[i].FocusImgUrl + fstr);
+                    str.Append(_mainVM.MainFocusList[i].FocusImgUrl + separator);
                 }
                 else
                 {
@@ -1460,8 +1459,8 @@ namespace BrareRo.View
                         // The tile arguments carry "FromChannel=Channel" plus the id, and the tile
                         // id is the channel id. That is what SecondaryTile.Exists checks in
                         // CheckPintoStart.
-                        string title = "FromChannel=Channel" + channel.Id;
-                        SecondaryTile secondaryTile = new SecondaryTile(channel.Id + "", channel.Name, title, uri, TileSize.Square150x150);
+                        string tileArguments = "FromChannel=Channel" + channel.Id;
+                        SecondaryTile secondaryTile = new SecondaryTile(channel.Id + "", channel.Name, tileArguments, uri, TileSize.Square150x150);
                         secondaryTile.VisualElements.ShowNameOnSquare150x150Logo = false;
                         secondaryTile.VisualElements.ForegroundText = ForegroundText.Light;
                         await secondaryTile.RequestCreateAsync();
@@ -1477,13 +1476,13 @@ namespace BrareRo.View
             {
                 // Buttons are told apart by their visible Label, so these strings must match the
                 // labels in MainPage.xaml.
-                switch (appbarButton.Label.ToString())
+                switch (appbarButton.Label)
                 {
                     case "设置":
                         Frame.Navigate(typeof(SettingPage));
                         break;
                     case "打分评价":
-                        var vs3 = await Launcher.LaunchUriAsync(new Uri("ms-windows-store:reviewapp?appid=" + rightAppId));
+                        await Launcher.LaunchUriAsync(new Uri("ms-windows-store:reviewapp?appid=" + rightAppId));
                         break;
                     case "帮助反馈":
                         if (NetworkHelper.CheckNetworkIsAvailable())
@@ -1529,7 +1528,7 @@ namespace BrareRo.View
                                 var vs = await MessageBox.Show(LoadString.GetString("MsgLatestVersion"), LoadString.GetString("Update"), MessageBoxButton.OKCancel);
                                 if (vs == MessageBoxResult.OK)
                                 {
-                                    var vs1 = await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
+                                    await Launcher.LaunchUriAsync(new Uri("ms-windows-store:navigate?appid=" + rightAppId));
                                 }
                             }
                             else
@@ -1555,7 +1554,7 @@ namespace BrareRo.View
             FriendlyReminder.Visibility = Visibility.Collapsed;
             MainPageHub.IsHitTestVisible = true;
             commandBar.Visibility = Visibility.Visible;
-            WaitHandle(new object(), new EventArgs());
+            continueStartup(new object(), new EventArgs());
         }
 
         /// <summary>
@@ -1576,7 +1575,7 @@ namespace BrareRo.View
         private async void GoScore_Tap(object sender, TappedRoutedEventArgs e)
         {
             ScoreInfo.Visibility = Visibility.Collapsed;
-            var vs4 = await Launcher.LaunchUriAsync(new Uri("ms-windows-store:reviewapp?appid=" + rightAppId));
+            await Launcher.LaunchUriAsync(new Uri("ms-windows-store:reviewapp?appid=" + rightAppId));
         }
 
         /// <summary>
@@ -1597,7 +1596,7 @@ namespace BrareRo.View
             MyHttpRequest.Method = "POST";
             // The exit request runs in the background, and the app exits right away without
             // waiting for the response.
-            var result = MyHttpRequest.BeginGetResponse(new AsyncCallback((result_) =>
+            MyHttpRequest.BeginGetResponse(new AsyncCallback((result_) =>
             {
                 Stream responseStream = null;
                 try
@@ -1641,11 +1640,11 @@ namespace BrareRo.View
                         {
                             var jData = JObject.Parse(jsonData);
                             int count = jData["response"]["download_result"]["data"].Count();
-                            int data_count = 0;
+                            int remindCount = 0;
                             if (jsonData.Contains("remind_result"))
                             {
-                                data_count = jData["response"]["remind_result"]["data"].Count();
-                                if (data_count > 0)
+                                remindCount = jData["response"]["remind_result"]["data"].Count();
+                                if (remindCount > 0)
                                 {
                                     if (_playRecordPageVm.RemindRecords == null)
                                     {
@@ -1658,7 +1657,7 @@ namespace BrareRo.View
                                             _playRecordPageVm.RemindRecords.Clear();
                                         }
                                     }
-                                    for (int i = 0; i < data_count; i++)
+                                    for (int i = 0; i < remindCount; i++)
                                     {
                                         AlbumModel playinfo = XmlDataPraser.GetRemindSmallAlbum(jData["response"]["remind_result"]["data"][i]);
                                         if (playinfo != null)
@@ -1755,15 +1754,15 @@ namespace BrareRo.View
             {
                 if (await FileHelper.IsFileExists(oldDownloadedFile, oldDir))
                 {
-                    XDocument xElement = await ReadXml(oldDownloadedFile);
-                    if (xElement != null)
+                    XDocument indexDocument = await ReadXml(oldDownloadedFile);
+                    if (indexDocument != null)
                     {
-                        foreach (var xe in xElement.Element("qiyidownload").Elements("album"))
+                        foreach (var albumElement in indexDocument.Element("qiyidownload").Elements("album"))
                         {
-                            if (xe != null)
+                            if (albumElement != null)
                             {
                                 OfflineDataBase item = new OfflineDataBase();
-                                ConvertToOfflineDataBaseItem(xe, ref item);
+                                ConvertToOfflineDataBaseItem(albumElement, ref item);
                                 // Finished items are written with status "1" and "已完成", replacing
                                 // the values read from the XML.
                                 item.OfflineStatus = "1";
@@ -1771,16 +1770,14 @@ namespace BrareRo.View
                                 //添加数据库——
                                 string fileName = item.TvId + ".mp4";
                                 // FileHelper只认LocalFolder下一级目录名，旧视频目录是完整路径
-                                StorageFile sourcefromile = (await (await StorageFolder.GetFolderFromPathAsync(oldVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
-                                if (sourcefromile != null)
+                                StorageFile sourceFile = (await (await StorageFolder.GetFolderFromPathAsync(oldVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
+                                if (sourceFile != null)
                                 {
                                     //移动文件
-                                    StorageFile temp_shadow_file = sourcefromile;
                                     StorageFolder destinationFolder = await FileHelper.CreateDir(Downloader.DownloadDir);
                                     // The database row is added even when the video file is
                                     // missing. Existing files at the destination are replaced.
-                                    await (temp_shadow_file.MoveAsync(destinationFolder, fileName, NameCollisionOption.ReplaceExisting));
-                                    temp_shadow_file = null;
+                                    await (sourceFile.MoveAsync(destinationFolder, fileName, NameCollisionOption.ReplaceExisting));
                                 }
                                 DataBaseHelper.AddOffline(item);
                             }
@@ -1806,28 +1803,26 @@ namespace BrareRo.View
             {
                 if (await FileHelper.IsFileExists(oldDownloadingFile, oldDir))
                 {
-                    XDocument xElement = await ReadXml(oldDownloadingFile);
-                    if (xElement != null)
+                    XDocument indexDocument = await ReadXml(oldDownloadingFile);
+                    if (indexDocument != null)
                     {
-                        foreach (var xe in xElement.Element("qiyidownload").Elements("album"))
+                        foreach (var albumElement in indexDocument.Element("qiyidownload").Elements("album"))
                         {
-                            if (xe != null)
+                            if (albumElement != null)
                             {
                                 OfflineDataBase item = new OfflineDataBase();
 
-                                ConvertToOfflineDataBaseItem(xe, ref item);
+                                ConvertToOfflineDataBaseItem(albumElement, ref item);
                                 //添加数据库——
                                 string fileName = item.TvId + ".mp4";
 
                                 // FileHelper只认LocalFolder下一级目录名，旧临时视频目录是完整路径
-                                StorageFile sourcefromile = (await (await StorageFolder.GetFolderFromPathAsync(oldTempVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
-                                if (sourcefromile != null)
+                                StorageFile sourceFile = (await (await StorageFolder.GetFolderFromPathAsync(oldTempVideoDir)).GetFilesAsync()).FirstOrDefault(f => f.Name == fileName);
+                                if (sourceFile != null)
                                 {
 
-                                    StorageFile temp_shadow_file = sourcefromile;
                                     StorageFolder destinationFolder = await FileHelper.CreateDir(Downloader.TempDownloadDir);
-                                    await (temp_shadow_file.MoveAsync(destinationFolder, fileName, NameCollisionOption.ReplaceExisting));
-                                    temp_shadow_file = null;
+                                    await (sourceFile.MoveAsync(destinationFolder, fileName, NameCollisionOption.ReplaceExisting));
 
                                 }
                                 DataBaseHelper.AddOffline(item);
@@ -1852,8 +1847,7 @@ namespace BrareRo.View
         {
             StorageFile file = await FileHelper.GetFile(fileNamer, oldDir);
             var result = await FileIO.ReadTextAsync(file);
-            XDocument doc = XDocument.Parse(result);
-            return doc;
+            return XDocument.Parse(result);
         }
 
         private void ConvertToOfflineDataBaseItem(XElement item, ref OfflineDataBase albumDataBase)
@@ -1940,8 +1934,8 @@ namespace BrareRo.View
                 tileUpdater.EnableNotificationQueue(true);
                 
                 tileUpdater.Clear();
-                string _Ts = @"<tile><visual version='3' addImageQuery='true'><binding template='TileWide310x150ImageAndText01' fallback='TileWideImageAndText01'><image id='1' src='{0}' alt='Web image'/></binding></visual></tile>";
-                XmlDocument _xmlDoc = new XmlDocument();
+                string tileTemplate = @"<tile><visual version='3' addImageQuery='true'><binding template='TileWide310x150ImageAndText01' fallback='TileWideImageAndText01'><image id='1' src='{0}' alt='Web image'/></binding></visual></tile>";
+                XmlDocument tileXml = new XmlDocument();
                 try
                 {
                     for (int i = 0; i < MainFocusList.Count; i++)
@@ -1951,12 +1945,12 @@ namespace BrareRo.View
                         {
                             break;
                         }
-                        string xmlString = string.Format(_Ts,
+                        string xmlString = string.Format(tileTemplate,
                               MainFocusList[i].FocusImgUrl);
 
-                        _xmlDoc.LoadXml(xmlString);
+                        tileXml.LoadXml(xmlString);
 
-                        TileNotification tile = new TileNotification(_xmlDoc);
+                        TileNotification tile = new TileNotification(tileXml);
 
                         tileUpdater.Update(tile);
                     }
