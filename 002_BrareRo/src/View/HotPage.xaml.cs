@@ -28,14 +28,14 @@ namespace BrareRo.View
         public HotPageViewModel hotPageVM;
         private TimeSpan playedTimeSpan;
         MediaElement CurrentPlayer;
-        DispatcherTimer RTimeCounter;
+        DispatcherTimer playSecondsTimer;
 
         private bool canCount = true;                       //能否计数
-        private int previewIndex;                           //上一帧的播放索引
+        private int previousIndex;                          //上一帧的播放索引
         private int currentIndex;                           //当前播放索引
         private int playingIndex;                           //正在播放的索引
         private bool pauseMode = true;                      //是否暂停模式
-        private DateTime tempTime;                          //临时时间
+        private DateTime loadStartTime;                     //临时时间
         private ScrollViewer scrollViewer;
 
 
@@ -87,9 +87,9 @@ namespace BrareRo.View
                 {
                     if (!pauseMode)
                     {
-                        // PlayVideo sets previewIndex to currentIndex again at its end, so this
+                        // PlayVideo sets previousIndex to currentIndex again at its end, so this
                         // only matters while that call is still awaiting.
-                        previewIndex = currentIndex - 1;
+                        previousIndex = currentIndex - 1;
                         PlayVideo();
                     }
                 }
@@ -154,12 +154,12 @@ namespace BrareRo.View
             // continuously; positions of zero are skipped so the last real position survives a
             // reset of the player.
             CompositionTarget.Rendering += CompositionTarget_Rendering;
-            RTimeCounter = new DispatcherTimer();
+            playSecondsTimer = new DispatcherTimer();
             // PlayLog_Rpt counts whole seconds of play time; canCount, driven by the player state,
             // stops the count while paused.
-            RTimeCounter.Interval = TimeSpan.FromSeconds(1);
-            RTimeCounter.Tick += MyTime_RTimeCounter;
-            RTimeCounter.Start();
+            playSecondsTimer.Interval = TimeSpan.FromSeconds(1);
+            playSecondsTimer.Tick += PlaySecondsTimer_Tick;
+            playSecondsTimer.Start();
 
             // The ScrollViewer inside the list template is searched for at load time, because the
             // template exists only after the page has loaded. If no ScrollViewer or state group is
@@ -170,10 +170,10 @@ namespace BrareRo.View
                 FrameworkElement childOfScrollView = VisualTreeHelper.GetChild(scrollViewer, 0) as FrameworkElement;
                 if (childOfScrollView != null)
                 {
-                    VisualStateGroup visualState = this.FindVisualState(childOfScrollView, "ScrollingIndicatorStates");
-                    if (visualState != null)
+                    VisualStateGroup scrollingStates = this.FindVisualState(childOfScrollView, "ScrollingIndicatorStates");
+                    if (scrollingStates != null)
                     {
-                        visualState.CurrentStateChanged += VisualStateGroup_CurrentStateChanged;
+                        scrollingStates.CurrentStateChanged += VisualStateGroup_CurrentStateChanged;
                     }
                 }
             }
@@ -191,7 +191,7 @@ namespace BrareRo.View
         private void HotPage_Unloaded(object sender, RoutedEventArgs e)
         {
             CompositionTarget.Rendering -= CompositionTarget_Rendering;
-            RTimeCounter.Stop();
+            playSecondsTimer.Stop();
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace BrareRo.View
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MyTime_RTimeCounter(object sender, object e)
+        private void PlaySecondsTimer_Tick(object sender, object e)
         {
             if (canCount)
             {
@@ -371,13 +371,13 @@ namespace BrareRo.View
                     }
                     hotPageVM.HotPointVideo[currentIndex].IsProgressVisible = Visibility.Visible;
                     hotPageVM.HotPointVideo[currentIndex].IsProgress = true;
-                    tempTime = DateTime.Now;
+                    loadStartTime = DateTime.Now;
                     // Album details are requested only when the item has no TV data or no URL. On
                     // failure, or with no TV data to play, the play icon comes back and nothing is
                     // loaded.
                     if (hotPageVM.HotPointVideo[currentIndex].CurrentTv == null || String.IsNullOrEmpty(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url))
                     {
-                        var albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, "windowsphone", hotPageVM.HotPointVideo[currentIndex].AlbumId, App.Res_Type, TorleLio.X_PARAM.ENORMAL_PLAY, "", "", "8,4,128", "", "", "");
+                        var albumInfo = await TorleLio.DorlaNor.GetAlbumAsync(App.BaseUrl_Json, UrlHelper.KEY, UrlHelper.VersionInit, TorleLio.ConstValue.Platform_Phone, hotPageVM.HotPointVideo[currentIndex].AlbumId, App.Res_Type, TorleLio.X_PARAM.ENORMAL_PLAY, "", "", "8,4,128", "", "", "");
                         if (albumInfo != null)
                         {
                             if (albumInfo.Episodes != null && albumInfo.Episodes.current != null)
@@ -399,21 +399,21 @@ namespace BrareRo.View
                             return;
                         }
                     }
-                    // API load time is the milliseconds from tempTime to now; for example, 350.5
+                    // API load time is the milliseconds from loadStartTime to now; for example, 350.5
                     // means the album request took about a third of a second. It is measured even
                     // when no request was made.
-                    App.VvData.PlayLog_Api_LoadTime = (DateTime.Now - tempTime).TotalMilliseconds.ToString();
+                    App.VvData.PlayLog_Api_LoadTime = (DateTime.Now - loadStartTime).TotalMilliseconds.ToString();
                     App.VvData.PlayLog_Category_ID = hotPageVM.HotPointVideo[currentIndex].CategoryId.ToString();
 
                     //初始化当前历史记录
                     Model.History.InitHistory(hotPageVM.HotPointVideo[currentIndex]);
 
-                    // tempTime is reset so that the address load time and the later MediaOpened
+                    // loadStartTime is reset so that the address load time and the later MediaOpened
                     // load time each measure only their own step.
-                    tempTime = DateTime.Now;
+                    loadStartTime = DateTime.Now;
                     //获取最新mp4地址
                     string mp4Url = await Downloader.GetDownloadUrl(hotPageVM.HotPointVideo[currentIndex].CurrentTv.Url);
-                    App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - tempTime).TotalMilliseconds.ToString();
+                    App.VvData.PlayLog_Addr_LoadTime = (DateTime.Now - loadStartTime).TotalMilliseconds.ToString();
                     // A null address leaves the player hidden and still removes the progress ring.
                     if (mp4Url != null)
                     {
@@ -432,7 +432,7 @@ namespace BrareRo.View
                     }
                     hotPageVM.HotPointVideo[currentIndex].IsPlayIconVisible = Visibility.Visible;
                 }
-                previewIndex = currentIndex;
+                previousIndex = currentIndex;
             }
         }
 
@@ -483,7 +483,7 @@ namespace BrareRo.View
             else if (CurrentPlayer.CurrentState == MediaElementState.Opening)
             {
                 canCount = true;
-                tempTime = DateTime.Now;
+                loadStartTime = DateTime.Now;
 
                 App.VvData.PlayLog_Buffer_Cnt = 0;
                 App.VvData.PlayLog_BufferTime = "";
@@ -509,7 +509,7 @@ namespace BrareRo.View
         /// <param name="e"></param>
         private void Player_MediaOpened(object sender, RoutedEventArgs e)
         {
-            App.VvData.PlayLog_Load_Time = (DateTime.Now - tempTime).TotalMilliseconds.ToString();
+            App.VvData.PlayLog_Load_Time = (DateTime.Now - loadStartTime).TotalMilliseconds.ToString();
             if (App.history.VideoPlayTime > 0)
             {
                 // A saved position from the history, in seconds, is resumed once the media has
@@ -602,16 +602,15 @@ namespace BrareRo.View
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void VisualStateGroup_CurrentStateChanged(object Sender, VisualStateChangedEventArgs e)
+        private void VisualStateGroup_CurrentStateChanged(object sender, VisualStateChangedEventArgs e)
         {
             //判断list的状态，根据偏移值计算处当前播放视频的索引
-            var tempHeight = scrollViewer.ScrollableHeight;
             // When nothing can scroll, ScrollableHeight is 0 and currentIndex keeps its last value
             // instead of being recomputed from the offset.
-            if (tempHeight != 0)
+            if (scrollViewer.ScrollableHeight != 0)
             {
-                var tempOffset = scrollViewer.VerticalOffset;
-                if (tempOffset <= 0.1)
+                var offset = scrollViewer.VerticalOffset;
+                if (offset <= 0.1)
                 {
                     currentIndex = 0;
                 }
@@ -620,7 +619,7 @@ namespace BrareRo.View
                     // With the list scrolling in item units, a VerticalOffset of 2.5 gives
                     // (int)(2.43) / 1 + 1 = 3, so any offset past an item boundary selects the
                     // next item; offsets up to 0.1 are treated as the first item.
-                    currentIndex = (int)(tempOffset - 0.07) / 1 + 1;
+                    currentIndex = (int)(offset - 0.07) / 1 + 1;
                 }
             }
             // Scrolling away from the item that raised MediaOpened stops it by clearing its source
@@ -632,10 +631,10 @@ namespace BrareRo.View
                 if (hotPageVM.HotPointVideo.Count > playingIndex)
                 {
                     pauseMode = true;
-                    var tempModel = hotPageVM.HotPointVideo[playingIndex];
-                    tempModel.RealMp4Url = string.Empty;
-                    tempModel.IsPlayerVisible = Visibility.Collapsed;
-                    tempModel.IsPlayIconVisible = Visibility.Visible;
+                    var playingItem = hotPageVM.HotPointVideo[playingIndex];
+                    playingItem.RealMp4Url = string.Empty;
+                    playingItem.IsPlayerVisible = Visibility.Collapsed;
+                    playingItem.IsPlayIconVisible = Visibility.Visible;
                 }
             }
         }
