@@ -118,24 +118,24 @@ namespace BrareRo.View
                     // A launch from a tile builds a new CurrentChannelCategory from the id alone,
                     // and its Name is looked up by id.
                     _albumCollectionVM.IsDataInvalid = false;
-                    string UA = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.UserAgent);
+                    string userAgent = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.UserAgent);
 
                     // The signing key is switched only while it is still the default key and the
                     // stored user agent contains one of the entries in App.Db_Support_UA. Once
                     // switched, the check does not run again, because UrlHelper.KEY no longer
                     // equals sign_key.
-                    if (!string.IsNullOrEmpty(UA) && UrlHelper.KEY == AppConstants.sign_key)
+                    if (!string.IsNullOrEmpty(userAgent) && UrlHelper.KEY == AppConstants.sign_key)
                     {
-                        bool isIn = false;
+                        bool isSupportedUserAgent = false;
                         foreach (string item in App.Db_Support_UA)
                         {
-                            if (UA.Contains(item))
+                            if (userAgent.Contains(item))
                             {
-                                isIn = true;
+                                isSupportedUserAgent = true;
                                 break;
                             }
                         }
-                        if (isIn)
+                        if (isSupportedUserAgent)
                         {
                             // The base URL is rebuilt right after the key changes, so later
                             // requests are built with the new key.
@@ -153,10 +153,10 @@ namespace BrareRo.View
                     // The tile parameter starts with the 19-character prefix
                     // "FromChannel=Channel", so Substring(19) keeps only the channel id that
                     // follows it. For example, "FromChannel=Channel5" gives "5".
-                    string pathId = e.Parameter.ToString().Substring(19);
+                    string channelId = e.Parameter.ToString().Substring(19);
                     //初始化频道字段
-                    App.channelIdFromShellTile = Utility.ToInt32(pathId);
-                    _albumCollectionVM.CurrentChannelCategory = new Channel() { Id = Utility.ToInt32(pathId), Name = DataConvertHelper.GetCategoryTitleById(Utility.ToInt32(pathId)) };
+                    App.channelIdFromShellTile = Utility.ToInt32(channelId);
+                    _albumCollectionVM.CurrentChannelCategory = new Channel() { Id = Utility.ToInt32(channelId), Name = DataConvertHelper.GetCategoryTitleById(Utility.ToInt32(channelId)) };
 
                     // The version/login request is awaited before the channel-dependent setup
                     // below, so that setup runs only after it completes.
@@ -404,7 +404,7 @@ namespace BrareRo.View
                 {
                     DualAlbumModel model = button.DataContext as DualAlbumModel;
                     string id = string.Empty;
-                    string pType = string.Empty;
+                    string purchaseType = string.Empty;
 
                     // The tapped button's Tag holds the AlbumId of its cell, and that tells which
                     // of Left, Middle or Right was tapped. Any Tag that is not Left or Middle is
@@ -412,42 +412,42 @@ namespace BrareRo.View
                     if (button.Tag.ToString() == model.Left.AlbumId)
                     {
                         id = model.Left.AlbumId;
-                        pType = model.Left.Purchase_type;
+                        purchaseType = model.Left.Purchase_type;
                     }
                     else if (button.Tag.ToString() == model.Middle.AlbumId)
                     {
                         id = model.Middle.AlbumId;
-                        pType = model.Middle.Purchase_type;
+                        purchaseType = model.Middle.Purchase_type;
                     }
                     else
                     {
                         id = model.Right.AlbumId;
-                        pType = model.Right.Purchase_type;
+                        purchaseType = model.Right.Purchase_type;
                     }
 
                     // Purchase type "0" opens the album directly. "1" and "2" go on to the member
                     // checks below, and any other value does nothing.
-                    if (pType == "0")
+                    if (purchaseType == "0")
                     {
-                        var nd = new NavigateData()
+                        var navigateData = new NavigateData()
                         {
                             AlbumId = id,
                         };
-                        this.Frame.Navigate(typeof(AlbumPage), nd);
+                        this.Frame.Navigate(typeof(AlbumPage), navigateData);
                         return;
                     }
-                    else if ((pType == "1") || (pType == "2")) { }
+                    else if ((purchaseType == "1") || (purchaseType == "2")) { }
                     else return;
 
                     // A stored deadline setting of any non-empty value opens the album without any
                     // prompt.
                     if (!string.IsNullOrEmpty(IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.deadline)))
                     {
-                        var nd = new NavigateData()
+                        var navigateData = new NavigateData()
                         {
                             AlbumId = id,
                         };
-                        this.Frame.Navigate(typeof(AlbumPage), nd);
+                        this.Frame.Navigate(typeof(AlbumPage), navigateData);
                         return;
                     }
 
@@ -464,7 +464,7 @@ namespace BrareRo.View
                         result = await MessageBox.Show("请点击确认为VIP会员付费", "是否为VIP会员付费", MessageBoxButton.OKCancel);
                         if (MessageBoxResult.OK == result)
                         {
-                            var launched = Windows.System.Launcher.LaunchUriAsync(new Uri(@"http://serv.vip.example/order/preview.action?qy_fr=WS-VIP-3102&pid=YOUR_PARTNER_ID&"));
+                            Windows.System.Launcher.LaunchUriAsync(new Uri(@"http://serv.vip.example/order/preview.action?qy_fr=WS-VIP-3102&pid=YOUR_PARTNER_ID&"));
                         }
                     }
                     else
@@ -473,7 +473,7 @@ namespace BrareRo.View
                         if (MessageBoxResult.OK == result)
                         {
                             // Launch the URI
-                            var success = await Windows.System.Launcher.LaunchUriAsync(new Uri(@"http://serv.vip.example/order/preview.action?qy_fr=WS-VIP-3102&pid=YOUR_PARTNER_ID&"));
+                            await Windows.System.Launcher.LaunchUriAsync(new Uri(@"http://serv.vip.example/order/preview.action?qy_fr=WS-VIP-3102&pid=YOUR_PARTNER_ID&"));
                             // After the payment page is launched, the user is sent to Account and
                             // the stored user info is cleared.
                             this.Frame.Navigate(typeof(Account));
@@ -686,7 +686,7 @@ namespace BrareRo.View
             DeleteItem(leafCategory);
         }
 
-        private void DataErrGrid_Refresh_Click(object sender, RoutedEventArgs e)
+        private void DataErrGrid_Back_Click(object sender, RoutedEventArgs e)
         {
             // Back leaves the page when there is a previous page. Otherwise it closes the app.
             if (this.Frame.CanGoBack)
