@@ -270,7 +270,7 @@ namespace Tests
             try
             {
                 Page page = Open(typeof(OfflineDownloadPage));
-                ListBox downloaded = Named<ListBox>(page, "lbDownloads"), downloading = Named<ListBox>(page, "lbDownloads2");
+                ListBox downloaded = Named<ListBox>(page, "lbDownloads"), downloading = Named<ListBox>(page, "lbDownloading");
                 Assert.Contains(Ui(() => downloaded.Items.Cast<AlbumModel>().ToList()), a => a.First_Tv_ID == done.TvId);
                 Assert.Contains(Ui(() => downloading.Items.Cast<DownloadingVideoModel>().ToList()), v => v.TvID == running.TvId && v.DownloadStatus == "暂停");
 
@@ -298,7 +298,7 @@ namespace Tests
             row.DownloadStatus = "暂停";
             Ui(() => { DataBaseHelper.AddOffline(row); return 0; });
             Page page = Open(typeof(OfflineDownloadPage));
-            ListBox downloading = Named<ListBox>(page, "lbDownloads2");
+            ListBox downloading = Named<ListBox>(page, "lbDownloading");
             int index = Ui(() => downloading.Items.Cast<DownloadingVideoModel>().ToList().FindIndex(v => v.TvID == row.TvId));
 
             // the phone selects the item as the finger goes down, before the tap
@@ -569,7 +569,7 @@ namespace Tests
             try
             {
                 Page page = Open(typeof(OfflineDownloadPage));
-                ListBox downloading = Named<ListBox>(page, "lbDownloads2");
+                ListBox downloading = Named<ListBox>(page, "lbDownloading");
                 Ui(() => Downloader.DownloadOneVideo(first.TvId)).Wait();
                 Until(() => downloading.Items.Cast<DownloadingVideoModel>().Any(v => v.TvID == first.TvId && v.DownloadStatus == "离线中"), "the first episode running");
 
@@ -598,7 +598,7 @@ namespace Tests
             WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = SlowProxy();
             try
             {
-                ListBox downloading = Named<ListBox>(Open(typeof(OfflineDownloadPage)), "lbDownloads2");
+                ListBox downloading = Named<ListBox>(Open(typeof(OfflineDownloadPage)), "lbDownloading");
                 Ui(() => Downloader.DownloadOneVideo(running.TvId)).Wait();
                 Until(() => downloading.Items.Cast<DownloadingVideoModel>().Any(v => v.TvID == running.TvId && v.DownloadStatus == "离线中"), "the first episode running");
 

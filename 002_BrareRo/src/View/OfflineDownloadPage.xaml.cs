@@ -151,7 +151,7 @@ namespace BrareRo.View
                 model.IsCheckVisible = Visibility.Collapsed;
                 model.IsChecked = false;
             }
-            if (noDownloads2.Visibility == Visibility.Collapsed)
+            if (noDownloading.Visibility == Visibility.Collapsed)
             {
                 if (!commandBar.PrimaryCommands.Contains(EditButton))
                 {
@@ -210,11 +210,11 @@ namespace BrareRo.View
                     App.VvData.PlayLog_From_Type = "12";  //离线下载
                     App.VvData.PlayLog_From_Sub_Type = "0";
 
-                    NavigateData nd = new NavigateData();
-                    nd.AlbumId = model.AlbumId;
-                    nd.TvId = model.First_Tv_ID;
+                    NavigateData navigateData = new NavigateData();
+                    navigateData.AlbumId = model.AlbumId;
+                    navigateData.TvId = model.First_Tv_ID;
                     App.IsFullMode = true;
-                    this.Frame.Navigate(typeof(AlbumPage), nd);
+                    this.Frame.Navigate(typeof(AlbumPage), navigateData);
                 }
             }
         }
@@ -274,7 +274,7 @@ namespace BrareRo.View
                                 // Pausing the running item stops the downloader first, then
                                 // records the pause in the database and in the row, and then hands
                                 // over to the next waiting item, if any.
-                                InitDownloader();
+                                StopDownloader();
                                 Downloader.downloadStatus.ProgressStatus = ProgressStatus.PausedByApplication;
                                 DataBaseHelper.UpdateOfflineStatus(OfflineDownloadVM.DownloadingVideo[CurrentIndex].TvID, "暂停");
                                 SetCurrentToPause(CurrentIndex);
@@ -296,7 +296,7 @@ namespace BrareRo.View
                                 }
                                 else
                                 {
-                                    InitDownloader();
+                                    StopDownloader();
                                     await Downloader.DownloadOneVideo(OfflineDownloadVM.DownloadingVideo[CurrentIndex].TvID);
                                 }
                             }
@@ -312,7 +312,7 @@ namespace BrareRo.View
                                 }
                                 else
                                 {
-                                    InitDownloader();
+                                    StopDownloader();
                                     await Downloader.DownloadOneVideo(OfflineDownloadVM.DownloadingVideo[CurrentIndex].TvID);
                                 }
                             }
@@ -432,9 +432,9 @@ namespace BrareRo.View
                 commandBar.Visibility = Visibility.Visible;
             }
             DeleteButton.IsEnabled = false;
-            if (!commandBar.PrimaryCommands.Contains(CancelButton))
+            if (!commandBar.PrimaryCommands.Contains(ClearButton))
             {
-                commandBar.PrimaryCommands.Add(CancelButton);
+                commandBar.PrimaryCommands.Add(ClearButton);
                 commandBar.Visibility = Visibility.Visible;
             }
             if (PivotDownload.SelectedIndex == 0)
@@ -500,7 +500,7 @@ namespace BrareRo.View
             }
             DeleteLists.Clear();
             SetDownloadsUI();
-            float OfflineDownloadVMVideostotalSpace = await SetSpaceMsg();
+            await SetSpaceMsg();
         }
 
         async private void DeleteDownloadingVideos()
@@ -513,10 +513,10 @@ namespace BrareRo.View
             for (int i = 0; i < OfflineDownloadVM.DownloadingVideo.Count; i++)
             {
                 // Matching on TvId against the downloader's status is how the running item is
-                // found; InitDownloader stops it before its partial file is deleted below.
+                // found; StopDownloader stops it before its partial file is deleted below.
                 if (OfflineDownloadVM.DownloadingVideo[i].IsChecked && Downloader.downloadStatus != null && Downloader.downloadStatus.TvId == OfflineDownloadVM.DownloadingVideo[i].TvID)
                 {
-                    InitDownloader();
+                    StopDownloader();
                     current = i;
                     break;
                 }
@@ -586,7 +586,7 @@ namespace BrareRo.View
                 {
                     // All downloading files are about to be deleted, so the running download is
                     // stopped first.
-                    InitDownloader();
+                    StopDownloader();
                     await FileHelper.DeleteVideo(FileHelper.FileType.DownloadingFile, null);
                     DataBaseHelper.ClearOffline("0");
                     OfflineDownloadVM.DownloadingVideo.Clear();
@@ -599,7 +599,7 @@ namespace BrareRo.View
         /// Stops whatever is downloading: marks it paused, aborts the request, disposes the open
         /// file stream and resets DownLoadCount to zero.
         /// </summary>
-        void InitDownloader()
+        void StopDownloader()
         {
             if (Downloader.downloadStatus != null)
             {
@@ -711,14 +711,14 @@ namespace BrareRo.View
             if (OfflineDownloadVM.DownloadingVideo.Count() == 0)
             {
                 commandBar.Visibility = Visibility.Collapsed;
-                noDownloads2.Visibility = Visibility.Visible;
-                lbDownloads2.IsHitTestVisible = false;
+                noDownloading.Visibility = Visibility.Visible;
+                lbDownloading.IsHitTestVisible = false;
             }
             else
             {
                 commandBar.Visibility = Visibility.Visible;
-                noDownloads2.Visibility = Visibility.Collapsed;
-                lbDownloads2.IsHitTestVisible = true;
+                noDownloading.Visibility = Visibility.Collapsed;
+                lbDownloading.IsHitTestVisible = true;
             }
         }
 
@@ -728,12 +728,12 @@ namespace BrareRo.View
         /// </summary>
         async Task<float> SetSpaceMsg()
         {
-            long Space = await FileHelper.GetFreeSpace();
-            long totalSpace = Space / 1024 / 1024;
-            string GBTotalSpace = (totalSpace / 1024f).ToString("#0.00");
-            txtSpaceMsg.Text = "存储空间：" + "剩余" + GBTotalSpace + "GB";
+            long freeBytes = await FileHelper.GetFreeSpace();
+            long freeMegabytes = freeBytes / 1024 / 1024;
+            string freeGigabytes = (freeMegabytes / 1024f).ToString("#0.00");
+            txtSpaceMsg.Text = "存储空间：" + "剩余" + freeGigabytes + "GB";
 
-            return totalSpace / 1024f;
+            return freeMegabytes / 1024f;
         }
         #endregion
     }
