@@ -137,13 +137,13 @@ namespace BrareRo.View
         private void InitPage()
         {
             // The XAML declares all four buttons, so on first load this strips Edit, Delete and
-            // Cancel and leaves only Sync; Edit is added back below once records exist. On a later
+            // Clear and leaves only Sync; Edit is added back below once records exist. On a later
             // load the bar holds fewer than four, so nothing is removed.
             if (commandBar.PrimaryCommands.Count == 4)
             {
                 commandBar.PrimaryCommands.Remove(EditButton);
                 commandBar.PrimaryCommands.Remove(DeleteButton);
-                commandBar.PrimaryCommands.Remove(CancelButton);
+                commandBar.PrimaryCommands.Remove(ClearButton);
             }
         }
 
@@ -163,7 +163,7 @@ namespace BrareRo.View
         #region 删除所选记录
         private void DeleteChoosed()
         {
-            string cleanid = null;
+            string tvIdList = null;
             if (_viewModel.PlayRecords.Count > 0)
             {
                 // The loop walks a copy because it removes records from PlayRecords, and changing
@@ -182,7 +182,7 @@ namespace BrareRo.View
                             // Cloud ids are sent as the tv id plus "_1", comma-joined. For
                             // example, checked ids 101 and 205 give "101_1,205_1". The last
                             // record's id joins those of the records removed before it.
-                            cleanid = (cleanid == null ? "" : cleanid + ",") + record.First_Tv_ID + "_1";
+                            tvIdList = (tvIdList == null ? "" : tvIdList + ",") + record.First_Tv_ID + "_1";
                             //从历史表中删除
                             DataBaseHelper.HistoryClear();
 
@@ -194,13 +194,13 @@ namespace BrareRo.View
                         }
                         else
                         {
-                            if (cleanid == null)
+                            if (tvIdList == null)
                             {
-                                cleanid = record.First_Tv_ID + "_1";
+                                tvIdList = record.First_Tv_ID + "_1";
                             }
                             else
                             {
-                                cleanid = cleanid + "," + record.First_Tv_ID + "_1";
+                                tvIdList = tvIdList + "," + record.First_Tv_ID + "_1";
                             }
                             //从历史表删除
                             DataBaseHelper.HistoryDelete(record.First_Tv_ID);
@@ -236,11 +236,11 @@ namespace BrareRo.View
                 }
             }
             UpdateUI();
-            if (cleanid != null)
+            if (tvIdList != null)
             {
                 // The cloud delete runs only after the local table and the list are updated, and
                 // only if something was checked. Cleanup "0" deletes just the listed ids.
-                DeleteHistory(cleanid, "0");
+                DeleteHistory(tvIdList, "0");
             }
         }
         #endregion
@@ -333,9 +333,9 @@ namespace BrareRo.View
                 commandBar.PrimaryCommands.Add(DeleteButton);
             }
             DeleteButton.IsEnabled = false;
-            if (!commandBar.PrimaryCommands.Contains(CancelButton))
+            if (!commandBar.PrimaryCommands.Contains(ClearButton))
             {
-                commandBar.PrimaryCommands.Add(CancelButton);
+                commandBar.PrimaryCommands.Add(ClearButton);
             }
         }
         #endregion 
@@ -374,14 +374,14 @@ namespace BrareRo.View
             {
                 JObject json = JObject.Parse(result);
                 //加载下载记录
-                int download_OldCloudVideoNum = json["response"]["download_result"]["data"].Count();
-                int remind_updateVideoNum = 0;     //是否有订阅资源
+                int historyCount = json["response"]["download_result"]["data"].Count();
+                int remindCount = 0;     //是否有订阅资源
                 //更新提醒
                 if (result.Contains("remind_result"))
                 {
-                    remind_updateVideoNum = json["response"]["remind_result"]["data"].Count();
+                    remindCount = json["response"]["remind_result"]["data"].Count();
                     //加载提醒记录
-                    if (remind_updateVideoNum > 0)
+                    if (remindCount > 0)
                     {
                         if (_viewModel.RemindRecords == null)
                         {
@@ -392,35 +392,35 @@ namespace BrareRo.View
                             _viewModel.RemindRecords.Clear();
                         }
 
-                        for (int i = 0; i < remind_updateVideoNum; i++)
+                        for (int i = 0; i < remindCount; i++)
                         {
-                            AlbumModel videoCloudModel = XmlDataPraser.GetRemindSmallAlbum(json["response"]["remind_result"]["data"][i]);
-                            if (videoCloudModel != null)
+                            AlbumModel remindAlbum = XmlDataPraser.GetRemindSmallAlbum(json["response"]["remind_result"]["data"][i]);
+                            if (remindAlbum != null)
                             {
                                 // These keys put reminder items in their own "有更新" group, sorted
                                 // first. Edit mode uses the same text to keep them from being
                                 // selected.
-                                videoCloudModel.SortedKey = "有更新";
-                                videoCloudModel.OrderKey = "a";
-                                _viewModel.RemindRecords.Add(videoCloudModel);
+                                remindAlbum.SortedKey = "有更新";
+                                remindAlbum.OrderKey = "a";
+                                _viewModel.RemindRecords.Add(remindAlbum);
                             }
                         }
                     }
                 }
 
-                if (download_OldCloudVideoNum > 0)
+                if (historyCount > 0)
                 {
                     // The local history is replaced only when the cloud returns at least one
                     // record. An empty cloud result leaves the local records untouched.
                     DataBaseHelper.HistoryClear();
                     ObservableCollection<AlbumModel> list = new ObservableCollection<AlbumModel>();
                     //加载下载记录
-                    for (int i = 0; i < download_OldCloudVideoNum; i++)
+                    for (int i = 0; i < historyCount; i++)
                     {
                         // Each cloud entry is stored locally and also turned into a list item.
-                        HistoryDataBase videoCloudModel = DataBaseHelper.GetHistoryDataBase(json["response"]["download_result"]["data"][i]);
+                        HistoryDataBase history = DataBaseHelper.GetHistoryDataBase(json["response"]["download_result"]["data"][i]);
                         DataBaseHelper.CloudHistoryAdd(DataBaseHelper.GetCloudHistoryDataBase(json["response"]["download_result"]["data"][i]));
-                        list.Add(PlayRecordPageVM.GetHisAlbum(videoCloudModel));
+                        list.Add(PlayRecordPageVM.GetHisAlbum(history));
                     }
                     _viewModel.OnGetPlayRecords(list);
                     // If the sync finished while in edit mode, the refreshed items get their
@@ -522,9 +522,9 @@ namespace BrareRo.View
                 AlbumModel record = (sender as Button).DataContext as AlbumModel;
                 if (record != null)
                 {
-                    // Edit mode is recognised by Delete or Cancel being in the bar. Taps then
+                    // Edit mode is recognised by Delete or Clear being in the bar. Taps then
                     // toggle selection instead of opening the title.
-                    if (commandBar.PrimaryCommands.Contains(DeleteButton) || commandBar.PrimaryCommands.Contains(CancelButton))
+                    if (commandBar.PrimaryCommands.Contains(DeleteButton) || commandBar.PrimaryCommands.Contains(ClearButton))
                     {
                         //处于编辑状态
                         //切换 Ckeck
@@ -532,18 +532,18 @@ namespace BrareRo.View
                         {
                             record.IsChecked = false;
                             //判断是否所有选择框均未选中
-                            bool isUncheckAll = false;
+                            bool anyChecked = false;
                             // The flag is set as soon as any record is still checked. Delete is
                             // disabled only when none remain.
-                            foreach (AlbumModel albumModel1 in _viewModel.PlayRecords)
+                            foreach (AlbumModel other in _viewModel.PlayRecords)
                             {
-                                if (albumModel1.IsChecked)
+                                if (other.IsChecked)
                                 {
-                                    isUncheckAll = true;
+                                    anyChecked = true;
                                     break;
                                 }
                             }
-                            if (!isUncheckAll)
+                            if (!anyChecked)
                             {
                                 DeleteButton.IsEnabled = false;
                             }
