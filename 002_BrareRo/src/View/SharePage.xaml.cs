@@ -27,7 +27,7 @@ namespace BrareRo.View
 
         private string sendShareMsg = "";
 
-        private string tempUname;
+        private string loginNickname;
 
         /// <summary>
         /// 分享页面初始化
@@ -59,33 +59,33 @@ namespace BrareRo.View
             // whatever the user has edited.
             if (e.NavigationMode == NavigationMode.New)
             {
-                string sharemsg = null;
+                string videoTitle = null;
                 if (e.Parameter != null)
                 {
-                    sharemsg = e.Parameter.ToString();
+                    videoTitle = e.Parameter.ToString();
                 }
-                if (!string.IsNullOrEmpty(sharemsg))
+                if (!string.IsNullOrEmpty(videoTitle))
                 {
-                    textShare.Text = string.Format(PromtMessage.FXWeiBo, sharemsg);
+                    textShare.Text = string.Format(PromtMessage.FXWeiBo, videoTitle);
                 }
                 
             }
 
             // A stored access token means an account is already bound. Without one, the embedded
             // login page (type "2") is shown instead.
-            string atonToken = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.AccessToken);
-            if (!string.IsNullOrEmpty(atonToken))
+            string accessToken = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.AccessToken);
+            if (!string.IsNullOrEmpty(accessToken))
             {
                 sharePanle.Visibility = Visibility.Visible;
                 string uName = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Uname);
-                string nickNae= IsolatedSettingsHelper.GetSetting("nickname");
+                string nickName= IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.nickname);
                 if(!string.IsNullOrEmpty(uName))
                 {
                     UserNameTextBlock.Text = uName;
                 }
-                else if(!string.IsNullOrEmpty(nickNae))
+                else if(!string.IsNullOrEmpty(nickName))
                 {
-                    UserNameTextBlock.Text = nickNae;
+                    UserNameTextBlock.Text = nickName;
                 }
             }
             else
@@ -122,8 +122,8 @@ namespace BrareRo.View
             // {"code":"A00000"}, fail this check and are ignored.
             if (jsonUserDataValue != null && jsonUserDataValue.Contains("domain") && jsonUserDataValue.Contains("cookie_uid")) // 刷新后得到的脚本：{"code":"A00000"}
             {
-                JsonUserData jogj = JsonConvert.DeserializeObject<JsonUserData>(jsonUserDataValue);
-                if (jogj.code == "A00000")
+                JsonUserData userData = JsonConvert.DeserializeObject<JsonUserData>(jsonUserDataValue);
+                if (userData.code == "A00000")
                 {
                     // Takes the fifth '{'-delimited segment up to its first '}' and re-wraps it in
                     // braces, so it depends on the exact nesting order of the login response. If
@@ -131,9 +131,9 @@ namespace BrareRo.View
                     // an async void handler the exception is not caught here.
                     jsonUserDataValue = jsonUserDataValue.Split('{').ElementAt(4).Split('}').ElementAt(0);
                     jsonUserDataValue = "{" + jsonUserDataValue + "}";
-                    JsonCookieQencry jcq = JsonConvert.DeserializeObject<JsonCookieQencry>(jsonUserDataValue);
-                    tempUname = jogj.data.userInfo.nickname;
-                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, tempUname);
+                    JsonCookieQencry cookieQencry = JsonConvert.DeserializeObject<JsonCookieQencry>(jsonUserDataValue);
+                    loginNickname = userData.data.userInfo.nickname;
+                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, loginNickname);
                     // The full account record is only rewritten when no cookie_qencry is stored
                     // yet. With an existing cookie, only Uname is updated above, and binding info
                     // is still fetched with the new cookie below.
@@ -141,13 +141,13 @@ namespace BrareRo.View
                     {
                         IsolatedSettingsHelper.ClearUserInfo();
                         IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.LogType, "2"); // 保存登录类型
-                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.uid, jogj.data.uid);
-                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.nickname, jogj.data.userInfo.nickname);
-                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, jogj.data.userInfo.icon.l);
-                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, jcq.value);
+                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.uid, userData.data.uid);
+                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.nickname, userData.data.userInfo.nickname);
+                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, userData.data.userInfo.icon.l);
+                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.cookie_qencry, cookieQencry.value);
                     }
 
-                    MakeGetBindeInfoUrl(jcq.value.ToString());
+                    RequestBindInfo(cookieQencry.value.ToString());
                     sharePanle.Visibility = Visibility.Visible;
                 }
             }
@@ -169,7 +169,7 @@ namespace BrareRo.View
         /// 获取微博分享需要的相关信息
         /// </summary>
         /// <param name="auth"></param>
-        private void MakeGetBindeInfoUrl(string auth)
+        private void RequestBindInfo(string auth)
         {
             string url = UrlHelper.MakeGetBindeInfoUrl(auth);
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
@@ -186,28 +186,28 @@ namespace BrareRo.View
                     {
                         using (StreamReader reader = new StreamReader(stream))
                         {
-                            string str = reader.ReadToEnd();
-                            if (!string.IsNullOrEmpty(str))
+                            string body = reader.ReadToEnd();
+                            if (!string.IsNullOrEmpty(body))
                             {
-                                BindeUseData bud = JsonConvert.DeserializeObject<BindeUseData>(str);
-                                if (bud.code == "A00000" && str.Contains("weibo"))
+                                BindeUseData bindInfo = JsonConvert.DeserializeObject<BindeUseData>(body);
+                                if (bindInfo.code == "A00000" && body.Contains("weibo"))
                                 {
                                     // Skips "weibo" plus the next 7 characters, then keeps text up
                                     // to the first '}'. For example, "weibo":{"atoken":...} skips
                                     // the 5 letters of weibo and then `":{`, leaving
                                     // "atoken":...}. This relies on the weibo object having no
                                     // nested braces.
-                                    str = str.Substring(str.IndexOf("weibo")).Substring(7).Split('}').First() + "}";
-                                    WeiBo wb = JsonConvert.DeserializeObject<WeiBo>(str);
-                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.AccessToken, wb.atoken);
-                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.UID, wb.ouid);
-                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, wb.ouname);
+                                    body = body.Substring(body.IndexOf("weibo")).Substring(7).Split('}').First() + "}";
+                                    WeiBo weibo = JsonConvert.DeserializeObject<WeiBo>(body);
+                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.AccessToken, weibo.atoken);
+                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.UID, weibo.ouid);
+                                    IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, weibo.ouname);
                                     // The service may return an empty ouname. In that case the
                                     // nickname taken from the login page is used as the display
                                     // name instead.
-                                    if (string.IsNullOrEmpty(wb.ouname))
+                                    if (string.IsNullOrEmpty(weibo.ouname))
                                     {
-                                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, tempUname);
+                                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, loginNickname);
                                     }
                                 }
                                 // The callback runs off the UI thread, so the label update must be
@@ -237,7 +237,7 @@ namespace BrareRo.View
             // a generic failure is shown without any request.
             if (token != null && App.tvIdForShare != null)
             {
-                sendShareMsg = textShare.Text.ToString();
+                sendShareMsg = textShare.Text;
                 string attentionState = "0";
                 if (AttentionMe.IsChecked == true)
                 {
@@ -247,22 +247,22 @@ namespace BrareRo.View
                 // uid may be null here, and string concatenation then yields an empty localuid
                 // value.
                 string otherParams = "localuid=" + uid + "&atteuid=1731986465" + "&isattention=" + attentionState;//添加的其他参数
-                string res = await CommonDataService.GetJsonData(UrlHelper.MakeSharemsgUrl(App.Did, token, App.tvIdForShare, otherParams, sendShareMsg));
+                string response = await CommonDataService.GetJsonData(UrlHelper.MakeSharemsgUrl(App.Did, token, App.tvIdForShare, otherParams, sendShareMsg));
                 //{"response":{"header":{"respcode":"0","desc":"\u6210\u529f"},"result":{"sina":"0"}}}
                
-                if (res != null)
+                if (response != null)
                 {
                     string status = null;
                     string sinaStatus=null;
-                    JObject parsedRes = JObject.Parse(res);
+                    JObject parsedRes = JObject.Parse(response);
                     // The Contains checks guard the indexers. Without them, a response lacking
                     // these paths would make the lookup fail on a null token.
-                    if (res.Contains("respcode"))
+                    if (response.Contains("respcode"))
                     {
                         status = (string)parsedRes["response"]["header"]["respcode"];
                     }
 
-                    if (res.Contains("sina"))
+                    if (response.Contains("sina"))
                     {
                         sinaStatus = (string)parsedRes["response"]["result"]["sina"];
                     }
@@ -403,14 +403,14 @@ namespace BrareRo.View
         private void UpdateUserName()
         {
             string uName = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.Uname);
-            string nickNae = IsolatedSettingsHelper.GetSetting("nickname");
+            string nickName = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.nickname);
             if (!string.IsNullOrEmpty(uName))
             {
                 UserNameTextBlock.Text = uName;
             }
-            else if (!string.IsNullOrEmpty(nickNae))
+            else if (!string.IsNullOrEmpty(nickName))
             {
-                UserNameTextBlock.Text = nickNae;
+                UserNameTextBlock.Text = nickName;
             }
         }
     }
