@@ -24,7 +24,7 @@ namespace BrareRo.View
     public sealed partial class Account : Page
     {
         private NavigationHelper navigationHelper;
-        private string LogType;
+        private string loginType;
         private bool downloadHistoy;
 
         private void Account_Loaded(object sender, RoutedEventArgs e)
@@ -173,8 +173,7 @@ namespace BrareRo.View
                     }
                     else
                     {
-                        string LoginResult = LoginResultCode;
-                        switch (LoginResult)
+                        switch (LoginResultCode)
                         {
                             case "P00111":
                                 Toast.ShowMessage("用户未激活", 3);
@@ -214,27 +213,27 @@ namespace BrareRo.View
 
         private void SinaLoginButton_Tap(object sender, TappedRoutedEventArgs e)
         {
-            LogType = "2";
-            GoToLogin(LogType);
+            loginType = "2";
+            GoToLogin(loginType);
         }
 
         private void QQLoginButton_Tap(object sender, TappedRoutedEventArgs e)
         {
-            LogType = "4";
-            GoToLogin(LogType);
+            loginType = "4";
+            GoToLogin(loginType);
         }
 
         private void BaiduLoginButton_Tap(object sender, TappedRoutedEventArgs e)
         {
             //百度
-            LogType = "1";
-            GoToLogin(LogType);
+            loginType = "1";
+            GoToLogin(loginType);
         }
 
         private void KaiXinLoginButton_Tap(object sender, TappedRoutedEventArgs e)
         {
-            LogType = "6";
-            GoToLogin(LogType);
+            loginType = "6";
+            GoToLogin(loginType);
         }
 
         private void GoToLogin(string type)
@@ -272,7 +271,7 @@ namespace BrareRo.View
                     JsonUserData jsonuserdata = JsonConvert.DeserializeObject<JsonUserData>(result);
                     if (jsonuserdata.code == "A00000")
                     {
-                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.LogType, LogType);
+                        IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.LogType, loginType);
                         IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.uid, jsonuserdata.data.uid);
                         IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.nickname, jsonuserdata.data.userInfo.nickname);
                         IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, jsonuserdata.data.userInfo.icon.l);
@@ -294,9 +293,9 @@ namespace BrareRo.View
                             await DownloadHistory();
                         }
                         // Linked microblog tokens are fetched only for the Sina login type "2".
-                        if (this.LogType == "2")
+                        if (this.loginType == "2")
                         {
-                            this.MakeGetBindeInfoUrl(jsonCookieQencry.value.ToString());
+                            this.RequestBindInfo(jsonCookieQencry.value.ToString());
                         }
                         jsonCookieQencry = null;
                     }
@@ -326,7 +325,7 @@ namespace BrareRo.View
             this.Frame.GoBack();
         }
 
-        private void MakeGetBindeInfoUrl(string auth)
+        private void RequestBindInfo(string auth)
         {
             string url = UrlHelper.MakeGetBindeInfoUrl(auth);
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
@@ -340,9 +339,9 @@ namespace BrareRo.View
                 {
                     HttpWebRequest webRequest = (HttpWebRequest)result.AsyncState;
                     Stream stream = webRequest.EndGetResponse(result).GetResponseStream();
-                    using (StreamReader read = new StreamReader(stream))
+                    using (StreamReader reader = new StreamReader(stream))
                     {
-                        string output = read.ReadToEnd();
+                        string output = reader.ReadToEnd();
                         if (!string.IsNullOrEmpty(output))
                         {
                             BindeUseData bindeuserdata = JsonConvert.DeserializeObject<BindeUseData>(output);
@@ -353,8 +352,8 @@ namespace BrareRo.View
                                 // the opening brace of the weibo object; the first '}' ends it and
                                 // the brace is put back, so a nested object inside weibo would cut
                                 // the slice short.
-                                string temp = output.Substring(output.IndexOf("weibo")).Substring(7).Split('}').First() + "}";
-                                WeiBo weibo = JsonConvert.DeserializeObject<WeiBo>(temp);
+                                string weiboJson = output.Substring(output.IndexOf("weibo")).Substring(7).Split('}').First() + "}";
+                                WeiBo weibo = JsonConvert.DeserializeObject<WeiBo>(weiboJson);
                                 IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.AccessToken, weibo.atoken);
                                 IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.UID, weibo.ouid);
                                 IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.Uname, weibo.ouname);
