@@ -109,13 +109,12 @@ namespace BrareRo.View
 
         private async void Quit_Click(object sender, RoutedEventArgs e)
         {
-            var ddlg = await MessageBox.Show(LoadString.GetString("Logoff"), LoadString.GetString("syleVoVideo"), MessageBoxButton.OKCancel);
-            if (ddlg == MessageBoxResult.OK)
+            var result = await MessageBox.Show(LoadString.GetString("Logoff"), LoadString.GetString("syleVoVideo"), MessageBoxButton.OKCancel);
+            if (result == MessageBoxResult.OK)
             {
                 IsolatedSettingsHelper.ClearUserInfo();
                 App.IsRegistSuccess = false;
-                PlayRecordPageVM tmppage = (Application.Current.Resources["PlayRecordPageVMDataSource"] as PlayRecordPageVM);
-                tmppage.ResetRemindRecords();
+                (Application.Current.Resources["PlayRecordPageVMDataSource"] as PlayRecordPageVM).ResetRemindRecords();
                 if (this.Frame.CanGoBack)
                     this.Frame.GoBack();
             }
@@ -182,12 +181,12 @@ namespace BrareRo.View
                 url = "http://passport.sylevo.com/apis/user/update_info.action?agenttype=22&authcookie=" + IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry) + "&self_intro=" + Uri.EscapeDataString(EditInfoBox.Text);
                 noticeInfo = "修改个性签名成功";
             }
-            string feedBackInfo = await CommonDataService.GetJsonData(url);
-            if (feedBackInfo != null)
+            string response = await CommonDataService.GetJsonData(url);
+            if (response != null)
             {
                 await Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, delegate()
                 {
-                    if (feedBackInfo.Contains("A00000"))
+                    if (response.Contains("A00000"))
                     {
                         if (EditType.Text == "编辑昵称")
                         {
@@ -205,8 +204,8 @@ namespace BrareRo.View
                     }
                     else
                     {
-                        JObject jo = JObject.Parse(feedBackInfo);
-                        Toast.ShowMessage((string)jo["msg"],3);
+                        JObject json = JObject.Parse(response);
+                        Toast.ShowMessage((string)json["msg"],3);
                     }
                 });
             }
@@ -284,13 +283,13 @@ namespace BrareRo.View
         #region 授权加载本地图片文件
         private void LoadPictureByPicker()
         {
-            FileOpenPicker fop = new Windows.Storage.Pickers.FileOpenPicker();
-            fop.ViewMode = PickerViewMode.Thumbnail;               //缩略图浏览
-            fop.SuggestedStartLocation = Windows.Storage.Pickers.PickerLocationId.PicturesLibrary;  //指定打开的目录为图片库
-            fop.FileTypeFilter.Add(".jpg");
-            fop.FileTypeFilter.Add(".jpeg");
-            fop.FileTypeFilter.Add(".png");
-            fop.PickSingleFileAndContinue();
+            FileOpenPicker picker = new Windows.Storage.Pickers.FileOpenPicker();
+            picker.ViewMode = PickerViewMode.Thumbnail;               //缩略图浏览
+            picker.SuggestedStartLocation = Windows.Storage.Pickers.PickerLocationId.PicturesLibrary;  //指定打开的目录为图片库
+            picker.FileTypeFilter.Add(".jpg");
+            picker.FileTypeFilter.Add(".jpeg");
+            picker.FileTypeFilter.Add(".png");
+            picker.PickSingleFileAndContinue();
         }
         private void PhotoUpdate()
         {
@@ -310,18 +309,17 @@ namespace BrareRo.View
                         Stream _stream_local = stream.AsStream();
                         _stream_local.Position = 0;
 
-                        Action<string, Exception> callback = async (usericon, exception) =>
+                        Action<string, Exception> callback = async (response, exception) =>
                         {
                             if (PhotoChooserPage.WriteStream != null)
                             {
                                 PhotoChooserPage.WriteStream.Dispose();
                                 PhotoChooserPage.WriteStream = null;
                             }
-                            if (exception == null && usericon.Contains("A00000"))
+                            if (exception == null && response.Contains("A00000"))
                             {
-                                JObject jo = JObject.Parse(usericon);
-                                string sss = (string)jo["data"]["iconurlList"][0];
-                                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, sss);
+                                JObject json = JObject.Parse(response);
+                                IsolatedSettingsHelper.SaveSetting(IsolatedSettingsHelper.usericon, (string)json["data"]["iconurlList"][0]);
                                 await Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, () => 
                                 {
                                     Toast.ShowMessage("更新头像成功", 3);
