@@ -18,6 +18,7 @@ using Windows.UI.Xaml.Navigation;
 using BrareRo.ViewModel;
 using BrareRo.Common;
 using BrareRo.Model;
+using BrareRo.Helper;
 
 using Windows.UI;
 using Windows.UI.ViewManagement;
@@ -33,10 +34,10 @@ namespace BrareRo.View
         public static StorageFile PickedFile = null;
         private NavigationHelper navigationHelper;
         //裁剪图片的大小
-        public double Img_w;
+        public double CropSize;
 
         //遮罩层的矩形
-        private Rect measureRect;
+        private Rect cropRect;
         //源图尺寸缩放比例
          double scale = 1;
 
@@ -48,7 +49,7 @@ namespace BrareRo.View
             this.navigationHelper = new NavigationHelper(this);
             this.Loaded += PhotoChooserPage_Loaded;
             this.SizeChanged += PhotoChooserPage_SizeChanged;
-            Img_w = 300;
+            CropSize = 300;
         }
 
         private async void PhotoChooserPage_Loaded(object sender, RoutedEventArgs e)
@@ -71,14 +72,14 @@ namespace BrareRo.View
             double w = Window.Current.Bounds.Width;
             double h = Window.Current.Bounds.Height;
             // The mask is laid out only when the window is larger than the frame on both sides;
-            // otherwise measureRect keeps its previous value.
-            if (w > Img_w && h > Img_w)
+            // otherwise cropRect keeps its previous value.
+            if (w > CropSize && h > CropSize)
             {
-                // Centres the frame; e.g. a 400-wide window with Img_w 300 gives a 50 margin on
+                // Centres the frame; e.g. a 400-wide window with CropSize 300 gives a 50 margin on
                 // each side.
-                double left = (w - Img_w) / 2;
-                double top = (h - Img_w) / 2;
-                measureRect = new Rect(left, top, Img_w, Img_w);
+                double left = (w - CropSize) / 2;
+                double top = (h - CropSize) / 2;
+                cropRect = new Rect(left, top, CropSize, CropSize);
 
                 // Each border side is as thick as the margin, so the translucent border darkens
                 // everything except the centred frame.
@@ -114,20 +115,18 @@ namespace BrareRo.View
             if (PickedFile != null)
             {
                 BitmapImage bitmap = new BitmapImage();
-                var ras = await PickedFile.OpenAsync(FileAccessMode.Read);
-                bitmap.SetSource(ras);
+                var stream = await PickedFile.OpenAsync(FileAccessMode.Read);
+                bitmap.SetSource(stream);
                 img.Source = bitmap;
-                double W = Window.Current.Bounds.Width;
-                double H = Window.Current.Bounds.Height;
-                // Only the shorter side is set to Img_w, so the image covers the square frame at
+                // Only the shorter side is set to CropSize, so the image covers the square frame at
                 // scale 1 and the other side overflows rather than leaving gaps.
                 if (bitmap.PixelHeight > bitmap.PixelWidth)
                 {
-                    img.Width = Img_w;
+                    img.Width = CropSize;
                 }
                 else
                 {
-                    img.Height = Img_w;
+                    img.Height = CropSize;
                 }
                 bitmap = null;
             }
@@ -144,7 +143,7 @@ namespace BrareRo.View
         {
             e.Handled = true;
 
-            lock (o)
+            lock (manipulationLock)
             {
 
                 // Inertial deltas are ignored so the image stops when the finger lifts and cannot
@@ -194,10 +193,10 @@ namespace BrareRo.View
         private bool IsValide()
         {
             Rect rect_img = this.GetBounds(img, LayoutRoot);
-            rect_img.Intersect(measureRect);
+            rect_img.Intersect(cropRect);
             // After intersecting, the rectangle equals the frame only when the image fully covers
             // it; any uncovered edge shrinks it.
-            if (rect_img == measureRect)
+            if (rect_img == cropRect)
             {
                 return true;
             }
@@ -258,15 +257,15 @@ namespace BrareRo.View
                     // 3000 px wide photo shown 600 px wide gives 5, so the 300-unit frame becomes
                     // a 1500 px crop. Height uses the same ratio because scaling is always
                     // uniform.
-                    double scale = bitmapDecoder.PixelWidth / rect.Width;
+                    double pixelRatio = bitmapDecoder.PixelWidth / rect.Width;
 
                     //裁剪，配置转码器参数
                     bitmapEncoder.BitmapTransform.Bounds = new BitmapBounds()
                     {
-                        X = (uint)Math.Round((measureRect.X - rect.X) * scale, 0),
-                        Y = (uint)Math.Round((measureRect.Y - rect.Y) * scale, 0),
-                        Width = (uint)Math.Round(measureRect.Width * scale, 0),
-                        Height = (uint)Math.Round(measureRect.Height * scale, 0)
+                        X = (uint)Math.Round((cropRect.X - rect.X) * pixelRatio, 0),
+                        Y = (uint)Math.Round((cropRect.Y - rect.Y) * pixelRatio, 0),
+                        Width = (uint)Math.Round(cropRect.Width * pixelRatio, 0),
+                        Height = (uint)Math.Round(cropRect.Height * pixelRatio, 0)
 
                     };
                     //进行转码，将截取的结果写入到写入流中
@@ -274,15 +273,15 @@ namespace BrareRo.View
                     // The flush leaves the stream at its end: the preview reads it from the start.
                     WriteStream.Seek(0);
 
-                    BitmapImage bitmap2 = new BitmapImage();
-                    bitmap2.SetSource(WriteStream);
-                    imgResult.Source = bitmap2;
+                    BitmapImage croppedBitmap = new BitmapImage();
+                    croppedBitmap.SetSource(WriteStream);
+                    imgResult.Source = croppedBitmap;
 
                     // Size is in bytes; dividing by 1024*1024.0 gives megabytes as a double, e.g.
                     // 6,291,456 bytes is 6.0.
-                    if (WriteStream.Size / (1024 * 1024.0) > 5)//超过5M
+                    if (WriteStream.Size / Constant.MB > 5)//超过5M
                     {
-                        await new MessageDialog(string.Format("图片大于 5MB（当前{0:0.0}MB),请重新选择", WriteStream.Size / (1024 * 1024.0))).ShowAsync();
+                        await new MessageDialog(string.Format("图片大于 5MB（当前{0:0.0}MB),请重新选择", WriteStream.Size / Constant.MB)).ShowAsync();
                     }
 
 
@@ -327,7 +326,7 @@ namespace BrareRo.View
         public static InMemoryRandomAccessStream WriteStream;
         public static bool IsImageAccepted = false;
 
-        object o = new object();//锁
+        object manipulationLock = new object();//锁
 
     }
 }
