@@ -44,7 +44,7 @@ namespace BrareRo.View
         {
             DisplayInformation.AutoRotationPreferences = DisplayOrientations.Portrait;
 
-            string cookqencry = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
+            string cookie = IsolatedSettingsHelper.GetSetting(IsolatedSettingsHelper.cookie_qencry);
 
             if (commandBar.PrimaryCommands.Contains(appBarDel))
             {
@@ -61,7 +61,7 @@ namespace BrareRo.View
                 bool showTip = true;
                 // A stored cookie_qencry value means the user is signed in; the sync is then run
                 // without its tip, and only then is the merge of unsynced favourites offered.
-                if (!string.IsNullOrEmpty(cookqencry))
+                if (!string.IsNullOrEmpty(cookie))
                 {
                     showTip = false;
                 }
@@ -87,7 +87,7 @@ namespace BrareRo.View
                                 // TempFavoritList holds favourites that were never synced. Without
                                 // a sign-in they are left as they are, so the offer comes back
                                 // after a later sign-in.
-                                if (!string.IsNullOrEmpty(cookqencry))
+                                if (!string.IsNullOrEmpty(cookie))
                                 {
                                     var result = await MessageBox.Show("是否要合并未同步的收藏？", "", MessageBoxButton.OKCancel);
 
@@ -203,9 +203,9 @@ namespace BrareRo.View
                         album.IsChecked = false;
                         // Delete stays enabled only while at least one item is still checked.
                         bool isHasChecked = false;
-                        foreach (AlbumModel temp in _viewModel.FavoritList)
+                        foreach (AlbumModel other in _viewModel.FavoritList)
                         {
-                            if (temp.IsChecked)
+                            if (other.IsChecked)
                             {
                                 isHasChecked = true;
                                 break;
