@@ -272,17 +272,17 @@ namespace Tests
         public void FocusListShowsTheCarouselAndOpensAnAlbum()
         {
             Do(() => Frame.Navigate(typeof(FocusListPage)));
-            ListBox list = Ui(() => (ListBox)((Page)Frame.Content).FindName("listbox1"));
+            ListBox list = Ui(() => (ListBox)((Page)Frame.Content).FindName("focusList"));
             Until(() => list.Items.Count > 0);
             string id = Ui(() => ((AlbumModel)list.Items[0]).AlbumId);
-            Phone.Program.Command("select listbox1 0");
+            Phone.Program.Command("select focusList 0");
             Do(() => Tree(list.ContainerFromIndex(0)).OfType<StackPanel>().First().RaiseTapped());
             Assert.Equal(typeof(AlbumPage), Ui(() => Frame.CurrentSourcePageType));
             Assert.Equal("1", App.VvData.PlayLog_From_Type);
             Do(() => Frame.GoBack());
             Assert.Equal(id, Ui(() => ((NavigateData)Frame.ForwardStack.Last().Parameter).AlbumId));
             // the list page is still kept under the album page
-            Assert.Equal(5, Ui(() => ((ListBox)((Page)Frame.Content).FindName("listbox1")).Items.Count));
+            Assert.Equal(5, Ui(() => ((ListBox)((Page)Frame.Content).FindName("focusList")).Items.Count));
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace BrareRo.View
             this.InitializeComponent();
             this.NavigationCacheMode = NavigationCacheMode.Enabled;
 
-            this.Loaded += IndexSecondPage_Loaded;
+            this.Loaded += FocusListPage_Loaded;
 
             this.InitControlState();
 
@@ -51,7 +51,7 @@ namespace BrareRo.View
         /// <summary>
         /// Data is reloaded each time the page is loaded, but only when NeedRefreshData is set.
         /// </summary>
-        private async void IndexSecondPage_Loaded(object sender, RoutedEventArgs e)
+        private async void FocusListPage_Loaded(object sender, RoutedEventArgs e)
         {
             if (NeedRefreshData)
             {
@@ -127,7 +127,7 @@ namespace BrareRo.View
                 // Clear the previous selection before opening a new album.
                 App.SelectedId = 0;
 
-                var date = stackpanel.DataContext as AlbumModel;
+                var album = stackpanel.DataContext as AlbumModel;
 
                 // Only set the play-log origin when it is neither "15" nor "16"; those values are
                 // kept so an entry point that set them beforehand is still recorded for this
@@ -138,14 +138,12 @@ namespace BrareRo.View
 
                     // The sub type is the list's selected index plus one, so the first item gives
                     // "1"; with no selection SelectedIndex is -1 and this gives "0".
-                    App.VvData.PlayLog_From_Sub_Type = (listbox1.SelectedIndex + 1).ToString();
+                    App.VvData.PlayLog_From_Sub_Type = (focusList.SelectedIndex + 1).ToString();
 
                     App.VvData.PlayLog_Category_ID = "0";
                 }
 
-                NavigateData navdate = new NavigateData() { AlbumId = date.AlbumId };
-
-                Frame.Navigate(typeof(AlbumPage), navdate);
+                Frame.Navigate(typeof(AlbumPage), new NavigateData() { AlbumId = album.AlbumId });
 
             }
 
@@ -155,12 +153,12 @@ namespace BrareRo.View
         {
             // The list ignores taps while this control is open and takes them again when it is
             // closed.
-            listbox1.IsHitTestVisible = false;
+            focusList.IsHitTestVisible = false;
         }
 
         private void ExitControler_Click(object sender, RoutedEventArgs e)
         {
-            listbox1.IsHitTestVisible = true;
+            focusList.IsHitTestVisible = true;
         }
 
         private void QimoOperateCompleted(object sender, RoutedEventArgs e)
