@@ -86,7 +86,6 @@ namespace BrareRo.View
 
         private async void SubmitMsg_Click(object sender, RoutedEventArgs e)
         {
-            var viewModel = this.DordaTorMoreVM.FeedBackInfo;
             // The message is required; empty or whitespace-only text shows the FeedbackInfo
             // message and nothing is submitted.
             if (!string.IsNullOrEmpty(txtMsg.Text) && !string.IsNullOrWhiteSpace(this.txtMsg.Text))
@@ -97,8 +96,8 @@ namespace BrareRo.View
                     // neither submits nor shows a message when one occurs.
                     try
                     {
-                        char lastMailAddress = this.txtEmail.Text.ElementAt(this.txtEmail.Text.Length - 1);
-                        if ((lastMailAddress >= 'a' && lastMailAddress <= 'z' || lastMailAddress >= 'A' && lastMailAddress <= 'Z') && (this.txtEmail.Text.Contains('@') && this.txtEmail.Text.Contains('.')))
+                        char lastEmailChar = this.txtEmail.Text.ElementAt(this.txtEmail.Text.Length - 1);
+                        if ((lastEmailChar >= 'a' && lastEmailChar <= 'z' || lastEmailChar >= 'A' && lastEmailChar <= 'Z') && (this.txtEmail.Text.Contains('@') && this.txtEmail.Text.Contains('.')))
                         {
                             if (!string.IsNullOrEmpty(this.txtCellPhone.Text))
                             {
@@ -193,9 +192,9 @@ namespace BrareRo.View
                 // Single throws unless exactly one feed type is checked, so the UI must keep one
                 // and only one selected.
                 model.FeedType = ((from item in this.DordaTorMoreVM.FeedTypes where item.IsChecked select item).Single()).Id;
-                model.FeedBackMessage = this.txtMsg.Text.ToString();
-                model.Email = this.txtEmail.Text.ToString();
-                model.CellPhone = this.txtCellPhone.Text.ToString();
+                model.FeedBackMessage = this.txtMsg.Text;
+                model.Email = this.txtEmail.Text;
+                model.CellPhone = this.txtCellPhone.Text;
                 this.DordaTorMoreVM.OnSubmitFeedBackMessage(model);
             }
         }
