@@ -62,16 +62,16 @@ namespace BrareRo.View
         {
             // The sender is the item template's StackPanel, whose DataContext is the tapped
             // Message.
-            Message dataContext = (sender as StackPanel).DataContext as Message;
-            if (dataContext != null)
+            Message message = (sender as StackPanel).DataContext as Message;
+            if (message != null)
             {
                 // Recorded before navigating so the album page's playback log sees where playback
                 // started.
                 App.VvData.PlayLog_From_Type = "52";
                 App.VvData.PlayLog_From_Sub_Type = "0";
                 NavigateData data = new NavigateData();
-                data.AlbumId = dataContext.MessageAlbumId;
-                data.TvId = dataContext.MessageTvId;
+                data.AlbumId = message.MessageAlbumId;
+                data.TvId = message.MessageTvId;
                 base.Frame.Navigate(typeof(AlbumPage), data);
             }
         }
