@@ -14,13 +14,13 @@ namespace BrareRo.View
         public event Windows.UI.Xaml.RoutedEventHandler QimoOperateCompleted;
         protected bool NeedClearData = true;
         protected bool NeedRefreshData;
-        private int count1;
-        private int count2;
+        private int backStackCountBefore;
+        private int backStackCountAfter;
         protected bool IsSupportQimo = false;
         public DORDATORBasePage()
         {
-            StatusBar sb = StatusBar.GetForCurrentView();
-            sb.HideAsync();
+            StatusBar statusBar = StatusBar.GetForCurrentView();
+            statusBar.HideAsync();
             BindingDORDATORBasePage();
         }
 
@@ -45,14 +45,14 @@ namespace BrareRo.View
        
         protected override void OnNavigatingFrom(NavigatingCancelEventArgs e)
         {
-            count1 = this.Frame.BackStack.Count();
+            backStackCountBefore = this.Frame.BackStack.Count();
         }
 
 
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
-            count2 = this.Frame.BackStack.Count();
-            if (count1 > count2)
+            backStackCountAfter = this.Frame.BackStack.Count();
+            if (backStackCountBefore > backStackCountAfter)
             {
                 NeedClearData = true;
             }
