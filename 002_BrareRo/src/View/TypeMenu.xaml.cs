@@ -92,12 +92,12 @@ namespace BrareRo.View
                 // The saved format is "categoryId,index1,index2,index3", as written on navigating
                 // away. For example, "12,2,0,1" gives category 12 and indices 2, 0 and 1. Only
                 // three indices are stored, so the fourth group's index is not restored from here.
-                string[] data = setting.Split(',');
-                this._categoryId = Convert.ToInt32(data[0]);
+                string[] parts = setting.Split(',');
+                this._categoryId = Convert.ToInt32(parts[0]);
 
-                this._tpyeMenuPageViewModel.subTypeIndex1 = Convert.ToInt32(data[1]);
-                this._tpyeMenuPageViewModel.subTypeIndex2 = Convert.ToInt32(data[2]);
-                this._tpyeMenuPageViewModel.subTypeIndex3 = Convert.ToInt32(data[3]);
+                this._tpyeMenuPageViewModel.subTypeIndex1 = Convert.ToInt32(parts[1]);
+                this._tpyeMenuPageViewModel.subTypeIndex2 = Convert.ToInt32(parts[2]);
+                this._tpyeMenuPageViewModel.subTypeIndex3 = Convert.ToInt32(parts[3]);
             }
             // The Loading flag wraps the keyword fetch, so it is cleared whether or not keywords
             // come back.
@@ -160,37 +160,29 @@ namespace BrareRo.View
                 this._albumCollectionVM.ListLeafCategory.Clear();
             }
             
-            CategoryKeyword item1 = null;
-            CategoryKeyword item2 = null;
-            CategoryKeyword item3 = null;
-            CategoryKeyword item4 = null;
             // Index 0 and no selection (-1) add nothing, so only an entry past the first counts as
             // a pick. The stored index is updated only in that case.
             if (this.Subtype1List.SelectedIndex > 0)
             {
-                item1 = this.Subtype1List.SelectedItem as CategoryKeyword;
-                this._albumCollectionVM.ListLeafCategory.Add(item1);
+                this._albumCollectionVM.ListLeafCategory.Add(this.Subtype1List.SelectedItem as CategoryKeyword);
                 _tpyeMenuPageViewModel.subTypeIndex1 = this.Subtype1List.SelectedIndex;
             }
 
             if (this.Subtype2List.SelectedIndex > 0)
             {
-                item2 = this.Subtype2List.SelectedItem as CategoryKeyword;
-                this._albumCollectionVM.ListLeafCategory.Add(item2);
+                this._albumCollectionVM.ListLeafCategory.Add(this.Subtype2List.SelectedItem as CategoryKeyword);
                 _tpyeMenuPageViewModel.subTypeIndex2 = this.Subtype2List.SelectedIndex;
             }
 
             if (this.Subtype3List.SelectedIndex > 0)
             {
-                item3 = this.Subtype3List.SelectedItem as CategoryKeyword;
-                this._albumCollectionVM.ListLeafCategory.Add(item3);
+                this._albumCollectionVM.ListLeafCategory.Add(this.Subtype3List.SelectedItem as CategoryKeyword);
                 _tpyeMenuPageViewModel.subTypeIndex3 = this.Subtype3List.SelectedIndex;
 
             }
             if (this.Subtype4List.SelectedIndex > 0)
             {
-                item4 = this.Subtype4List.SelectedItem as CategoryKeyword;
-                this._albumCollectionVM.ListLeafCategory.Add(item4);
+                this._albumCollectionVM.ListLeafCategory.Add(this.Subtype4List.SelectedItem as CategoryKeyword);
                 _tpyeMenuPageViewModel.subTypeIndex4 = this.Subtype4List.SelectedIndex;
 
             }
