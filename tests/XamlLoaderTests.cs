@@ -145,7 +145,7 @@ namespace Tests
 
             Assert.Equal("saved", ((TextBlock)toast.FindName("txtToast")).Text);
             Assert.Equal(TimeSpan.FromSeconds(2), ((EasingDoubleKeyFrame)toast.FindName("lastKeyTime_O")).KeyTime.TimeSpan);
-            Assert.Equal(TimeSpan.FromSeconds(2.3), ((EasingDoubleKeyFrame)toast.FindName("endKeyTime_X")).KeyTime.TimeSpan);
+            Assert.Equal(TimeSpan.FromSeconds(2.3), ((EasingDoubleKeyFrame)toast.FindName("endKeyTime_Y")).KeyTime.TimeSpan);
             Assert.True(completed > 0);
         }
     }

@@ -61,10 +61,10 @@ namespace BrareRo.UserControls
                     }
                     // Hold frames end at time seconds; for the default 3, the notice stays fully
                     // visible from 0.3s to 3s.
-                    Instance.lastKeyTime_O.KeyTime = Instance.lastKeyTime_X.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds(time));
+                    Instance.lastKeyTime_O.KeyTime = Instance.lastKeyTime_Y.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds(time));
                     // Fade-out takes 0.3s after the hold, e.g. 3s to 3.3s; a time below 0.3 puts
                     // the hold frame before the fade-in frame.
-                    Instance.endKeyTime_O.KeyTime = Instance.endKeyTime_X.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds(time + 0.3));
+                    Instance.endKeyTime_O.KeyTime = Instance.endKeyTime_Y.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds(time + 0.3));
 
                     // Stopping first restarts the animation from zero so a new message replaces
                     // one still showing instead of inheriting its elapsed time.
@@ -104,8 +104,8 @@ namespace BrareRo.UserControls
                 }
 
                 // Same timing rule as ShowMessage, with a default hold of 2 seconds.
-                Instance.lastKeyTime_O.KeyTime = Instance.lastKeyTime_X.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds((time)));
-                Instance.endKeyTime_O.KeyTime = Instance.endKeyTime_X.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds((time +0.3)));
+                Instance.lastKeyTime_O.KeyTime = Instance.lastKeyTime_Y.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds((time)));
+                Instance.endKeyTime_O.KeyTime = Instance.endKeyTime_Y.KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromSeconds((time +0.3)));
 
                 Instance.ShowStoryBoard.Stop();
                 Instance.txtToast.Text = LoadString.GetString("NetworkIsNotVilable");
