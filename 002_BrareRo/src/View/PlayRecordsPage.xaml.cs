@@ -174,15 +174,22 @@ namespace BrareRo.View
                 {
                     if (record.IsChecked)
                     {
+                        // Cloud ids are sent as the tv id plus "_1", comma-joined. For example,
+                        // checked ids 101 and 205 give "101_1,205_1". Every checked record's id
+                        // joins the list, the last one left too, before its row goes.
+                        if (tvIdList == null)
+                        {
+                            tvIdList = record.First_Tv_ID + "_1";
+                        }
+                        else
+                        {
+                            tvIdList = tvIdList + "," + record.First_Tv_ID + "_1";
+                        }
                         // When the checked record is the last one left, the whole table is cleared
                         // and both collections are set to null instead of removing a single row.
                         // UpdateUI and later code treat null the same as empty.
                         if (_viewModel.PlayRecords.Count == 1)  //清空
                         {
-                            // Cloud ids are sent as the tv id plus "_1", comma-joined. For
-                            // example, checked ids 101 and 205 give "101_1,205_1". The last
-                            // record's id joins those of the records removed before it.
-                            tvIdList = (tvIdList == null ? "" : tvIdList + ",") + record.First_Tv_ID + "_1";
                             //从历史表中删除
                             DataBaseHelper.HistoryClear();
 
@@ -194,14 +201,6 @@ namespace BrareRo.View
                         }
                         else
                         {
-                            if (tvIdList == null)
-                            {
-                                tvIdList = record.First_Tv_ID + "_1";
-                            }
-                            else
-                            {
-                                tvIdList = tvIdList + "," + record.First_Tv_ID + "_1";
-                            }
                             //从历史表删除
                             DataBaseHelper.HistoryDelete(record.First_Tv_ID);
                             //从列表删除
